@@ -1,0 +1,41 @@
+/// <summary>
+/// Values are implicit and follow declaration order, so new chunk kinds go only at the end.
+/// </summary>
+public enum ChunkTypes
+{
+	Wood,
+	Stone,
+	LuftianOre,
+	PlumbiusOre,
+	Monolite,
+	Silicus,
+	Sap,
+	Biofuel,
+	Rubber,
+	PlumbiusIngot,
+	DinkalineOre,
+	DinkalineIngot,
+	AlamantiaOre,
+	AlamantiaIngot,
+	SteliusOre,
+	SteliusIngot,
+	BlackPowder,
+	Sulphur,
+	RocketFuel,
+	LuftianCrystal,
+	RubianOre,
+	RubianCrystal,
+	EredianCrystal,
+	EredianOre,
+	AmethystCrystal,
+	AmethystOre,
+	CarbalineOre,
+	CarbalineCrystal,
+	Plastic,
+	TitusOre,
+	TitusIngot,
+	ChristmasPresent1,
+	ChristmasPresent2,
+	ChristmasPresent3,
+	ChristmasPresent4
+}
