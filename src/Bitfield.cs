@@ -20,7 +20,7 @@ public class Bitfield<TEnum> where TEnum : struct, IConvertible, IComparable, IF
 	public int Field { get { return m_BitField; } }
 	public bool IsNull { get { return m_BitField == 0; } }
 
-	public Bitfield(TEnum[] types = null)
+	public Bitfield(params TEnum[] types)
 	{
 		m_BitField = 0;
 		if (types != null)

@@ -27,7 +27,7 @@ public class ItemTypeInfo
                 "ItemTypeInfo.GetHashCode() implementation assumes at most 8 values in ObjectTypes enum");
     }
 
-    public ItemTypeInfo(ObjectTypes objectType, int itemType)
+    public ItemTypeInfo(ObjectTypes objectType, int itemType = 0)
     {
         m_ObjectType = objectType;
         m_ItemType = itemType;

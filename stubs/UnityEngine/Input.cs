@@ -1,0 +1,78 @@
+// Stand-in for the Unity engine's Input and Screen: key, button, axis and mouse state that the host
+// sets from its commands (through Engine), and a screen of a fixed size.
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public enum KeyCode
+    {
+        None = 0,
+        Backspace = 8,
+        Tab = 9,
+        Return = 13,
+        Escape = 27,
+        Space = 32,
+        Alpha0 = 48, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6, Alpha7, Alpha8, Alpha9,
+        A = 97, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z,
+        Delete = 127,
+        UpArrow = 273, DownArrow, RightArrow, LeftArrow,
+        F1 = 282, F2, F3, F4, F5, F6, F7, F8, F9, F10, F11, F12,
+        RightShift = 303, LeftShift, RightControl, LeftControl, RightAlt, LeftAlt,
+        Mouse0 = 323, Mouse1, Mouse2
+    }
+
+    public sealed class Input
+    {
+        static readonly HashSet<KeyCode> s_Held = new HashSet<KeyCode>();
+        static readonly Dictionary<KeyCode, int> s_PressedFrame = new Dictionary<KeyCode, int>();
+        static readonly Dictionary<KeyCode, int> s_ReleasedFrame = new Dictionary<KeyCode, int>();
+
+        public static bool GetKey(KeyCode key)
+        {
+            return s_Held.Contains(key);
+        }
+
+        // A key pressed between two frames counts as down during the next frame.
+        public static bool GetKeyDown(KeyCode key)
+        {
+            return s_PressedFrame.TryGetValue(key, out int frame) && frame == Time.frameCount;
+        }
+
+        public static bool GetKeyUp(KeyCode key)
+        {
+            return s_ReleasedFrame.TryGetValue(key, out int frame) && frame == Time.frameCount;
+        }
+
+        internal static void SetKey(KeyCode key, bool down)
+        {
+            if (down == s_Held.Contains(key))
+            {
+                return;
+            }
+            if (down)
+            {
+                s_Held.Add(key);
+                s_PressedFrame[key] = Time.frameCount + 1;
+            }
+            else
+            {
+                s_Held.Remove(key);
+                s_ReleasedFrame[key] = Time.frameCount + 1;
+            }
+        }
+
+        internal static void Reset()
+        {
+            s_Held.Clear();
+            s_PressedFrame.Clear();
+            s_ReleasedFrame.Clear();
+        }
+    }
+
+    public sealed class Screen
+    {
+        public static int width { get; internal set; } = 1280;
+
+        public static int height { get; internal set; } = 720;
+    }
+}
