@@ -1,10 +1,17 @@
 // The input commands that stand for a person at the machine, one a line:
 //   run N [frames]     run N frames of the game
+//   click NAME         click the button of that name on the screen
+//   set NAME VALUE     move a slider, switch a toggle (on/off) or pick a dropdown's option (0, 1, ...)
 //   hold KEY           press a key and keep it held (a KeyCode name: W, LeftShift, Tab, ...)
 //   release KEY        let the key go
+//   screen             print what the screen shows: the open screens and what is on them
 //   quit               end the program
+// Names are those of the objects on the screen; only what is showing can be used.
 using System;
+using System.Globalization;
+using System.Linq;
 using UnityEngine;
+using UnityEngine.UI;
 
 public static class Commands
 {
@@ -15,10 +22,17 @@ public static class Commands
         {
             return;
         }
+        string rest = string.Join(" ", words.Skip(1));
         switch (words[0].ToLowerInvariant())
         {
             case "run":
                 Engine.RunFrames(words.Length > 1 ? int.Parse(words[1]) : 1);
+                break;
+            case "click":
+                Click(rest);
+                break;
+            case "set":
+                Set(string.Join(" ", words.Skip(1).Take(words.Length - 2)), words[words.Length - 1]);
                 break;
             case "hold":
             case "release":
@@ -31,12 +45,95 @@ public static class Commands
                     Console.WriteLine("Unknown key: " + line);
                 }
                 break;
+            case "screen":
+                Console.Write(DescribeScreen());
+                break;
             case "quit":
                 Application.Quit();
                 break;
             default:
                 Console.WriteLine("Unknown command: " + line);
                 break;
+        }
+    }
+
+    // The showing object of that name that carries a T.
+    static T Find<T>(string name) where T : Component
+    {
+        T found = UnityEngine.Object.FindObjectsOfType<T>().FirstOrDefault(c => c.gameObject.name == name);
+        if (found == null)
+        {
+            Console.WriteLine("Nothing to use on the screen: " + name);
+        }
+        return found;
+    }
+
+    static void Click(string name)
+    {
+        Button button = Find<Button>(name);
+        if (button != null && button.interactable)
+        {
+            button.onClick.Invoke();
+        }
+    }
+
+    static void Set(string name, string value)
+    {
+        Selectable control = Find<Selectable>(name);
+        switch (control)
+        {
+            case Slider slider:
+                slider.value = float.Parse(value, CultureInfo.InvariantCulture);
+                break;
+            case Toggle toggle:
+                toggle.isOn = value == "on" || value == "true";
+                break;
+            case Button button when button.GetComponent<UIDropdown>() != null:
+                button.GetComponent<UIDropdown>().Select(int.Parse(value));
+                break;
+            case null:
+                break;
+            default:
+                Console.WriteLine("Cannot set " + name);
+                break;
+        }
+    }
+
+    // Each open screen with its texts, buttons and controls, in the order they are laid out.
+    public static string DescribeScreen()
+    {
+        var text = new System.Text.StringBuilder();
+        foreach (UIScreen screen in UnityEngine.Object.FindObjectsOfType<UIScreen>())
+        {
+            text.AppendLine("== " + screen.name + " ==");
+            foreach (Component c in screen.GetComponentsInChildren<Component>())
+            {
+                string shown = Describe(c);
+                if (shown != null)
+                {
+                    text.AppendLine("  " + shown);
+                }
+            }
+        }
+        return text.ToString();
+    }
+
+    static string Describe(Component c)
+    {
+        switch (c)
+        {
+            case Text label when label.GetComponentInParent<Button>() == null:
+                return label.name + ": " + label.text;
+            case UIDropdown dropdown:
+                return dropdown.name + ": " + dropdown.m_Label.text + (dropdown.IsOpen ? " (open)" : "");
+            case Button button when button.GetComponent<UIDropdown>() == null:
+                return "[" + button.GetComponentInChildren<Text>().text + "]" + (button.interactable ? "" : " (disabled)");
+            case Slider slider:
+                return slider.name + ": " + slider.value.ToString(CultureInfo.InvariantCulture);
+            case Toggle toggle:
+                return toggle.name + ": " + (toggle.isOn ? "on" : "off");
+            default:
+                return null;
         }
     }
 }

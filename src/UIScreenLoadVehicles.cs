@@ -166,22 +166,22 @@ public class UIScreenLoadVehicles : UIScreen
             {
                 if (m_FinishedLoadingCaptures)
                 {
-                    m_LoadingInfo.text = Singleton.Manager<Localisation>.inst.GetLocalisedString(LocalisationEnums.StringBanks.MenuMain, (int)LocalisationEnums.MenuMain.kNoVehiclesFound);
+                    m_LoadingInfo.text = Singleton.Manager<Localisation>.inst.GetLocalisedString(LocalisationEnums.StringBanks.MenuMain, (int)LocalisationEnums.MenuMain.menuLoadingNotFound);
                 }
                 else
                 {
-                    m_LoadingInfo.text = Singleton.Manager<Localisation>.inst.GetLocalisedString(LocalisationEnums.StringBanks.MenuMain, (int)LocalisationEnums.MenuMain.kDownloadingTweets);
+                    m_LoadingInfo.text = Singleton.Manager<Localisation>.inst.GetLocalisedString(LocalisationEnums.StringBanks.MenuMain, (int)LocalisationEnums.MenuMain.menuLoadingFromTwitter);
                 }
             }
             else
             {
                 if (m_FinishedLoadingCaptures)
                 {
-                    m_LoadingInfo.text = Singleton.Manager<Localisation>.inst.GetLocalisedString(LocalisationEnums.StringBanks.MenuMain, (int)LocalisationEnums.MenuMain.kNoVehiclesFound);
+                    m_LoadingInfo.text = Singleton.Manager<Localisation>.inst.GetLocalisedString(LocalisationEnums.StringBanks.MenuMain, (int)LocalisationEnums.MenuMain.menuLoadingNotFound);
                 }
                 else
                 {
-                    m_LoadingInfo.text = Singleton.Manager<Localisation>.inst.GetLocalisedString(LocalisationEnums.StringBanks.MenuMain, (int)LocalisationEnums.MenuMain.kLoadingVehicles);
+                    m_LoadingInfo.text = Singleton.Manager<Localisation>.inst.GetLocalisedString(LocalisationEnums.StringBanks.MenuMain, (int)LocalisationEnums.MenuMain.menuLoadingVehicles);
                 }
             }
         }

@@ -49,7 +49,7 @@ public class UIScreenNameVehicle : UIScreen
 
         // The sprite covers the whole texture with a centred pivot.
         m_TweetImage.sprite = Sprite.Create(tankTex, new Rect(0, 0, tankTex.width, tankTex.height), new Vector2(.5f, .5f));
-        m_TweetTextField.text = Singleton.Manager<ManGameMode>.inst.GetCurrentGameType() == ManGameMode.GameType.SumoShowdown ? Singleton.Manager<Localisation>.inst.GetLocalisedString(LocalisationEnums.StringBanks.Social, (int)LocalisationEnums.Social.kMySumoTankSuperior) : Singleton.Manager<Localisation>.inst.GetLocalisedString(LocalisationEnums.StringBanks.Social, (int)LocalisationEnums.Social.kMyTankSuperior);
+        m_TweetTextField.text = Singleton.Manager<ManGameMode>.inst.GetCurrentGameType() == ManGameMode.GameType.SumoShowdown ? Singleton.Manager<Localisation>.inst.GetLocalisedString(LocalisationEnums.StringBanks.Social, (int)LocalisationEnums.Social.socTweetSumoDefault) : Singleton.Manager<Localisation>.inst.GetLocalisedString(LocalisationEnums.StringBanks.Social, (int)LocalisationEnums.Social.socTweetDefault);
         // The localised text takes the vehicle name as its {0} placeholder.
         m_TweetTextField.text = string.Format(m_TweetTextField.text, vehicleName);
         m_TagsAndLinks.text = m_Link + " " + (Singleton.Manager<ManGameMode>.inst.GetCurrentGameType() == ManGameMode.GameType.SumoShowdown ? m_SumoTweetTag : m_DefaultTweetTag);

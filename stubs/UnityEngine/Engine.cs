@@ -151,6 +151,8 @@ namespace UnityEngine
             s_FixedAccumulator = 0f;
             Time.Reset();
             Input.Reset();
+            Screen.Reset();
+            QualitySettings.Reset();
             Logs.Clear();
             QuitRequested = false;
         }

@@ -10,6 +10,8 @@ namespace UnityEngine
     {
         public float fieldOfView = 60f;
 
+        public bool hdr { get; set; }
+
         // The first enabled camera of the scene.
         public static Camera main
         {
@@ -22,6 +24,12 @@ namespace UnityEngine
             float scale = Screen.height * 0.5f / Mathf.Tan(fieldOfView * 0.5f * Mathf.Deg2Rad);
             float depth = local.z == 0f ? 1e-6f : local.z;
             return new Vector3(Screen.width * 0.5f + local.x * scale / depth, Screen.height * 0.5f + local.y * scale / depth, local.z);
+        }
+
+        public Vector3 WorldToViewportPoint(Vector3 position)
+        {
+            Vector3 screen = WorldToScreenPoint(position);
+            return new Vector3(screen.x / Screen.width, screen.y / Screen.height, screen.z);
         }
     }
 

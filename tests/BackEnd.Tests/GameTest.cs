@@ -17,6 +17,13 @@ public abstract class GameTest : IDisposable
         Engine.Reset();
         Steam.FailInitialize = false;
         Steam.UserDataRoot = UserRoot;
+        // As in a new process: no user folder until Steam gives one.
+        typeof(User).GetProperty("Path").SetValue(null, null);
+    }
+
+    protected static GameObject Root(System.Collections.Generic.List<GameObject> roots, string name)
+    {
+        return roots.Find(go => go.name == name);
     }
 
     public void Dispose()

@@ -56,7 +56,7 @@ public class StartTests : GameTest
     {
         var roots = Scene.Create();
         var probeObject = new GameObject("Probe");
-        probeObject.transform.parent = roots[0].transform;
+        probeObject.transform.parent = Root(roots, "Singleton").transform;
         var probe = probeObject.AddComponent<ProbeManager>();
         Scene.Load(roots);
         Run("run 10 frames");
