@@ -1,6 +1,7 @@
 // The scene the engine would load: the Steam and user objects, the Singleton root with every
 // manager as a child, the camera, the menu screens and the prefabs, built in code with the
 // plainest data each job needs.
+using System;
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -46,8 +47,15 @@ public static partial class Scene
         Child<ModeMain>(gameMode.gameObject, "ModeMain");
         ManUI ui = Manager<ManUI>(singleton);
 
-        ui.m_Screens = CreateScreens(Root("UI", roots).transform);
+        ItemPrefabs = new List<Visible>();
+        Transform canvas = Root("UI", roots).transform;
+        ui.m_Screens = CreateScreens(canvas);
         CreateHUDPrefabs();
+        CreateTechs(singleton);
+        CreateWorld(singleton, roots);
+        CreateOverlay(singleton, canvas, ui.m_Screens);
+        CreateCrafting(singleton, canvas, ui.m_Screens);
+        Spawner.m_ItemPrefabs = ItemPrefabs.ToArray();
         Root("Logger", roots).AddComponent<Logger>();
         return roots;
     }
@@ -67,6 +75,60 @@ public static partial class Scene
     public static void Build()
     {
         Load(Create());
+    }
+
+    // Every item ManSpawn can spawn; each part of the scene adds its own.
+    static List<Visible> ItemPrefabs;
+
+    // A block prefab: a block of that type filling one cell (or those given), with a box collider
+    // per cell on the tech layer and the modules it needs.
+    public static TankBlock BlockPrefab(BlockTypes type, Vector3[] cells, params Type[] modules)
+    {
+        var go = new GameObject(type.ToString());
+        go.transform.SetParent(Prefabs, false);
+        go.layer = 8;
+        TankBlock block = go.AddComponent<TankBlock>();
+        block.GetComponent<Visible>().m_ItemType = new ItemTypeInfo(ObjectTypes.Block, (int)type);
+        if (cells != null)
+        {
+            block.filledCells = cells;
+            var points = new List<Vector3>();
+            foreach (Vector3 cell in cells)
+            {
+                foreach (Vector3 face in new[] { Vector3.up, Vector3.down, Vector3.left, Vector3.right, Vector3.forward, Vector3.back })
+                {
+                    if (Array.IndexOf(cells, cell + face) < 0)
+                    {
+                        points.Add(cell + face * 0.5f);
+                    }
+                }
+            }
+            block.attachPoints = points.ToArray();
+        }
+        foreach (Vector3 cell in block.filledCells)
+        {
+            go.AddComponent<BoxCollider>().center = cell;
+        }
+        foreach (Type module in modules)
+        {
+            go.AddComponent(module);
+        }
+        ItemPrefabs.Add(block.GetComponent<Visible>());
+        return block;
+    }
+
+    // A loose resource chunk prefab, picked up by holders.
+    public static Visible ChunkPrefab(ChunkTypes type)
+    {
+        var go = new GameObject(type.ToString());
+        go.transform.SetParent(Prefabs, false);
+        go.layer = 13;
+        Visible visible = go.AddComponent<Visible>();
+        visible.m_ItemType = new ItemTypeInfo(ObjectTypes.Chunk, (int)type);
+        go.AddComponent<SphereCollider>().radius = 0.4f;
+        go.AddComponent<Rigidbody>();
+        ItemPrefabs.Add(visible);
+        return visible;
     }
 
     static GameObject Root(string name, List<GameObject> roots)

@@ -86,7 +86,7 @@ namespace UnityEngine
                 s_FixedAccumulator -= Time.fixedDeltaTime;
                 Time.fixedTime += Time.fixedDeltaTime;
                 Send("FixedUpdate");
-                FixedStep?.Invoke();
+                Physics.Step(Time.fixedDeltaTime);
                 Resume(typeof(WaitForFixedUpdate));
             }
             Time.time += Time.deltaTime;
@@ -111,9 +111,6 @@ namespace UnityEngine
             Resume(typeof(WaitForEndOfFrame));
             FlushDestroyed();
         }
-
-        // Runs after each fixed step's FixedUpdate: the physics stand-in steps here.
-        public static event Action FixedStep;
 
         public static void RunFrames(int count)
         {
@@ -161,6 +158,29 @@ namespace UnityEngine
         public static void SetKey(KeyCode key, bool down)
         {
             Input.SetKey(key, down);
+        }
+
+        // A mouse button (0 left, 1 right, 2 middle) pressed or let go.
+        public static void SetMouseButton(int button, bool down)
+        {
+            Input.SetKey(KeyCode.Mouse0 + button, down);
+        }
+
+        public static void MoveMouse(Vector3 screenPosition)
+        {
+            Input.mousePosition = screenPosition;
+        }
+
+        // The mouse wheel turned by this many steps during the next frame.
+        public static void Scroll(float steps)
+        {
+            Input.Scroll(steps);
+        }
+
+        // A gamepad axis or button ("J0Vert", "J0A", ...) held at a value.
+        public static void SetAxis(string axisName, float value)
+        {
+            Input.SetAxis(axisName, value);
         }
 
         internal static void Log(string line)

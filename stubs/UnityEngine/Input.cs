@@ -26,6 +26,54 @@ namespace UnityEngine
         static readonly HashSet<KeyCode> s_Held = new HashSet<KeyCode>();
         static readonly Dictionary<KeyCode, int> s_PressedFrame = new Dictionary<KeyCode, int>();
         static readonly Dictionary<KeyCode, int> s_ReleasedFrame = new Dictionary<KeyCode, int>();
+        static readonly Dictionary<string, float> s_Axes = new Dictionary<string, float>();
+        static float s_Wheel;
+        static int s_WheelFrame;
+
+        public static Vector3 mousePosition { get; internal set; }
+
+        public static float GetAxis(string axisName)
+        {
+            return GetAxisRaw(axisName);
+        }
+
+        // The wheel turns for one frame; other axes (a gamepad's sticks, buttons and triggers)
+        // hold their value until it is changed.
+        public static float GetAxisRaw(string axisName)
+        {
+            if (axisName == "Mouse ScrollWheel")
+            {
+                return s_WheelFrame == Time.frameCount ? s_Wheel : 0f;
+            }
+            s_Axes.TryGetValue(axisName, out float value);
+            return value;
+        }
+
+        public static bool GetMouseButton(int button)
+        {
+            return GetKey(KeyCode.Mouse0 + button);
+        }
+
+        public static bool GetMouseButtonDown(int button)
+        {
+            return GetKeyDown(KeyCode.Mouse0 + button);
+        }
+
+        public static bool GetMouseButtonUp(int button)
+        {
+            return GetKeyUp(KeyCode.Mouse0 + button);
+        }
+
+        internal static void SetAxis(string axisName, float value)
+        {
+            s_Axes[axisName] = value;
+        }
+
+        internal static void Scroll(float amount)
+        {
+            s_Wheel = amount;
+            s_WheelFrame = Time.frameCount + 1;
+        }
 
         public static bool GetKey(KeyCode key)
         {
@@ -66,6 +114,9 @@ namespace UnityEngine
             s_Held.Clear();
             s_PressedFrame.Clear();
             s_ReleasedFrame.Clear();
+            s_Axes.Clear();
+            s_WheelFrame = 0;
+            mousePosition = Vector3.zero;
         }
     }
 
