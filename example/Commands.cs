@@ -4,6 +4,10 @@
 //   set NAME VALUE     move a slider, switch a toggle (on/off) or pick a dropdown's option (0, 1, ...)
 //   hold KEY           press a key and keep it held (a KeyCode name: W, LeftShift, Tab, ...)
 //   release KEY        let the key go
+//   mouse X Y          move the mouse to that point of the screen (pixels from the bottom left)
+//   press BUTTON       press a mouse button (left, right or middle) and keep it held
+//   letgo BUTTON       let the mouse button go
+//   scroll N           turn the mouse wheel N steps (negative: towards you)
 //   screen             print what the screen shows: the open screens and what is on them
 //   quit               end the program
 // Names are those of the objects on the screen; only what is showing can be used.
@@ -44,6 +48,16 @@ public static class Commands
                 {
                     Console.WriteLine("Unknown key: " + line);
                 }
+                break;
+            case "mouse":
+                Engine.MoveMouse(new Vector3(float.Parse(words[1], CultureInfo.InvariantCulture), float.Parse(words[2], CultureInfo.InvariantCulture), 0f));
+                break;
+            case "press":
+            case "letgo":
+                Engine.SetMouseButton(Array.IndexOf(new[] { "left", "right", "middle" }, words[1].ToLowerInvariant()), words[0].ToLowerInvariant() == "press");
+                break;
+            case "scroll":
+                Engine.Scroll(float.Parse(words[1], CultureInfo.InvariantCulture));
                 break;
             case "screen":
                 Console.Write(DescribeScreen());
@@ -127,7 +141,7 @@ public static class Commands
             case UIDropdown dropdown:
                 return dropdown.name + ": " + dropdown.m_Label.text + (dropdown.IsOpen ? " (open)" : "");
             case Button button when button.GetComponent<UIDropdown>() == null:
-                return "[" + button.GetComponentInChildren<Text>().text + "]" + (button.interactable ? "" : " (disabled)");
+                return "[" + string.Join(" ", button.GetComponentsInChildren<Text>().Select(t => t.text)) + "]" + (button.interactable ? "" : " (disabled)");
             case Slider slider:
                 return slider.name + ": " + slider.value.ToString(CultureInfo.InvariantCulture);
             case Toggle toggle:

@@ -51,7 +51,7 @@ public static partial class Scene
         Transform canvas = Root("UI", roots).transform;
         ui.m_Screens = CreateScreens(canvas);
         CreateHUDPrefabs();
-        CreateTechs(singleton);
+        CreateTechs(singleton, roots);
         CreateWorld(singleton, roots);
         CreateOverlay(singleton, canvas, ui.m_Screens);
         CreateCrafting(singleton, canvas, ui.m_Screens);

@@ -46,6 +46,8 @@ public static partial class Scene
         var options = Screen<UIScreen>(canvas, "Options", screens, ManUI.ScreenType.Options);
         GoToButton(options.transform, "Graphics", ManUI.ScreenType.OptionsGraphics);
         GoToButton(options.transform, "Camera", ManUI.ScreenType.OptionsCamera);
+        GoToButton(options.transform, "Controls", ManUI.ScreenType.OptionsControls);
+        GoToButton(options.transform, "Sound", ManUI.ScreenType.OptionsSound);
         BackButton(options.transform, "Back", true);
 
         var cameraOptions = Screen<UIScreenOptionsCamera>(canvas, "Camera Options", screens, ManUI.ScreenType.OptionsCamera);
@@ -55,6 +57,19 @@ public static partial class Scene
         cameraOptions.m_InvertYToggle = Toggle(cameraOptions.transform, "Invert Y");
         cameraOptions.m_SaveButton = Button(cameraOptions.transform, "Save", null);
         BackButton(cameraOptions.transform, "Back", true);
+
+        var controls = Screen<UIScreenOptionsControls>(canvas, "Controls Options", screens, ManUI.ScreenType.OptionsControls);
+        controls.m_DisableControllers = Toggle(controls.transform, "Disable Controllers");
+        foreach (TankControl.ControlInput control in new[] { TankControl.ControlInput.MoveForward, TankControl.ControlInput.MoveBack, TankControl.ControlInput.MoveLeft, TankControl.ControlInput.MoveRight, TankControl.ControlInput.Fire, TankControl.ControlInput.Boost })
+        {
+            Button bind = Button(controls.transform, control.ToString(), null);
+            UIKeyBindButton binding = bind.gameObject.AddComponent<UIKeyBindButton>();
+            binding.m_Control = control;
+            binding.m_KeyText = Label(bind.transform, "Key", "");
+            bind.onClick.AddListener(binding.OnButtonClicked);
+        }
+        Button(controls.transform, "Save", controls.SaveSettings);
+        controls.m_ExitButton = BackButton(controls.transform, "Back", true);
 
         var graphics = Screen<UIScreenOptionsGraphics>(canvas, "Graphics Options", screens, ManUI.ScreenType.OptionsGraphics);
         graphics.m_Dropdowns = new[] { Dropdown(graphics.transform, "Resolution"), Dropdown(graphics.transform, "Quality") };

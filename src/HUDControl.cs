@@ -152,6 +152,7 @@ public class HUDControl : MonoBehaviour
 
         switch (elementType)
         {
+            case ManHUD.HUDElementType.Map:
             case ManHUD.HUDElementType.Unused:
                 HUDElementAlwaysActive = false;
                 break;

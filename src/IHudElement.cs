@@ -1,4 +1,4 @@
-using ManHUD;
+using static ManHUD;
 using UnityEngine;
 
 /// <summary>

@@ -8,5 +8,7 @@ public enum ObjectTypes
 	Block,
 	Scenery,
 	Chunk,
-	Waypoint
+	Waypoint,
+	StaticObject,
+	ReplacableStatic
 }

@@ -868,7 +868,7 @@ public class TankControl : MonoBehaviour, PointerControl.MouseEventConsumer
     
     public void OnMouseEvent(PointerControl.Event me, bool down)
     {
-        if(me == PointerControl.Event.LeftClick)
+        if(me == PointerControl.Event.LMB)
         {
             // Double-clicking another friendly tank that the player can control swaps control to
             // it, except in sumo mode. The first click only starts the double-tap timer.

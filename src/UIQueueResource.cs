@@ -1,5 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
+using ModuleDeliveryCannon = ModuleFactory;
 
 /// <summary>
 /// UI Class for an individial queue item in the delivery cannon queue
@@ -36,8 +37,8 @@ public class UIQueueResource : MonoBehaviour
         }
 
 
-        m_Name.text = StringLookup.GetItemName(item.m_Item).SplitCamelCase();
-        m_Image.sprite = Singleton.Manager<ManUI>.inst.GetSprite(item.m_Item);
+        m_Name.text = StringLookup.GetItemName(item.recipe.m_Output).SplitCamelCase();
+        m_Image.sprite = Singleton.Manager<ManUI>.inst.GetSprite(item.recipe.m_Output);
         m_CancelButton.gameObject.SetActive(true);
         m_RepeatButton.gameObject.SetActive(true);
     }

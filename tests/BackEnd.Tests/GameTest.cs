@@ -1,5 +1,8 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
+using System.Runtime.CompilerServices;
 using ManagedSteam;
 using UnityEngine;
 using Xunit;
@@ -17,8 +20,46 @@ public abstract class GameTest : IDisposable
         Engine.Reset();
         Steam.FailInitialize = false;
         Steam.UserDataRoot = UserRoot;
-        // As in a new process: no user folder until Steam gives one.
+        // As in a new process: no user folder until Steam gives one, the managers not started,
+        // and TankControl's type set up afresh for the new scene's pointer.
         typeof(User).GetProperty("Path").SetValue(null, null);
+        typeof(Singleton).GetField("s_Started", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, false);
+        ((List<Action>)typeof(Singleton).GetField("s_AfterStart", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null)).Clear();
+        if (s_TankControlTypeReady)
+        {
+            typeof(TankControl).TypeInitializer.Invoke(null, null);
+        }
+        else
+        {
+            RuntimeHelpers.RunClassConstructor(typeof(TankControl).TypeHandle);
+            s_TankControlTypeReady = true;
+        }
+    }
+
+    static bool s_TankControlTypeReady;
+
+    // The main game entered from the main menu as a player would, once the ground is ready and
+    // the player's tech stands on it.
+    protected static Tank StartMainGame()
+    {
+        Scene.Build();
+        Run("run 1");
+        ManGameMode modes = Singleton.Manager<ManGameMode>.inst;
+        modes.NextModeSetting.m_SwitchAction = () => modes.Switch<ModeMain>(false);
+        Run("click New Game");
+        for (int i = 0; i < 1000 && !(Singleton.playerTank && Singleton.playerTank.grounded); i++)
+        {
+            Engine.RunFrame();
+        }
+        Assert.True(Singleton.playerTank, "the player's tech was not spawned");
+        return Singleton.playerTank;
+    }
+
+    // The point on the screen where the camera sees a world position.
+    protected static Vector3 OnScreen(Vector3 world)
+    {
+        Vector3 screen = Camera.main.WorldToScreenPoint(world);
+        return new Vector3(screen.x, screen.y, 0f);
     }
 
     protected static GameObject Root(System.Collections.Generic.List<GameObject> roots, string name)
