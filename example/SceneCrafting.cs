@@ -15,7 +15,7 @@ public static partial class Scene
 
     static readonly ChunkTypes[] k_CraftingChunks =
     {
-        ChunkTypes.Wood, ChunkTypes.Stone, ChunkTypes.Rubber, ChunkTypes.PlumbiusOre, ChunkTypes.PlumbiusIngot, ChunkTypes.Biofuel, ChunkTypes.RocketFuel
+        ChunkTypes.Wood, ChunkTypes.Stone, ChunkTypes.Rubber, ChunkTypes.Sap, ChunkTypes.Biofuel, ChunkTypes.AmethystOre, ChunkTypes.AmethystCrystal
     };
 
     static void CreateCrafting(GameObject singleton, Transform canvas, UIScreen[] screens)
@@ -57,14 +57,14 @@ public static partial class Scene
             MakeRecipe(ItemOf(BlockTypes.GSOBlock_111), 10, RecipeInput(ChunkTypes.Stone, 2)),
             MakeRecipe(ItemOf(BlockTypes.GSOWheel_111), 20, RecipeInput(ChunkTypes.Wood, 1), RecipeInput(ChunkTypes.Rubber, 1))));
         Recipes.m_RecipeLists.Add(MakeRecipeList("Refining",
-            MakeRecipe(ItemOf(ChunkTypes.PlumbiusIngot), 5, RecipeInput(ChunkTypes.PlumbiusOre, 2))));
+            MakeRecipe(ItemOf(ChunkTypes.AmethystCrystal), 5, RecipeInput(ChunkTypes.AmethystOre, 2))));
         Manager<RecipeManager>(singleton).recipeTable = Recipes;
 
         ResourceDefinitions = ScriptableObject.CreateInstance<ResourceTable>();
         ResourceDefinitions.resources = new[]
         {
-            ResourceDef(ChunkTypes.Wood, 20), ResourceDef(ChunkTypes.Stone, 15), ResourceDef(ChunkTypes.Rubber, 30), ResourceDef(ChunkTypes.PlumbiusOre, 40),
-            ResourceDef(ChunkTypes.PlumbiusIngot, 100), ResourceDef(ChunkTypes.Biofuel, 25), ResourceDef(ChunkTypes.RocketFuel, 60)
+            ResourceDef(ChunkTypes.Wood, 20), ResourceDef(ChunkTypes.Stone, 15), ResourceDef(ChunkTypes.Rubber, 30), ResourceDef(ChunkTypes.Sap, 10),
+            ResourceDef(ChunkTypes.Biofuel, 25), ResourceDef(ChunkTypes.AmethystOre, 40), ResourceDef(ChunkTypes.AmethystCrystal, 100)
         };
         Manager<ResourceManager>(singleton).m_ResourceTable = ResourceDefinitions;
 
@@ -92,8 +92,8 @@ public static partial class Scene
         burning.m_EnergyType = EnergyRegulator.EnergyType.Electric;
         burning.m_Consumables = new[]
         {
-            new ModuleGenerator.Consumable { item = ItemOf(ChunkTypes.Biofuel), powerOutput = 20f },
-            new ModuleGenerator.Consumable { item = ItemOf(ChunkTypes.RocketFuel), powerOutput = 50f }
+            new ModuleGenerator.Consumable { item = ItemOf(ChunkTypes.Sap), powerOutput = 20f },
+            new ModuleGenerator.Consumable { item = ItemOf(ChunkTypes.Biofuel), powerOutput = 50f }
         };
         ModuleEnergy store = generator.GetComponent<ModuleEnergy>();
         store.m_StorageType = EnergyRegulator.EnergyType.Electric;
@@ -112,7 +112,8 @@ public static partial class Scene
         // The factory builds what the player queues on its screen from the chunks it picks up.
         TankBlock factoryBlock = BlockPrefab(BlockTypes.GSOFabricator2_211, new[] { Vector3.zero, Vector3.right }, typeof(ModuleFactory), typeof(ModuleVision));
         ModuleHoldingBeam factoryBeam = factoryBlock.GetComponent<ModuleHoldingBeam>();
-        factoryBeam.attractorPoint = Child<Transform>(factoryBlock.gameObject, "Attractor");
+        factoryBeam.attractorPoint = new GameObject("Attractor").transform;
+        factoryBeam.attractorPoint.SetParent(factoryBlock.transform, false);
         factoryBeam.attractorPoint.localPosition = new Vector3(0.5f, 0.5f, 0f);
         factoryBeam.beamEffectPrefab = beam;
         factoryBeam.maxContents = 3;
@@ -125,7 +126,7 @@ public static partial class Scene
         factory.m_UIDescription = "Builds blocks and refines ore from the chunks it picks up.";
         factory.m_MyScreenType = ManUI.ScreenType.Fabricator;
         factory.m_BlockRecipes = new[] { BlockTypes.GSOBlock_111, BlockTypes.GSOWheel_111 };
-        factory.m_ChunkRecipes = new[] { ChunkTypes.PlumbiusIngot };
+        factory.m_ChunkRecipes = new[] { ChunkTypes.AmethystCrystal };
         factory.m_DefaultQueuedRecipes = new ItemTypeInfo[0];
         ModuleHoldingAnim factoryAnims = factoryBlock.GetComponent<ModuleHoldingAnim>();
         factoryAnims.animations = new[]
@@ -174,6 +175,7 @@ public static partial class Scene
             slot.m_NoRepeat = noRepeat;
             slot.m_Empty = empty;
             slot.SetEmpty();
+            fabricator.m_QueueSlots[i] = slot;
         }
         BackButton(fabricator.transform, "Back", true);
     }

@@ -40,6 +40,8 @@ public static partial class Scene
         var pause = Screen<UIScreen>(canvas, "Pause", screens, ManUI.ScreenType.Pause);
         BackButton(pause.transform, "Resume", true);
         Button(pause.transform, "Save", pause.gameObject.AddComponent<UISaveGame>().OnButtonClicked);
+        Button reset = Button(pause.transform, "Reset Position", null);
+        reset.onClick.AddListener(reset.gameObject.AddComponent<UIResetPosition>().OnButtonClicked);
         GoToButton(pause.transform, "Options", ManUI.ScreenType.Options);
         GoToButton(pause.transform, "Exit", ManUI.ScreenType.ExitConfirm);
 

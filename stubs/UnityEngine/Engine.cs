@@ -150,6 +150,7 @@ namespace UnityEngine
             Input.Reset();
             Screen.Reset();
             QualitySettings.Reset();
+            Random.seed = 0;
             Logs.Clear();
             QuitRequested = false;
         }

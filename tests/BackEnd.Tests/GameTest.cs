@@ -24,19 +24,16 @@ public abstract class GameTest : IDisposable
         // and TankControl's type set up afresh for the new scene's pointer.
         typeof(User).GetProperty("Path").SetValue(null, null);
         typeof(Singleton).GetField("s_Started", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, false);
-        ((List<Action>)typeof(Singleton).GetField("s_AfterStart", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null)).Clear();
-        if (s_TankControlTypeReady)
+        var afterStart = (List<Action>)typeof(Singleton).GetField("s_AfterStart", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
+        afterStart.Clear();
+        RuntimeHelpers.RunClassConstructor(typeof(TankControl).TypeHandle);
+        if (afterStart.Count == 0)
         {
-            typeof(TankControl).TypeInitializer.Invoke(null, null);
-        }
-        else
-        {
-            RuntimeHelpers.RunClassConstructor(typeof(TankControl).TypeHandle);
-            s_TankControlTypeReady = true;
+            // What TankControl's static constructor does, which runs once a process.
+            PointerControl.RegisterStaticMouseEvents<TankControl>(false);
         }
     }
 
-    static bool s_TankControlTypeReady;
 
     // The main game entered from the main menu as a player would, once the ground is ready and
     // the player's tech stands on it.

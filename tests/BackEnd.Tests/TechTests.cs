@@ -110,3 +110,192 @@ public class TechTests : GameTest
         Assert.Equal(0, sent);
     }
 }
+
+public class PointerAndBuildingTests : GameTest
+{
+    static void MouseAt(Vector3 world)
+    {
+        Vector3 screen = OnScreen(world);
+        Run(string.Format(CultureInfo.InvariantCulture, "mouse {0} {1}", screen.x, screen.y));
+    }
+
+    static Visible SpawnLoose(BlockTypes type, Vector3 position)
+    {
+        return Singleton.Manager<ManSpawn>.inst.SpawnItem(new ItemTypeInfo(ObjectTypes.Block, (int)type), position, Quaternion.identity);
+    }
+
+    [Fact]
+    public void PointerPicksUnderTheMouseAndSendsButtonsUnlessAMenuIsOpen()
+    {
+        Tank tank = StartMainGame();
+        TankBlock cockpit = tank.blockman.GetFirstCockpit();
+        var events = new List<(PointerControl.Event, bool)>();
+        PointerControl.inst.mouseEvent += (e, down) => events.Add((e, down));
+        MouseAt(cockpit.centreOfMassWorld);
+        Run("press left", "run 1");
+        Assert.Same(tank, PointerControl.inst.targetTank);
+        Assert.Same(cockpit.visible, PointerControl.inst.targetVisible);
+        Run("letgo left", "scroll 2", "run 1");
+        Assert.Equal(new[] { (PointerControl.Event.LMB, true), (PointerControl.Event.LMB, false), (PointerControl.Event.MWheel, true), (PointerControl.Event.MWheel, true) }, events);
+
+        Singleton.Manager<ManUI>.inst.GoToScreen(ManUI.ScreenType.Pause);
+        events.Clear();
+        Run("press left", "run 1");
+        Assert.Null(PointerControl.inst.targetObject);
+        Assert.Empty(events);
+    }
+
+    [Fact]
+    public void DoubleClickingAFriendlyTechTakesControlOfIt()
+    {
+        Tank tank = StartMainGame();
+        Tank other = Singleton.Manager<ManSpawn>.inst.SpawnTank(Scene.StartingTech, ManSpawn.PlayerTeam, tank.trans.position + new Vector3(6f, 0f, 4f), Quaternion.identity, true, false, true);
+        Run("run 2");
+        MouseAt(other.blockman.GetFirstCockpit().centreOfMassWorld);
+        Run("press left", "run 1", "letgo left", "run 1");
+        Assert.Same(other, PointerControl.inst.targetTank);
+        Assert.Same(tank, Singleton.playerTank);
+        Run("press left", "run 1", "letgo left", "run 1");
+        Assert.Same(other, Singleton.playerTank);
+    }
+
+    [Fact]
+    public void ADraggedBlockSnapsToTheTechTurnsAndAttaches()
+    {
+        Tank tank = StartMainGame();
+        Visible block = SpawnLoose(BlockTypes.GSOBlock_111, tank.boundsCentreWorld + new Vector3(0f, 1f, -3f));
+        Run("run 1");
+        MouseAt(block.centrePosition);
+        Run("press left", "run 1");
+        Assert.Same(block.block, Singleton.Manager<TankBuilder>.inst.DraggingBlock);
+        Vector3 top = tank.trans.TransformPoint(new Vector3(0f, 0.5f, 0f));
+        MouseAt(top);
+        Run("run 3");
+        Assert.True(Singleton.Manager<TankBuilder>.inst.IsPlacingBlock(block.block));
+        Quaternion before = block.trans.rotation;
+        Run("press right", "run 1", "letgo right", "run 1");
+        Assert.NotEqual(before, block.trans.rotation);
+        Run("letgo left", "run 1");
+        Assert.Same(tank, block.block.tank);
+        Assert.Equal(6, tank.blockman.blockCount);
+    }
+
+    [Fact]
+    public void ReleasedInTheOpenACockpitMakesATechAndABlockIsThrown()
+    {
+        Tank tank = StartMainGame();
+        Vector3 open = tank.boundsCentreWorld + new Vector3(-6f, 1f, -2f);
+        Visible cockpit = SpawnLoose(BlockTypes.GSOCockpit_111, open);
+        Run("run 1");
+        MouseAt(cockpit.centrePosition);
+        Run("press left", "run 1", "letgo left", "run 1");
+        Tank made = cockpit.block.tank;
+        Assert.True(made);
+        Assert.Equal(("Player Tech #1", ManSpawn.PlayerTeam), (made.name, made.Team));
+        Assert.Contains(made, Singleton.Manager<TankManager>.inst.EnumerateTanks());
+
+        Visible block = SpawnLoose(BlockTypes.GSOBlock_111, open + new Vector3(0f, 0f, -3f));
+        Run("run 1");
+        Vector3 start = OnScreen(block.centrePosition);
+        Run(string.Format(CultureInfo.InvariantCulture, "mouse {0} {1}", start.x, start.y), "press left", "run 1");
+        Run(string.Format(CultureInfo.InvariantCulture, "mouse {0} {1}", start.x, start.y + 40), "run 1", "letgo left", "run 1");
+        Assert.False(block.block.tank);
+        Assert.True(block.rbody.velocity.y > 1f);
+    }
+
+    [Fact]
+    public void DraggingABlockAwayPullsItOffTheTech()
+    {
+        Tank tank = StartMainGame();
+        TankBlock side = tank.blockman.IterateBlocks().ElementAt(1);
+        Vector3 start = OnScreen(side.centreOfMassWorld);
+        Run(string.Format(CultureInfo.InvariantCulture, "mouse {0} {1}", start.x, start.y), "press left", "run 1");
+        Assert.Same(tank, side.tank);
+        Run(string.Format(CultureInfo.InvariantCulture, "mouse {0} {1}", start.x, start.y + 100), "run 1");
+        Assert.False(side.tank);
+        Assert.Equal(4, tank.blockman.blockCount);
+        Run("letgo left", "run 1");
+    }
+
+    [Fact]
+    public void ResetPositionPutsTheTechUprightOnTheGround()
+    {
+        Tank tank = StartMainGame();
+        tank.trans.rotation = Quaternion.Euler(0f, 30f, 90f);
+        Singleton.Manager<ManUI>.inst.GoToScreen(ManUI.ScreenType.Pause);
+        Run("click Reset Position");
+        Assert.Equal(30f, tank.trans.eulerAngles.y, 2);
+        Assert.Equal(Vector3.up, tank.trans.up);
+        float ground = Singleton.Manager<ManTerrain>.inst.ProjectToGround(tank.boundsCentreWorld, false).y;
+        Assert.InRange(tank.boundsCentreWorld.y - ground, 0.4f, 1.6f);
+    }
+}
+
+public class SmallPartsTests : GameTest
+{
+    [Fact]
+    public void PooledEffectsRecycleAndSpawnOnTheirFirstUpdate()
+    {
+        Scene.Build();
+        Run("run 1");
+        SpawnOnFirstUpdate spawner = Scene.DebrisSpawner.Spawn(new Vector3(1f, 2f, 3f));
+        Assert.DoesNotContain(Object.FindObjectsOfType<RecycleAfterTime>(), e => e.transform.position == new Vector3(1f, 2f, 3f));
+        Run("run 1");
+        RecycleAfterTime effect = Object.FindObjectsOfType<RecycleAfterTime>().Single();
+        Assert.Equal(new Vector3(1f, 2f, 3f), effect.transform.position);
+        Run("run 99");
+        Assert.True(effect.gameObject.activeInHierarchy);
+        Run("run 2");
+        Assert.False(effect.gameObject.activeInHierarchy);
+    }
+
+    [Fact]
+    public void AWaypointsDeathIsToldAndItGoesBackToItsPool()
+    {
+        Scene.Build();
+        Run("run 1");
+        Visible visible = Singleton.Manager<ManSpawn>.inst.SpawnItem(new ItemTypeInfo(ObjectTypes.Waypoint), Vector3.zero, Quaternion.identity);
+        Visible told = null;
+        visible.Waypoint.DeathEvent.Subscribe(v => told = v);
+        visible.Waypoint.Kill();
+        Assert.Same(visible, told);
+        Assert.False(visible.isActive);
+    }
+
+    [Fact]
+    public void EnergyGaugeLightsItsLEDsForAFullness()
+    {
+        Scene.Build();
+        Run("run 1");
+        Visible fuel = Singleton.Manager<ManSpawn>.inst.SpawnItem(new ItemTypeInfo(ObjectTypes.Block, (int)BlockTypes.GSOFuelTank_121), Vector3.zero, Quaternion.identity);
+        EnergyGauge gauge = fuel.GetComponent<EnergyGauge>();
+        for (int i = 0; i < 100; i++)
+        {
+            gauge.UpdateDisplay(0.5f);
+        }
+        Material[] leds = fuel.GetComponentsInChildren<MeshRenderer>(true).OrderBy(r => r.name).Select(r => r.material).ToArray();
+        Assert.Equal(new[] { Color.yellow, Color.yellow, Color.black, Color.black }, leds.Select(m => m.GetColor("_MainColor")));
+        Assert.All(leds, m => Assert.Equal(0f, m.GetFloat("_Blink")));
+        for (int i = 0; i < 100; i++)
+        {
+            gauge.UpdateDisplay(0.1f);
+        }
+        Assert.Equal(10f, leds[0].GetFloat("_Blink"));
+    }
+
+    [Fact]
+    public void ConeFilterKeepsWhatIsInRangeAndAngle()
+    {
+        Scene.Build();
+        Run("run 1");
+        ManSpawn spawn = Singleton.Manager<ManSpawn>.inst;
+        var chunk = new ItemTypeInfo(ObjectTypes.Block, (int)BlockTypes.GSOBlock_111);
+        Visible ahead = spawn.SpawnItem(chunk, new Vector3(0f, 0f, 5f), Quaternion.identity);
+        Visible aside = spawn.SpawnItem(chunk, Quaternion.Euler(0f, 60f, 0f) * new Vector3(0f, 0f, 5f), Quaternion.identity);
+        Visible far = spawn.SpawnItem(chunk, new Vector3(0f, 0f, 15f), Quaternion.identity);
+        Visible ignored = spawn.SpawnItem(chunk, new Vector3(0f, 0f, 4f), Quaternion.identity);
+        var found = new[] { ahead, aside, far, ignored }.ConeFilter(10f, 90f, Vector3.zero, Vector3.forward, true, v => v == ignored).ToList();
+        Assert.Equal(new[] { ahead }, found.Select(f => f.visible));
+        Assert.Equal(25f, found[0].distSq, 2);
+    }
+}
