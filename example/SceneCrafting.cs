@@ -1,7 +1,6 @@
 // The crafting part of the scene: the recipe and resource managers with their tables, the
 // resource chunks, the holder blocks (conveyor, collector, delivery cannon, generator, fabricator,
 // factory), the item icons and the fabricator screen.
-using System;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
@@ -71,7 +70,7 @@ public static partial class Scene
         WibbleBeam beam = new GameObject("Beam").AddComponent<WibbleBeam>();
         beam.transform.SetParent(Prefabs, false);
 
-        // A conveyor passes one item at a time on round the holders next to it.
+        // A conveyor holds one item at a time and passes it on to the holder next in turn.
         TankBlock conveyor = BlockPrefab(BlockTypes.GSOConveyor_111, null, typeof(ModuleHoldBeam));
         FloatingHolder(conveyor, beam, 1);
 

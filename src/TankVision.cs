@@ -2,7 +2,7 @@ using System.Collections.Generic;
 
 /// <summary>
 /// What a tech sees: the visibles within the range of any of its vision modules, each once; the
-/// tech itself is not among them.
+/// tech itself and its own blocks are not among them.
 /// </summary>
 public class TankVision
 {
@@ -20,7 +20,7 @@ public class TankVision
         {
             foreach (Visible visible in Singleton.Manager<ManVisible>.inst.VisiblesTouchingRadius(vision.block.centreOfMassWorld, vision.visionRange, typeMask))
             {
-                if (visible.tank != m_Tank && seen.Add(visible))
+                if (visible.tank != m_Tank && !(visible.block && visible.block.tank == m_Tank) && seen.Add(visible))
                 {
                     yield return visible;
                 }

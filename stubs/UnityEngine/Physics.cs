@@ -391,7 +391,8 @@ namespace UnityEngine
         // The nearest hit against everything but the colliders of one body.
         internal static bool RaycastExcept(Ray ray, out RaycastHit hitInfo, float maxDistance, Rigidbody body)
         {
-            hitInfo = RaycastAll(ray, maxDistance, ~0).FirstOrDefault(h => h.rigidbody != body && !h.collider.isTrigger);
+            // A collider the ray starts inside is not under the body.
+            hitInfo = RaycastAll(ray, maxDistance, ~0).FirstOrDefault(h => h.rigidbody != body && !h.collider.isTrigger && h.distance > 0.0001f);
             return hitInfo.collider != null;
         }
 
