@@ -94,6 +94,27 @@ public class MenuTests : GameTest
     }
 
     [Fact]
+    public void ControlsRebindAKeyThatIsSavedOrRestored()
+    {
+        Start();
+        Run("click Options", "click Controls", "run 1");
+        Assert.Equal("[MoveForward W]", Commands.DescribeScreen().Split('\n').Select(l => l.Trim()).First(l => l.StartsWith("[MoveForward")));
+        Run("click MoveForward", "run 1");
+        Assert.DoesNotContain(Object.FindObjectsOfType<Button>(), b => b.name == "Back");
+        Run("hold K", "run 1", "release K", "run 1");
+        Assert.True(Showing<Button>("Back"));
+        Run("click Back", "click Controls");
+        Assert.Equal(new[] { KeyCode.W, KeyCode.UpArrow }, Singleton.Manager<ManInput>.inst.GetBindings()[TankControl.ControlInput.MoveForward]);
+
+        Run("click MoveForward", "run 1", "hold K", "run 1", "release K", "run 1", "click Save");
+        Assert.Equal(new[] { KeyCode.K }, Singleton.Manager<ManInput>.inst.GetBindings()[TankControl.ControlInput.MoveForward]);
+        Engine.Reset();
+        Start();
+        Run("hold K", "run 1");
+        Assert.True(Singleton.Manager<ManInput>.inst.GetButton(TankControl.ControlInput.MoveForward));
+    }
+
+    [Fact]
     public void GraphicsOptionsApplyAndSaveTheEffects()
     {
         Start();
