@@ -55,6 +55,7 @@ public static partial class Scene
         CreateWorld(singleton, roots);
         CreateOverlay(singleton, canvas, ui.m_Screens);
         CreateCrafting(singleton, canvas, ui.m_Screens);
+        CreateModes(singleton);
         Spawner.m_ItemPrefabs = ItemPrefabs.ToArray();
         Root("Logger", roots).AddComponent<Logger>();
         return roots;

@@ -17,11 +17,8 @@ public static partial class Scene
         var menu = Screen<UIScreenMenuMain>(canvas, "Main Menu", screens, ManUI.ScreenType.MainMenu);
         menu.m_UserName = Label(menu.transform, "User Name", "");
         Localised(Label(menu.transform, "Title", ""), LocalisationEnums.StringBanks.MenuMain, LocalisationEnums.MenuMain.menuStartNewGame);
-        Button newGame = Button(menu.transform, "New Game", null);
-        var newGameSettings = newGame.gameObject.AddComponent<UISetModeInitSettings>();
-        newGameSettings.m_ModeSettings = new UISetModeInitSettings.InitSetting[0];
-        newGame.onClick.AddListener(newGameSettings.OnButtonClicked);
-        newGame.onClick.AddListener(newGame.gameObject.AddComponent<UIStartMode>().StartMode);
+        ModeButton(menu.transform, "New Game", ManUI.GameMode.Normal);
+        ModeButton(menu.transform, "Defense", ManUI.GameMode.ModeDefense, new UISetModeInitSettings.InitSetting { m_SettingName = "ModeName", m_Setting = DefenseArena });
         menu.m_ContinueGame = Button(menu.transform, "Continue", null);
         menu.m_MyRaDButtons = new[]
         {
@@ -180,6 +177,20 @@ public static partial class Scene
         var goTo = button.gameObject.AddComponent<UIButtonGoToScreen>();
         goTo.m_ScreenType = screen;
         button.onClick.AddListener(goTo.OnButtonClicked);
+        return button;
+    }
+
+    // A button that chooses a mode, caches its settings and starts it, in that order.
+    static Button ModeButton(Transform parent, string name, ManUI.GameMode mode, params UISetModeInitSettings.InitSetting[] settings)
+    {
+        Button button = Button(parent, name, null);
+        var setMode = button.gameObject.AddComponent<UISetMode>();
+        setMode.m_ModeToSet = mode;
+        button.onClick.AddListener(setMode.OnButtonClicked);
+        var initSettings = button.gameObject.AddComponent<UISetModeInitSettings>();
+        initSettings.m_ModeSettings = settings;
+        button.onClick.AddListener(initSettings.OnButtonClicked);
+        button.onClick.AddListener(button.gameObject.AddComponent<UIStartMode>().StartMode);
         return button;
     }
 

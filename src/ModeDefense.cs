@@ -132,7 +132,7 @@ public class ModeDefense : ManGameMode.Mode<ModeDefense>
             Singleton.Manager<ManSaveGame>.inst.Clear();
             UIMiniMap.m_HiddenViewableTypes.Clear();
             modeDefense.m_TerrainDataModifier.Attach(modeDefense.m_CentrePos, modeDefense.m_ArenaShape);
-            Singleton.Manager<ManTerrain>.inst.SetBiomeMap((BiomeMap) null, (BiomeMap) null);
+            Singleton.Manager<ManTerrain>.inst.SetBiomeMap((BiomeMap) null, (string) null);
             Singleton.Manager<CameraManager>.inst.Switch<TankCamera>();
 
             // The process of regenerating the world is deferred until the end of the frame, so nothing
@@ -637,7 +637,7 @@ public class ModeDefense : ManGameMode.Mode<ModeDefense>
         }
         ShowHUD(false);
         m_Running = false;
-        Singleton.Manager<ManTerrain>.inst.SetBiomeMap((BiomeMap)null, (BiomeMap)null);
+        Singleton.Manager<ManTerrain>.inst.SetBiomeMap((BiomeMap)null, (string)null);
     }
 
     private void ResetState()

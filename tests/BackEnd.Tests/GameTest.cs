@@ -40,10 +40,7 @@ public abstract class GameTest : IDisposable
     protected static Tank StartMainGame()
     {
         Scene.Build();
-        Run("run 1");
-        ManGameMode modes = Singleton.Manager<ManGameMode>.inst;
-        modes.NextModeSetting.m_SwitchAction = () => modes.Switch<ModeMain>(false);
-        Run("click New Game");
+        Run("run 1", "click New Game");
         for (int i = 0; i < 1000 && !(Singleton.playerTank && Singleton.playerTank.grounded); i++)
         {
             Engine.RunFrame();

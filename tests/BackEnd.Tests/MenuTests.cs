@@ -145,7 +145,6 @@ public class MenuTests : GameTest
         Assert.Equal("Quit the challenge?", Showing<Text>("Question").text);
         Assert.Equal(new[] { "Quit Game" }, Object.FindObjectsOfType<Button>().Where(b => b.GetComponent<UIButtonGoBack>() == null).Select(b => b.name));
 
-        Singleton.Manager<ManGameMode>.inst.NextModeSetting.m_SwitchAction = () => Singleton.Manager<ManGameMode>.inst.Switch<ModeMain>(false);
         Run("click No", "click New Game");
         UI.GoToScreen(ManUI.ScreenType.Pause);
         Run("click Exit");
@@ -161,7 +160,6 @@ public class MenuTests : GameTest
         Steam.FailInitialize = true;
         Start();
         Assert.Null(Singleton.Manager<ManProfile>.inst.GetCurrentUser());
-        Singleton.Manager<ManGameMode>.inst.NextModeSetting.m_SwitchAction = () => Singleton.Manager<ManGameMode>.inst.Switch<ModeMain>(false);
         Run("click New Game");
         UI.GoToScreen(ManUI.ScreenType.ExitConfirm);
         Assert.Equal("Quit the challenge?", Showing<Text>("Question").text);

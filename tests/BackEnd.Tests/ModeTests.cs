@@ -1,60 +1,38 @@
-using System.Collections;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
 public class ModeTests : GameTest
 {
-    // A mode as the scene would hold one, keeping what it is entered with.
-    class ProbeMode : ManGameMode.Mode<ProbeMode>
+    [Fact]
+    public void EachModeButtonChoosesItsModeAndStartEntersIt()
     {
-        public InitSettings entered;
-        public bool exited;
-
-        public override ManGameMode.GameType GetGameType()
+        Scene.Build();
+        Run("run 1");
+        ManGameMode modes = Singleton.Manager<ManGameMode>.inst;
+        UISetMode setMode = Object.FindObjectsOfType<UISetMode>().Single(b => b.name == "New Game");
+        var current = typeof(ManGameMode).GetField("m_CurrentMode", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+        var expected = new[] { typeof(ModeMain), typeof(ModeCheckpointChallenge), typeof(ModeFlightChallenge), typeof(ModeSumo), typeof(ModeAttract), typeof(ModeMisc), typeof(ModeDefense) };
+        foreach (ManUI.GameMode mode in System.Enum.GetValues(typeof(ManUI.GameMode)))
         {
-            return ManGameMode.GameType.Challenge;
-        }
-
-        public override IEnumerator Enter(InitSettings initSettings)
-        {
-            entered = initSettings;
-            yield break;
-        }
-
-        public override void Exit(bool despawn)
-        {
-            exited = true;
+            setMode.m_ModeToSet = mode;
+            setMode.OnButtonClicked();
+            modes.NextModeSetting.SwitchToMode();
+            Assert.IsType(expected[(int)mode], current.GetValue(modes));
         }
     }
 
     [Fact]
-    public void StartClosesTheMenusAndEntersTheChosenModeWithItsSettings()
+    public void StartClosesTheMenusAndEntersTheModeWithItsSettings()
     {
-        var roots = Scene.Create();
-        var modes = Root(roots, "Singleton").GetComponentsInChildren<ManGameMode>(true)[0];
-        var probeObject = new GameObject("ProbeMode");
-        probeObject.transform.parent = modes.transform;
-        ProbeMode probe = probeObject.AddComponent<ProbeMode>();
-        Scene.Load(roots);
-        Run("run 1");
-        ManGameMode gameMode = Singleton.Manager<ManGameMode>.inst;
-
-        gameMode.NextModeSetting.m_SwitchAction = () => gameMode.Switch<ProbeMode>(false);
-        var settings = Object.FindObjectsOfType<UISetModeInitSettings>()[0];
-        settings.m_ModeSettings = new[] { new UISetModeInitSettings.InitSetting { m_SettingName = "ModeName", m_Setting = "Arena" }, new UISetModeInitSettings.InitSetting { m_SettingName = "Empty", m_Setting = "" } };
-        Run("click New Game");
+        Scene.Build();
+        Run("run 1", "click Defense");
+        ManGameMode modes = Singleton.Manager<ManGameMode>.inst;
         Assert.True(Singleton.Manager<ManUI>.inst.IsStackEmpty());
-        Assert.True(gameMode.IsCurrent<ProbeMode>());
-        Assert.Equal(ManGameMode.GameType.Challenge, gameMode.GetCurrentGameType());
-        Assert.Equal("Arena", probe.entered["ModeName"]);
-        Assert.Null(probe.entered["Empty"]);
-
-        gameMode.NextModeSetting.m_SwitchAction = () => gameMode.Switch<ModeMain>(false);
-        Singleton.Manager<ManUI>.inst.GoToScreen(ManUI.ScreenType.MainMenu);
-        settings.m_ModeSettings = new UISetModeInitSettings.InitSetting[0];
-        Run("click New Game");
-        Assert.True(probe.exited);
-        Assert.True(gameMode.IsCurrent<ModeMain>());
-        Assert.Equal(ManGameMode.GameType.MainGame, gameMode.GetCurrentGameType());
+        Assert.True(modes.IsCurrent<ModeDefense>());
+        Assert.Equal(ManGameMode.GameType.Defense, modes.GetCurrentGameType());
+        Assert.Equal(Scene.DefenseArena, ManGameMode.Mode<ModeDefense>.inst.CurrentMode.name);
+        // The mode has taken its settings, so the next mode starts without them.
+        Assert.Empty(modes.NextModeSetting.GetInitSettings());
     }
 }

@@ -1,0 +1,99 @@
+using System.Linq;
+using BehaviorDesigner.Runtime;
+using UnityEngine;
+
+/// <summary>
+/// The brain of a computer-driven tech. It goes for the nearest thing it wants that its tech can
+/// see: a loose chunk when its tech steals presents, otherwise a tech of another team, which it
+/// aims and fires at. A guard only goes for what comes within its guard radius of its post, and
+/// goes back to the post otherwise. It steers through the tech's control, at no more than its
+/// throttle limit.
+/// </summary>
+[RequireComponent(typeof(ModuleVision))]
+public class ModuleAIBot : Module, TankControl.Controller
+{
+    public enum AITypes
+    {
+        Aggressive,
+        Guard
+    }
+
+    public AITypes m_AIType;
+    public float m_MaxThrottleLimit = 1f;
+    public float m_GuardRadius = 30f;
+    public int m_ControlPriority = 50;
+
+    Vector3 m_Post;
+
+    public ExternalBehaviorTree Behaviour { get; private set; }
+
+    public void SetBehaviour(ExternalBehaviorTree behaviour)
+    {
+        Behaviour = behaviour;
+    }
+
+    public int GetPriority()
+    {
+        return m_ControlPriority;
+    }
+
+    public bool Control(TankControl tankControl)
+    {
+        Tank tank = block.tank;
+        if (tank.IsPlayer())
+        {
+            return false;
+        }
+        Visible target = FindTarget(tank);
+        if (!target)
+        {
+            if (m_AIType == AITypes.Guard)
+            {
+                tankControl.DriveToDestination(m_Post - tank.boundsCentreWorld, m_MaxThrottleLimit);
+                return true;
+            }
+            return false;
+        }
+        tankControl.DriveToDestination(target.centrePosition - tank.boundsCentreWorld, m_MaxThrottleLimit);
+        if (target.tank)
+        {
+            tankControl.AimAtTarget(target.tank.boundsCentreWorld, Mathf.Max(target.tank.blockBounds.GetRadiusXZWorld(target.tank.trans), 0.5f));
+            tankControl.FireWeapons();
+        }
+        return true;
+    }
+
+    Visible FindTarget(Tank tank)
+    {
+        var wanted = tank.CanStealXmasPresents ? new Bitfield<ObjectTypes>(ObjectTypes.Chunk) : new Bitfield<ObjectTypes>(ObjectTypes.Vehicle);
+        return tank.Vision.EnumerateVisible(wanted)
+            .Where(v => v.tank ? !v.tank.IsFriendly(tank.Team) : !v.holder && !v.holderWIP)
+            .Where(v => m_AIType != AITypes.Guard || (v.centrePosition - m_Post).sqrMagnitude <= m_GuardRadius * m_GuardRadius)
+            .OrderBy(v => (v.centrePosition - tank.boundsCentreWorld).sqrMagnitude)
+            .FirstOrDefault();
+    }
+
+    void OnAttach()
+    {
+        m_Post = block.tank.boundsCentreWorld;
+        block.tank.control.AddController(this);
+    }
+
+    void OnDetach()
+    {
+        block.tank.control.RemoveController(this);
+    }
+
+    ComponentPool.PoolDelegates OnPool()
+    {
+        block.AttachEvent += OnAttach;
+        block.DetachEvent += OnDetach;
+        return new ComponentPool.PoolDelegates(OnSpawn, null);
+    }
+
+    void OnSpawn()
+    {
+        m_MaxThrottleLimit = 1f;
+        Behaviour = null;
+    }
+}
