@@ -1,7 +1,8 @@
 // The input commands that stand for a person at the machine, one a line:
 //   run N [frames]     run N frames of the game
-//   click NAME         click the button of that name on the screen
-//   set NAME VALUE     move a slider, switch a toggle (on/off) or pick a dropdown's option (0, 1, ...)
+//   click NAME         click the button of that name on the screen (it takes a frame)
+//   set NAME VALUE     move a slider, switch a toggle (on/off) or pick a dropdown's option (0, 1, ...);
+//                      it takes a frame
 //   hold KEY           press a key and keep it held (a KeyCode name: W, LeftShift, Tab, ...)
 //   release KEY        let the key go
 //   mouse X Y          move the mouse to that point of the screen (pixels from the bottom left)
@@ -15,6 +16,7 @@ using System;
 using System.Globalization;
 using System.Linq;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.UI;
 
 public static class Commands
@@ -82,12 +84,27 @@ public static class Commands
         return found;
     }
 
+    // What a person does on the user interface reaches it through the event system during the
+    // next frame, which this runs.
+    static void OnUserInterface(Action action)
+    {
+        if (EventSystem.current)
+        {
+            EventSystem.Deliver(action);
+            Engine.RunFrame();
+        }
+        else
+        {
+            action();
+        }
+    }
+
     static void Click(string name)
     {
         Button button = Find<Button>(name);
         if (button != null && button.interactable)
         {
-            button.onClick.Invoke();
+            OnUserInterface(button.onClick.Invoke);
         }
     }
 
@@ -97,13 +114,13 @@ public static class Commands
         switch (control)
         {
             case Slider slider:
-                slider.value = float.Parse(value, CultureInfo.InvariantCulture);
+                OnUserInterface(() => slider.value = float.Parse(value, CultureInfo.InvariantCulture));
                 break;
             case Toggle toggle:
-                toggle.isOn = value == "on" || value == "true";
+                OnUserInterface(() => toggle.isOn = value == "on" || value == "true");
                 break;
             case Button button when button.GetComponent<UIDropdown>() != null:
-                button.GetComponent<UIDropdown>().Select(int.Parse(value));
+                OnUserInterface(() => button.GetComponent<UIDropdown>().Select(int.Parse(value)));
                 break;
             case null:
                 break;

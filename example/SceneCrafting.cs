@@ -1,6 +1,6 @@
 // The crafting part of the scene: the recipe and resource managers with their tables, the
-// resource chunks, the holder blocks (conveyor, collector, delivery cannon, generator, fabricator,
-// factory), the item icons and the fabricator screen.
+// resource chunks, the holder blocks (conveyor, collector, silo, receiver, delivery cannon,
+// generator, fabricator, factory, transporter), the item icons and the fabricator screen.
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
@@ -74,10 +74,20 @@ public static partial class Scene
         TankBlock conveyor = BlockPrefab(BlockTypes.GSOConveyor_111, null, typeof(ModuleHoldBeam));
         FloatingHolder(conveyor, beam, 1);
 
-        // A collector picks up loose chunks within 3 m and passes them on.
+        // A collector picks up loose chunks within 3 m, floats them in four columns and passes
+        // them on.
         TankBlock collector = BlockPrefab(BlockTypes.EXPBaseCollector_111, null, typeof(ModuleHoldPickup), typeof(ModuleHoldBeam));
         ModuleHolding collecting = FloatingHolder(collector, beam, 4);
         collecting.m_Collector = true;
+        collector.GetComponent<ModuleHoldBeam>().m_NumStacks = 4;
+
+        // A silo stores up to four items and delivers them to the receivers of other techs.
+        TankBlock silo = BlockPrefab(BlockTypes.GSOSilo_111, null, typeof(ModuleHoldBeam));
+        FloatingHolder(silo, beam, 4).m_Deliverer = true;
+
+        // A receiver takes items from the delivering holders of other techs within 3 m.
+        TankBlock receiver = BlockPrefab(BlockTypes.GSOReceiver_111, null, typeof(ModuleHoldPickup), typeof(ModuleHoldBeam));
+        FloatingHolder(receiver, beam, 4).m_Receiver = true;
 
         // The delivery cannon sells the chunks passed to it.
         TankBlock cannon = BlockPrefab(BlockTypes.GSODeliCannon_111, null, typeof(ModuleDeliCannon));
@@ -110,16 +120,7 @@ public static partial class Scene
 
         // The factory builds what the player queues on its screen from the chunks it picks up.
         TankBlock factoryBlock = BlockPrefab(BlockTypes.GSOFabricator2_211, new[] { Vector3.zero, Vector3.right }, typeof(ModuleFactory), typeof(ModuleVision));
-        ModuleHoldingBeam factoryBeam = factoryBlock.GetComponent<ModuleHoldingBeam>();
-        factoryBeam.attractorPoint = new GameObject("Attractor").transform;
-        factoryBeam.attractorPoint.SetParent(factoryBlock.transform, false);
-        factoryBeam.attractorPoint.localPosition = new Vector3(0.5f, 0.5f, 0f);
-        factoryBeam.beamEffectPrefab = beam;
-        factoryBeam.maxContents = 3;
-        ModuleHoldingBeam.FloatParams floating = factoryBeam.flotationParameters;
-        floating.heightPerItem = 1f;
-        factoryBeam.flotationParameters = floating;
-        factoryBeam.spinTorqueRatio = new ModuleHoldingBeam.ScaleRatio { maxOutput = 5f, maxInput = 1f };
+        HoldingBeam(factoryBlock, beam, new Vector3(0.5f, 0.5f, 0f));
         ModuleFactory factory = factoryBlock.GetComponent<ModuleFactory>();
         factory.m_UIScreenName = "Factory";
         factory.m_UIDescription = "Builds blocks and refines ore from the chunks it picks up.";
@@ -135,6 +136,11 @@ public static partial class Scene
             new ModuleHoldingAnim.Animation { duration = 0.5f, movementCurveY = Keys(0f, 0f, 1f, 1f), movementMax = 10f, lerpMovement = false }
         };
         Child<Spinner>(factoryBlock.gameObject, "Spinner");
+
+        // A transporter: the older holder beam on its own. It picks up loose chunks and blocks
+        // within its range and passes them to the holder beams beside it.
+        TankBlock transporter = BlockPrefab(BlockTypes.EXPBaseTransporter_111, null, typeof(ModuleHoldingBeam), typeof(ModuleVision));
+        HoldingBeam(transporter, beam, new Vector3(0f, 0.5f, 0f));
 
         // Every block can be carried by a holder beam.
         foreach (Visible item in ItemPrefabs.Where(v => v.block && !v.GetComponent<ColliderSwapper>()))
@@ -217,6 +223,21 @@ public static partial class Scene
         holdBeam.m_BeamEffectPrefab = beam;
         holdBeam.m_StackPoints = new Vector3[0];
         return holding;
+    }
+
+    // An older holder beam of three items floating in a column above the attractor point.
+    static void HoldingBeam(TankBlock block, WibbleBeam beam, Vector3 attractor)
+    {
+        ModuleHoldingBeam holding = block.GetComponent<ModuleHoldingBeam>();
+        holding.attractorPoint = new GameObject("Attractor").transform;
+        holding.attractorPoint.SetParent(block.transform, false);
+        holding.attractorPoint.localPosition = attractor;
+        holding.beamEffectPrefab = beam;
+        holding.maxContents = 3;
+        ModuleHoldingBeam.FloatParams floating = holding.flotationParameters;
+        floating.heightPerItem = 1f;
+        holding.flotationParameters = floating;
+        holding.spinTorqueRatio = new ModuleHoldingBeam.ScaleRatio { maxOutput = 5f, maxInput = 1f };
     }
 
     // The holder's item animations, in AnimType order: consume, pop in, launch, pre-launch.

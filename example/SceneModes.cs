@@ -1,6 +1,7 @@
 // The game modes' part of the scene: the Defense mode with its arena, waves and HUD prefabs, the
 // enemy techs, and the population of wandering enemies.
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -16,14 +17,13 @@ public static partial class Scene
     {
         // An enemy's AI block: it sees, steers and patrols.
         BlockPrefab(BlockTypes.GSOAIController_111, null, typeof(ModuleAIBot), typeof(ModuleDriveBot), typeof(ModuleDamage));
-        TankBlock tractor = BlockPrefab(BlockTypes.GSOTractorMini_111, null, typeof(ModuleHoldingBeam), typeof(ModuleDamage));
+        TankBlock tractor = BlockPrefab(BlockTypes.GSOTractorMini_111, null, typeof(ModuleHoldingBeam), typeof(ModuleDamage), typeof(ColliderSwapper));
         ModuleHoldingBeam tractorBeam = tractor.GetComponent<ModuleHoldingBeam>();
         tractorBeam.attractorPoint = new GameObject("Attractor").transform;
         tractorBeam.attractorPoint.SetParent(tractor.transform, false);
         tractorBeam.attractorPoint.localPosition = new Vector3(0f, 1f, 0f);
         tractorBeam.maxContents = 2;
         tractorBeam.spinTorqueRatio = new ModuleHoldingBeam.ScaleRatio { maxOutput = 5f, maxInput = 1f };
-        tractor.gameObject.AddComponent<ColliderSwapper>();
         EnemyTech = Preset("Enemy Tech",
             Spec(BlockTypes.GSOAIController_111, 0, 0, 0, OrthoRotation.r.u000),
             Spec(BlockTypes.GSOWheel_111, -1, 0, 0, OrthoRotation.r.u030),

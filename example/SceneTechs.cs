@@ -22,6 +22,8 @@ public static partial class Scene
         Spawner = Manager<ManSpawn>(singleton);
         Manager<ManInput>(singleton);
         Manager<ManStartup>(singleton);
+        ManOnScreenMessages messages = Manager<ManOnScreenMessages>(singleton);
+        messages.m_Text = UIObject(roots.Find(r => r.name == "UI").transform, "On Screen Message").AddComponent<UnityEngine.UI.Text>();
         Manager<PointerControl>(singleton);
         TankBuilder builder = Manager<TankBuilder>(singleton);
         builder.attachParticles = Child<ParticleSystem>(builder.gameObject, "Attach Points");

@@ -368,7 +368,7 @@ public class ModeDefense : ManGameMode.Mode<ModeDefense>
                     // The result counts as survived only if any present remains. Losing the last
                     // controllable tank with presents left still counts as surviving.
                     bool survived = (m_ItemsToDefend.Count != 0);
-                    defScreen.SetScreenData(survived, m_WaveCount, time);
+                    defScreen.SetScreenData(survived, m_WaveCount + 1, time);
                     Singleton.Manager<ManUI>.inst.GoToScreen(defScreen);
                 }
                 break;

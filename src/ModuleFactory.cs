@@ -261,7 +261,6 @@ public class ModuleFactory : Module, PointerControl.MouseEventConsumer
     {
         var items = m_HoldingBeam.Contents;
         List<ItemTypeInfo> requestList = new List<ItemTypeInfo>();
-        bool haveStartedItem = false;
 
         // Queue order is priority: the first entry whose inputs are all held is started and the
         // scan stops, while every incomplete entry before it adds its inputs to the request list.
@@ -287,7 +286,9 @@ public class ModuleFactory : Module, PointerControl.MouseEventConsumer
                 }
                 
                 item.inProgress = true;
-                haveStartedItem = true;
+                // Once something has started, only its own inputs stay requested. They are all
+                // held, so no more parts are pulled in (a null request would take anything).
+                requestList = item.recipe.GetInputList().ToList();
                 break;
             }
             else if (status == RecipeTable.Recipe.CompletionState.Incomplete)
@@ -296,16 +297,7 @@ public class ModuleFactory : Module, PointerControl.MouseEventConsumer
             }
         }
 
-        if (haveStartedItem)
-        {
-            // Once something has started, requests are cleared so no more parts are pulled in for
-            // other entries.
-            m_HoldingBeam.SetRequestList(null, false, true);
-        }
-        else
-        {
-            m_HoldingBeam.SetRequestList(requestList.ToArray(), true, true);
-        }
+        m_HoldingBeam.SetRequestList(requestList.ToArray(), true, true);
     }
 
     void CheckNeighbourContents()
@@ -570,6 +562,8 @@ public class ModuleFactory : Module, PointerControl.MouseEventConsumer
             // make sure the crate is empty before building the next item
             if (m_HoldingBeam.IsEmpty)
             {
+                // The request is dropped first, so the beam takes the new item and may pass it on.
+                m_HoldingBeam.SetRequestList(null, false, true);
                 this.ItemComplete(this.working.m_Output);
                 this.working = null;
                 // Lets the beam pass the new item on; Update clears this again once the beam is

@@ -569,7 +569,9 @@ public class ModuleHoldingBeam : Module
 			{
 				continue;
 			}
-			if (currentFilter != null && !currentFilter.Accepts(item))
+			// A request list restricts what is picked up, as it restricts what is taken from
+			// other holders.
+			if ((currentFilter != null && !currentFilter.Accepts(item)) || (currentRequest != null && !currentRequest.Accepts(item, contents)))
 			{
 				continue;
 			}

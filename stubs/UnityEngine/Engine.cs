@@ -11,9 +11,13 @@ namespace UnityEngine
     public static class Engine
     {
         static readonly List<GameObject> s_Roots = new List<GameObject>();
+        // Every live component, in the order they were made.
+        static readonly List<Component> s_Components = new List<Component>();
+        static readonly HashSet<Component> s_ComponentSet = new HashSet<Component>();
         static readonly List<Object> s_DestroyQueue = new List<Object>();
         static readonly List<Coroutine> s_Coroutines = new List<Coroutine>();
         static float s_FixedAccumulator;
+        internal static int s_FixedSteps;
 
         // Every line the game logged, in order, since the last Reset.
         public static readonly List<string> Logs = new List<string>();
@@ -37,15 +41,30 @@ namespace UnityEngine
             s_Roots.Remove(go);
         }
 
-        internal static IEnumerable<GameObject> AllGameObjects()
+        internal static void Register(Component component)
         {
-            return s_Roots.ToList().SelectMany(go => go.Hierarchy(true));
+            if (s_ComponentSet.Add(component))
+            {
+                s_Components.Add(component);
+            }
+        }
+
+        internal static void Unregister(Component component)
+        {
+            if (s_ComponentSet.Remove(component))
+            {
+                s_Components.Remove(component);
+            }
+        }
+
+        internal static List<Component> Components()
+        {
+            return s_Components.ToList();
         }
 
         static IEnumerable<MonoBehaviour> LiveBehaviours()
         {
-            return AllGameObjects().Where(go => go.activeInHierarchy)
-                .SelectMany(go => go.m_Components.OfType<MonoBehaviour>()).ToList();
+            return s_Components.OfType<MonoBehaviour>().Where(mb => mb.gameObject.activeInHierarchy).ToList();
         }
 
         static void Send(string message)
@@ -85,6 +104,7 @@ namespace UnityEngine
             {
                 s_FixedAccumulator -= Time.fixedDeltaTime;
                 Time.fixedTime += Time.fixedDeltaTime;
+                s_FixedSteps++;
                 Send("FixedUpdate");
                 Physics.Step(Time.fixedDeltaTime);
                 Resume(typeof(WaitForFixedUpdate));
@@ -143,6 +163,8 @@ namespace UnityEngine
         {
             Shutdown();
             s_Roots.Clear();
+            s_Components.Clear();
+            s_ComponentSet.Clear();
             s_Coroutines.Clear();
             s_DestroyQueue.Clear();
             s_FixedAccumulator = 0f;
@@ -281,6 +303,8 @@ namespace UnityEngine
                 }
                 co.m_Wait = current;
                 co.m_WaitUntil = current is WaitForSeconds wait ? Time.time + wait.m_Seconds : 0f;
+                co.m_YieldFrame = Time.frameCount;
+                co.m_YieldFixedStep = s_FixedSteps;
                 return;
             }
         }
@@ -292,6 +316,8 @@ namespace UnityEngine
         internal readonly Stack<IEnumerator> m_Stack = new Stack<IEnumerator>();
         internal object m_Wait;
         internal float m_WaitUntil;
+        internal int m_YieldFrame;
+        internal int m_YieldFixedStep;
         internal bool m_Done;
 
         internal Coroutine(MonoBehaviour owner, IEnumerator routine)
@@ -308,18 +334,20 @@ namespace UnityEngine
 
         internal bool IsWaitingOn(Type point)
         {
+            // Nothing but the end of the frame resumes a coroutine in the frame it yielded in.
+            bool later = Time.frameCount > m_YieldFrame;
             switch (m_Wait)
             {
                 case WaitForFixedUpdate _:
-                    return point == typeof(WaitForFixedUpdate);
+                    return point == typeof(WaitForFixedUpdate) && Engine.s_FixedSteps > m_YieldFixedStep;
                 case WaitForEndOfFrame _:
                     return point == typeof(WaitForEndOfFrame);
                 case Coroutine other:
-                    return point == null && other.m_Done;
+                    return point == null && later && other.m_Done;
                 case WaitForSeconds _:
-                    return point == null && Time.time >= m_WaitUntil - 1e-5f;
+                    return point == null && later && Time.time >= m_WaitUntil - 1e-5f;
                 default:
-                    return point == null;
+                    return point == null && later;
             }
         }
     }

@@ -122,8 +122,7 @@ namespace UnityEngine
 
         public static T[] FindObjectsOfType<T>() where T : Object
         {
-            return Engine.AllGameObjects().Where(go => go.activeInHierarchy)
-                .SelectMany(go => go.m_Components).OfType<T>().ToArray();
+            return Engine.Components().OfType<T>().Where(c => ((Component)(Object)c).gameObject.activeInHierarchy).ToArray();
         }
     }
 
@@ -236,6 +235,7 @@ namespace UnityEngine
                 return;
             }
             m_GameObject.m_Components.Remove(this);
+            Engine.Unregister(this);
             m_Destroyed = true;
         }
     }
@@ -387,6 +387,7 @@ namespace UnityEngine
             m_Transform = (Transform)Activator.CreateInstance(transformType, true);
             m_Transform.m_GameObject = this;
             m_Components.Add(m_Transform);
+            Engine.Register(m_Transform);
             Engine.AddRoot(this);
             foreach (Type type in components.Where(t => !typeof(Transform).IsAssignableFrom(t)))
             {
@@ -513,6 +514,7 @@ namespace UnityEngine
             Component component = (Component)Activator.CreateInstance(type, true);
             component.m_GameObject = this;
             m_Components.Add(component);
+            Engine.Register(component);
             if (component is MonoBehaviour mb)
             {
                 mb.RefreshEnabled();
@@ -558,6 +560,7 @@ namespace UnityEngine
             foreach (Component c in m_Components)
             {
                 c.m_Destroyed = true;
+                Engine.Unregister(c);
             }
             m_Destroyed = true;
         }
@@ -630,6 +633,7 @@ namespace UnityEngine
                 var cc = (Component)Activator.CreateInstance(c.GetType(), true);
                 cc.m_GameObject = copy;
                 copy.m_Components.Add(cc);
+                Engine.Register(cc);
                 map[c] = cc;
             }
             foreach (Transform child in source.transform.m_Children)

@@ -316,15 +316,27 @@ namespace UnityEngine
     {
         public static Vector3 gravity { get; set; } = new Vector3(0f, -9.81f, 0f);
 
-        static IEnumerable<Collider> Colliders(int layerMask)
+        // While the bodies step, the scene's colliders and their bounds are looked up once for all
+        // of them, and a ray is only tested against the colliders whose bounds it crosses.
+        static List<KeyValuePair<Collider, Bounds>> s_StepColliders;
+
+        static IEnumerable<Collider> Colliders(int layerMask, Ray ray, float radius = 0f)
         {
-            return Object.FindObjectsOfType<Collider>().Where(c => c.enabled && (layerMask & (1 << c.gameObject.layer)) != 0);
+            IEnumerable<KeyValuePair<Collider, Bounds>> colliders = s_StepColliders ?? Object.FindObjectsOfType<Collider>().Where(c => c.enabled)
+                .Select(c => new KeyValuePair<Collider, Bounds>(c, c.bounds));
+            return colliders.Where(p => (layerMask & (1 << p.Key.gameObject.layer)) != 0 && Crosses(p.Value, ray, radius)).Select(p => p.Key);
+        }
+
+        static bool Crosses(Bounds bounds, Ray ray, float radius)
+        {
+            bounds.extents += Vector3.one * (radius + 0.01f);
+            return IntersectRay(bounds, ray, out float enter, out float exit) && exit >= 0f;
         }
 
         public static RaycastHit[] RaycastAll(Ray ray, float maxDistance, int layerMask)
         {
             var hits = new List<RaycastHit>();
-            foreach (Collider c in Colliders(layerMask))
+            foreach (Collider c in Colliders(layerMask, ray))
             {
                 if (c.Raycast(ray, out RaycastHit hit, maxDistance))
                 {
@@ -337,7 +349,7 @@ namespace UnityEngine
         public static RaycastHit[] SphereCastAll(Ray ray, float radius, float maxDistance, int layerMask)
         {
             var hits = new List<RaycastHit>();
-            foreach (Collider c in Colliders(layerMask))
+            foreach (Collider c in Colliders(layerMask, ray, radius))
             {
                 if (c.SphereCast(ray, radius, maxDistance, out RaycastHit hit))
                 {
@@ -398,9 +410,18 @@ namespace UnityEngine
 
         internal static void Step(float dt)
         {
-            foreach (Rigidbody body in Object.FindObjectsOfType<Rigidbody>())
+            s_StepColliders = Object.FindObjectsOfType<Collider>().Where(c => c.enabled)
+                .Select(c => new KeyValuePair<Collider, Bounds>(c, c.bounds)).ToList();
+            try
             {
-                body.Step(dt);
+                foreach (Rigidbody body in Object.FindObjectsOfType<Rigidbody>())
+                {
+                    body.Step(dt);
+                }
+            }
+            finally
+            {
+                s_StepColliders = null;
             }
         }
     }
