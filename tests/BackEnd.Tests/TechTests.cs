@@ -65,6 +65,32 @@ public class TechTests : GameTest
     }
 
     [Fact]
+    public void AGamepadStickAddsToTheKeysAndTheTouchStickDrivesAndBoosts()
+    {
+        Tank tank = StartMainGame();
+        var drives = new List<(float, float)>();
+        tank.control.driveControlEvent += (drive, turn) => drives.Add((drive, turn));
+        var boosts = new List<bool>();
+        tank.control.boostControlEvent += boost => boosts.Add(boost);
+        tank.control.SetControllerIndex(0);
+        Engine.SetAxis("J0Vert", 0.6f);
+        Run("run 1");
+        Assert.Equal(-0.6f, drives.Last().Item1, 3);
+        Run("hold W", "run 1");
+        Assert.Equal(1f, drives.Last().Item1);
+        Run("release W");
+        Engine.SetAxis("J0Vert", 0f);
+
+        tank.control.controlMode = TankControl.InputMode.Stick;
+        Run("hold W", "run 10");
+        Assert.NotEqual((0f, 0f), drives.Last());
+        Assert.False(boosts.Last());
+        // Pushing the stick again soon after the last push boosts.
+        Run("release W", "run 20", "hold W", "run 3", "release W", "run 6", "hold W", "run 3");
+        Assert.True(boosts.Last());
+    }
+
+    [Fact]
     public void SteeringCallsDriveTowardTheTarget()
     {
         Tank tank = StartMainGame();
@@ -281,6 +307,16 @@ public class SmallPartsTests : GameTest
             gauge.UpdateDisplay(0.1f);
         }
         Assert.Equal(10f, leds[0].GetFloat("_Blink"));
+    }
+
+    [Fact]
+    public void AHoverBlockFindsItsJets()
+    {
+        Scene.Build();
+        Run("run 1");
+        Visible hover = Singleton.Manager<ManSpawn>.inst.SpawnItem(new ItemTypeInfo(ObjectTypes.Block, (int)BlockTypes.GSOHoverJet_111), Vector3.zero, Quaternion.identity);
+        var jets = (List<HoverJet>)typeof(ModuleHover).GetField("jets", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(hover.GetComponent<ModuleHover>());
+        Assert.Equal(hover.GetComponentsInChildren<HoverJet>(true), jets);
     }
 
     [Fact]
