@@ -11,6 +11,15 @@ public static partial class Scene
     // The main game's world.
     public static BiomeMap WorldMap { get; private set; }
 
+    // The far backdrop, tinted by the fog as it starts.
+    public static FoggedEffect FoggedBackdrop { get; private set; }
+
+    // The gate of a checkpoint course: a trigger between two beams.
+    public static Checkpoint CheckpointPrefab { get; private set; }
+
+    // The editor tool that bakes a biome's sky dome into its skybox faces.
+    public static SkydomeUpdater SkydomeBaker { get; private set; }
+
     static void CreateWorld(GameObject singleton, List<GameObject> roots)
     {
         singleton.GetComponent<Singleton>().m_TerrainContainer = Root("Terrain", roots);
@@ -21,6 +30,9 @@ public static partial class Scene
         cameras.m_Sky = camera.AddComponent<Skybox>();
         cameras.m_Fog = camera.AddComponent<GlobalFog>();
         cameras.m_Fog.globalDensity = 0.25f;
+        GameObject backdrop = Root("Backdrop", roots);
+        backdrop.AddComponent<MeshRenderer>().sharedMaterial = new Material(Shader.Find("Fogged")) { name = "Backdrop Material" };
+        FoggedBackdrop = backdrop.AddComponent<FoggedEffect>();
 
         ManTerrain terrain = Manager<ManTerrain>(singleton);
         terrain.m_SkyboxMaterial = new Material(Shader.Find("Skybox/Blended")) { name = "Skybox" };
@@ -28,7 +40,9 @@ public static partial class Scene
         SoundBank sounds = Manager<SoundBank>(singleton);
         sounds.m_SoundPoolSize = 16;
         sounds.m_Banks = SoundBanksWithAClipEach();
-        Manager<ManSceneryFade>(singleton);
+        // The scenery fade looks from its own object to the player's tech, so it sits on the
+        // camera; nothing looks it up as a manager, but it is one.
+        camera.AddComponent<ManSceneryFade>().InitInstance();
         Manager<ManDirectionPointer>(singleton).markerPrefab = DirectionMarkerPrefab();
 
         WorldMap = ScriptableObject.CreateInstance<BiomeMap>();
@@ -41,6 +55,9 @@ public static partial class Scene
                 SceneryPrefab(SceneryTypes.DesertRock, new Vector3(4f, 3f, 4f)), 0.01f)
         };
         singleton.GetComponentsInChildren<ModeMain>(true)[0].m_BiomeMap = WorldMap;
+        SkydomeBaker = Root("Skydome Updater", roots).AddComponent<SkydomeUpdater>();
+        SkydomeBaker.biomes = new List<Biome>(WorldMap.biomes);
+        CheckpointPrefab = CreateCheckpointPrefab();
     }
 
     static Biome Biome(string name, Color sky, Color ambient, float heightOffset, float heightScale, Transform scenery, float density)
@@ -53,9 +70,22 @@ public static partial class Scene
         biome.m_HeightOffset = heightOffset;
         biome.m_HeightScale = heightScale;
         biome.m_TerrainTexture = new Texture2D(1, 1) { name = name + " Ground" };
+        // The skybox faces, baked from the biome's sky dome: a sphere round the origin painted
+        // in the sky's colour.
+        biome.skydome.skydome = Placeholder(name + " Sky Dome");
+        biome.skydome.skydome.AddComponent<SphereCollider>().radius = 500f;
+        var domeTexture = new Texture2D(2, 2) { name = name + " Sky Dome" };
+        for (int i = 0; i < 4; i++)
+        {
+            domeTexture.SetPixel(i % 2, i / 2, sky);
+        }
+        biome.skydome.skydome.AddComponent<MeshRenderer>().sharedMaterial = new Material(Shader.Find("Unlit/Texture")) { name = name + " Sky Dome", mainTexture = domeTexture };
+        biome.skydome.skydomeMaterial = new Material(Shader.Find("Skybox/6 Sided")) { name = name + " Sky" };
+        biome.skydome.matTexNames = new[] { "_FrontTex", "_BackTex", "_LeftTex", "_RightTex", "_UpTex", "_DownTex" };
         for (int i = 0; i < biome.m_Textures.Length; i++)
         {
-            biome.m_Textures[i] = new Texture2D(1, 1) { name = name + " Sky " + i };
+            biome.m_Textures[i] = new Texture2D(8, 8) { name = name + " Sky " + i };
+            biome.skydome.skydomeMaterial.SetTexture(biome.skydome.matTexNames[i], biome.m_Textures[i]);
         }
         biome.m_Scenery = new[] { new Biome.SceneryLayer { m_Prefab = scenery, m_Density = density, m_AlignToNormal = false } };
         biome.m_DefaultImpactPrefab = Placeholder(name + " Impact").transform;
@@ -117,5 +147,27 @@ public static partial class Scene
         material.SetColor("_TintColor", Color.red.SetAlpha(0.5f));
         arrow.AddComponent<MeshRenderer>().sharedMaterial = material;
         return marker;
+    }
+
+    static Checkpoint CreateCheckpointPrefab()
+    {
+        GameObject go = Placeholder("Checkpoint");
+        Checkpoint gate = go.AddComponent<Checkpoint>();
+        gate.trigger = go.AddComponent<BoxCollider>();
+        gate.trigger.isTrigger = true;
+        gate.trigger.size = new Vector3(10f, 10f, 2f);
+        gate.beams = new CheckpointBeam[2];
+        for (int i = 0; i < 2; i++)
+        {
+            var beam = new GameObject("Beam " + i).AddComponent<CheckpointBeam>();
+            beam.transform.SetParent(go.transform, false);
+            beam.transform.localPosition = new Vector3(i == 0 ? -5f : 5f, 0f, 0f);
+            beam.innerParticles = Child<ParticleSystem>(beam.gameObject, "Inner");
+            beam.outerParticles = Child<ParticleSystem>(beam.gameObject, "Outer");
+            beam.outerParticles.startSpeed = 10f;
+            beam.beamTransform = beam.transform;
+            gate.beams[i] = beam;
+        }
+        return gate;
     }
 }

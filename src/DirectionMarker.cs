@@ -4,7 +4,7 @@ public class DirectionMarker : MonoBehaviour
 {
     MeshRenderer markerRenderer;
     Vector4 currentColour;
-    void Start()
+    void Awake()
     {
         // Only the first renderer is tinted, inactive ones included; with none found, both setters
         // do nothing.

@@ -479,10 +479,18 @@ public class ManOverlay : Singleton.Manager<ManOverlay>
 
 	public class TankName
 	{
+		/// <summary>
+		/// The live references are not serialized; a save keeps the tank's ID (and the panel type
+		/// in m_MySettings), which Load looks up again.
+		/// </summary>
+		[JsonIgnore]
 		public TrackedVisible m_TankVisible;
+		public int m_TankVisibleID;
 		public string m_OverrideName;
 		public string m_OverrideTeam;
+		[JsonIgnore]
 		public Sprite m_OverrideIcon;
+		[JsonIgnore]
 		public UITankDescription m_MyDescription;
 		public NamePanelSettings m_MySettings;
 
@@ -491,6 +499,7 @@ public class ManOverlay : Singleton.Manager<ManOverlay>
 		public TankName(TrackedVisible tankVisible, string overrideName = null, string overrideTeam = null)
 		{
 			m_TankVisible = tankVisible;
+			m_TankVisibleID = tankVisible != null ? tankVisible.ID : 0;
 			m_OverrideName = overrideName;
 			m_OverrideTeam = overrideTeam;
 		}
@@ -537,6 +546,7 @@ public class ManOverlay : Singleton.Manager<ManOverlay>
 		public float m_StayTime;
 		public bool m_AlwaysShow;
 
+		[JsonIgnore]
 		public UITankDescription m_PrefabToUse;
 	}
 
@@ -629,12 +639,15 @@ public class ManOverlay : Singleton.Manager<ManOverlay>
 
 	/// <summary>
 	/// The deserialized tracker itself is reused. Only the IDs come from JSON, so the tracked
-	/// visible is looked up again by m_VisibleID and a new UI marker is spawned.
+	/// visible is looked up again by m_VisibleID and a new UI marker is spawned. A waypoint whose
+	/// visible is no longer tracked is dropped.
 	/// </summary>
 	private WaypointTracker RestoreWaypoint(WaypointTracker tracker)
 	{
 		var newTracker = tracker;
 		newTracker.m_Visible = Singleton.Manager<ManVisible>.inst.GetTrackedVisible( tracker.m_VisibleID );
+		if (newTracker.m_Visible == null)
+			return null;
 		SpawnAndAddWaypoint( newTracker );
 
 		return newTracker;
@@ -943,6 +956,12 @@ public class ManOverlay : Singleton.Manager<ManOverlay>
 		// This replaces the whole list rather than merging, so any names registered before loading
 		// are lost without recycling their UI.
 		m_RegisteredTanks = JsonConvert.DeserializeObject<List<TankName>>(saveData);
+		foreach (var x in m_RegisteredTanks)
+		{
+			x.m_TankVisible = Singleton.Manager<ManVisible>.inst.GetTrackedVisible(x.m_TankVisibleID);
+			x.m_MySettings = m_PanelSettings[(int)x.m_MySettings.m_Type];
+		}
+		m_RegisteredTanks.RemoveAll(x => x.m_TankVisible == null);
 	}
 
 	public string Save()

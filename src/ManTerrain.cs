@@ -269,8 +269,9 @@ public partial class ManTerrain : Singleton.Manager<ManTerrain> {
         Vector3 pos = new Vector3(i, 0f, j) * cellScale + origin;
         if (sceneryPlacementJitter) {
             // The jitter is hashed from the cell indices, so the same cell always gets the same
-            // offset and rotation when it is regenerated. The offset stays within ±0.25 of a cell,
-            // so scenery never leaves its cell.
+            // offset and rotation when it is regenerated. The offset stays within ±0.25 of a cell
+            // around the cell's corner, so scenery of an edge cell can stand just over the tile's
+            // edge; it stays filed under the tile that spawned it (see UpdateTileCache).
             var jitter = Maths.HashToVec2_01((i << 10) + j);
             pos += new Vector3(cellScale * (jitter.x * 0.5f - 0.25f), 0.0f, cellScale * (jitter.y * 0.5f - 0.25f));
         }
@@ -614,6 +615,10 @@ public partial class ManTerrain : Singleton.Manager<ManTerrain> {
         if (visible.type == ObjectTypes.Scenery && s_PopulatingPatch != null) {
             visible.tileCache.tile = s_PopulatingPatch.tile;
             s_PopulatingPatch.tile.AddVisible(visible);
+            return;
+        }
+        // Filed scenery does not move: it stays with the tile that stores and recycles it.
+        if (visible.type == ObjectTypes.Scenery && visible.tileCache.tile != null) {
             return;
         }
 

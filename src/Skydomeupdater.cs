@@ -40,6 +40,7 @@ public class SkydomeUpdater : MonoBehaviour
     public void StartUpdate(Biome biome, System.Action replaceFn)
     {
         
+        biomeToUpdate = biome;
         InitializeObjectSwap(biome.skydome);
         textureSwapReplace = replaceFn;
         start = true;
@@ -66,8 +67,7 @@ public class SkydomeUpdater : MonoBehaviour
         if (start)
         {
             start = false;
-            // This reads biomeToUpdate, not the biome given to StartUpdate, so callers must set
-            // both to the same biome.
+            // biomeToUpdate is the biome given to StartUpdate.
             StartCoroutine(GenerateCubeMap(biomeToUpdate.skydome, DoSaveAction, () => RefreshDomesAction(biomeToUpdate.skydome)));
         }
 	}

@@ -162,14 +162,14 @@ public class SoundObject : MonoBehaviour
                 if (m_FadeTime >= fadeInDuration)
                 {
                     // The fade-in duration has passed so stop fading in and go to playing
-                    myAudio.volume = m_Volume;
+                    myAudio.volume = m_Volume * Singleton.Manager<SoundBank>.inst.m_HumbleSoundAdjust;
                     m_FadingIn = false;
                     m_FadeTime = 0.0f;
                 }
                 else
                 {
                     // Plot out the fade-in
-                    myAudio.volume = (m_FadeTime / fadeInDuration) * m_Volume;
+                    myAudio.volume = (m_FadeTime / fadeInDuration) * m_Volume * Singleton.Manager<SoundBank>.inst.m_HumbleSoundAdjust;
                 }
             }
             else if (fadingOut)
@@ -190,7 +190,7 @@ public class SoundObject : MonoBehaviour
                 else
                 {
                     // Plot out the fade-out
-                    myAudio.volume = m_Volume - ((m_FadeTime / fadeOutDuration) * m_Volume);
+                    myAudio.volume = (m_Volume - ((m_FadeTime / fadeOutDuration) * m_Volume)) * Singleton.Manager<SoundBank>.inst.m_HumbleSoundAdjust;
                 }
             }
 

@@ -147,7 +147,6 @@ public class UIInfoPanel : UIHUDElement
         ManOverlay overlay = Singleton.Manager<ManOverlay>.inst;
 
         float fade = m_Info.UpdateFade();
-        m_Info.ProcessTimers();
 
         ChangeTimer(ref m_ExpandTimer, (MyOverlayState == ManOverlay.OverlayState.Expanded ? 1f : -1f) * overlay.m_InfoExpandSpeed);
         ShowExpand();
@@ -166,6 +165,19 @@ public class UIInfoPanel : UIHUDElement
         }
 
         m_CanvasGroup.alpha = BringToCamera() ? fade : 0f;
+    }
+
+    /// <summary>
+    /// While its visible is hovered, ManOverlay.RegisterInfo runs the info's timers each frame (and
+    /// stamps its register time); otherwise the panel runs them. Either way they run once a frame,
+    /// after every Update, so the times to title and to expanded are times hovered.
+    /// </summary>
+    private void LateUpdate()
+    {
+        if (m_Info != null && m_Info.m_RegisterTime != Time.time)
+        {
+            m_Info.ProcessTimers();
+        }
     }
 
     private ComponentPool.PoolDelegates OnPool()
