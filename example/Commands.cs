@@ -3,6 +3,8 @@
 //   click NAME         click the button of that name on the screen (it takes a frame)
 //   set NAME VALUE     move a slider, switch a toggle (on/off) or pick a dropdown's option (0, 1, ...);
 //                      it takes a frame
+//   type NAME TEXT     type the text into the input field of that name (in place of what it held)
+//                      and end the edit; it takes a frame
 //   hold KEY           press a key and keep it held (a KeyCode name: W, LeftShift, Tab, ...)
 //   release KEY        let the key go
 //   mouse X Y          move the mouse to that point of the screen (pixels from the bottom left)
@@ -39,6 +41,9 @@ public static class Commands
                 break;
             case "set":
                 Set(string.Join(" ", words.Skip(1).Take(words.Length - 2)), words[words.Length - 1]);
+                break;
+            case "type":
+                Type(words.Length > 1 ? words[1] : "", string.Join(" ", words.Skip(2)));
                 break;
             case "hold":
             case "release":
@@ -130,6 +135,15 @@ public static class Commands
         }
     }
 
+    static void Type(string name, string text)
+    {
+        InputField field = Find<InputField>(name);
+        if (field != null && field.interactable)
+        {
+            OnUserInterface(() => field.TypeAndEndEdit(text));
+        }
+    }
+
     // Each open screen with its texts, buttons and controls, in the order they are laid out.
     public static string DescribeScreen()
     {
@@ -163,6 +177,8 @@ public static class Commands
                 return slider.name + ": " + slider.value.ToString(CultureInfo.InvariantCulture);
             case Toggle toggle:
                 return toggle.name + ": " + (toggle.isOn ? "on" : "off");
+            case InputField field:
+                return field.name + ": " + field.text + (field.characterLimit > 0 ? " (at most " + field.characterLimit + " characters)" : "");
             default:
                 return null;
         }

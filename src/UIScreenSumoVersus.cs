@@ -69,8 +69,13 @@ public class UIScreenSumoVersus : UIScreen
 
     private void RemoveContestant(int contestantNumber)
     {
-        // Later contestants move down one index.
+        // Later contestants move down one index, and their slots' pictures and names with them.
         m_SumoContestants.RemoveAt(contestantNumber);
+        for (int i = contestantNumber; i < m_SumoContestants.Count; i++)
+        {
+            m_MyContestants[i].sprite = m_MyContestants[i + 1].sprite;
+            m_ContestantNames[i].text = m_ContestantNames[i + 1].text;
+        }
         UpdateGraphics();
     }
 

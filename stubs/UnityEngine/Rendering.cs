@@ -254,6 +254,50 @@ namespace UnityEngine
         public void Apply()
         {
         }
+
+        // The pixels as a PNG file: 8-bit RGBA, the top row first as in any image file.
+        public byte[] EncodeToPNG()
+        {
+            var rgba = new byte[width * height * 4];
+            for (int y = 0; y < height; y++)
+            {
+                for (int x = 0; x < width; x++)
+                {
+                    Color c = m_Pixels[(height - 1 - y) * width + x];
+                    int at = (y * width + x) * 4;
+                    rgba[at] = ToByte(c.r);
+                    rgba[at + 1] = ToByte(c.g);
+                    rgba[at + 2] = ToByte(c.b);
+                    rgba[at + 3] = ToByte(c.a);
+                }
+            }
+            return Png.Encode(width, height, rgba);
+        }
+
+        // Takes the size and pixels of the PNG image; false, and the texture as it was, when the
+        // data is not one.
+        public bool LoadImage(byte[] data)
+        {
+            if (!Png.Decode(data, out int w, out int h, out byte[] rgba))
+            {
+                return false;
+            }
+            width = w;
+            height = h;
+            m_Pixels = new Color[w * h];
+            for (int i = 0; i < m_Pixels.Length; i++)
+            {
+                int row = h - 1 - i / w;
+                int at = (row * w + i % w) * 4;
+                m_Pixels[i] = new Color(rgba[at] / 255f, rgba[at + 1] / 255f, rgba[at + 2] / 255f, rgba[at + 3] / 255f);
+            }
+            return true;
+        }
+
+        static byte ToByte(float channel)
+        {
+            return (byte)System.Math.Round(System.Math.Clamp(channel, 0f, 1f) * 255f);
+        }
     }
 
     // Keeps the particles it is given and emits; nothing moves them or draws them.
