@@ -346,22 +346,33 @@ namespace UnityEngine
             }
         }
 
+        internal void SendDisable()
+        {
+            if (m_OnEnableSent)
+            {
+                m_OnEnableSent = false;
+                SendMessageIfPresent("OnDisable");
+            }
+        }
+
+        internal void SendDestroy()
+        {
+            Engine.StopCoroutines(this);
+            if (m_Awoken)
+            {
+                m_Awoken = false;
+                SendMessageIfPresent("OnDestroy");
+            }
+        }
+
         internal override void DestroyNow()
         {
             if (m_Destroyed)
             {
                 return;
             }
-            if (m_OnEnableSent)
-            {
-                m_OnEnableSent = false;
-                SendMessageIfPresent("OnDisable");
-            }
-            Engine.StopCoroutines(this);
-            if (m_Awoken)
-            {
-                SendMessageIfPresent("OnDestroy");
-            }
+            SendDisable();
+            SendDestroy();
             base.DestroyNow();
         }
     }
@@ -538,31 +549,34 @@ namespace UnityEngine
             }
         }
 
+        // The whole hierarchy is told (OnDisable, then OnDestroy, parents first) while all of it
+        // is still there; only then is it gone.
         internal void DestroyNow()
         {
             if (m_Destroyed)
             {
                 return;
             }
-            foreach (Transform child in m_Transform.m_Children.ToList())
+            List<MonoBehaviour> behaviours = Hierarchy(true).SelectMany(go => go.m_Components.OfType<MonoBehaviour>()).ToList();
+            foreach (MonoBehaviour mb in behaviours)
             {
-                child.gameObject.DestroyNow();
+                mb.SendDisable();
             }
-            foreach (Component c in m_Components.ToList())
+            foreach (MonoBehaviour mb in behaviours)
             {
-                if (c is MonoBehaviour)
-                {
-                    c.DestroyNow();
-                }
+                mb.SendDestroy();
             }
             m_Transform.SetParentRaw(null);
             Engine.RemoveRoot(this);
-            foreach (Component c in m_Components)
+            foreach (GameObject go in Hierarchy(true).ToList())
             {
-                c.m_Destroyed = true;
-                Engine.Unregister(c);
+                foreach (Component c in go.m_Components)
+                {
+                    c.m_Destroyed = true;
+                    Engine.Unregister(c);
+                }
+                go.m_Destroyed = true;
             }
-            m_Destroyed = true;
         }
     }
 

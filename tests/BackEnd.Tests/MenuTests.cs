@@ -44,6 +44,18 @@ public class MenuTests : GameTest
     }
 
     [Fact]
+    public void ThePauseKeyPausesTheGameUnderThePauseScreen()
+    {
+        StartMainGame();
+        Run("hold Escape", "run 1", "release Escape");
+        Assert.True(UI.GetScreen(ManUI.ScreenType.Pause).gameObject.activeSelf);
+        Assert.Equal(0f, Time.timeScale);
+        Run("click Resume", "run 1");
+        Assert.True(UI.IsStackEmpty());
+        Assert.Equal(1f, Time.timeScale);
+    }
+
+    [Fact]
     public void SavingTheGameMakesContinueClickable()
     {
         Start();
