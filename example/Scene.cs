@@ -56,6 +56,7 @@ public static partial class Scene
         CreateOverlay(singleton, canvas, ui.m_Screens);
         CreateCrafting(singleton, canvas, ui.m_Screens);
         CreateModes(singleton);
+        CreateTutorials(singleton, roots);
         CreateSharing(singleton, canvas, ui.m_Screens);
         Spawner.m_ItemPrefabs = ItemPrefabs.ToArray();
         Root("Logger", roots).AddComponent<Logger>();

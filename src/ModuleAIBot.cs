@@ -5,8 +5,9 @@ using UnityEngine;
 /// <summary>
 /// The brain of a computer-driven tech. It goes for the nearest thing it wants that its tech can
 /// see: a loose chunk when its tech steals presents, otherwise a tech of another team, which it
-/// aims and fires at. A guard only goes for what comes within its guard radius of its post, and
-/// goes back to the post otherwise. It steers through the tech's control, at no more than its
+/// aims and fires at; a harvester goes for loose items of the type it was set to (or any). A
+/// guard only goes for what comes within its guard radius of its post, and goes back to the post
+/// otherwise. It steers through the tech's control, at no more than its
 /// throttle limit.
 /// </summary>
 [RequireComponent(typeof(ModuleVision))]
@@ -24,12 +25,23 @@ public class ModuleAIBot : Module, TankControl.Controller
     public int m_ControlPriority = 50;
 
     Vector3 m_Post;
+    bool m_TargetAnyItem;
+    ItemTypeInfo m_TargetItemType;
 
     public ExternalBehaviorTree Behaviour { get; private set; }
 
     public void SetBehaviour(ExternalBehaviorTree behaviour)
     {
         Behaviour = behaviour;
+    }
+
+    /// <summary>
+    /// From now on the AI goes for loose items of this type, or for any loose item.
+    /// </summary>
+    public void SetTargetItemType(bool any, ItemTypeInfo itemType)
+    {
+        m_TargetAnyItem = any;
+        m_TargetItemType = itemType;
     }
 
     public int GetPriority()
@@ -66,8 +78,17 @@ public class ModuleAIBot : Module, TankControl.Controller
     Visible FindTarget(Tank tank)
     {
         var wanted = tank.CanStealXmasPresents ? new Bitfield<ObjectTypes>(ObjectTypes.Chunk) : new Bitfield<ObjectTypes>(ObjectTypes.Vehicle);
+        if (m_TargetAnyItem)
+        {
+            wanted = new Bitfield<ObjectTypes>(ObjectTypes.Chunk, ObjectTypes.Block);
+        }
+        else if (m_TargetItemType != null)
+        {
+            wanted = new Bitfield<ObjectTypes>(m_TargetItemType.ObjectType);
+        }
         return tank.Vision.EnumerateVisible(wanted)
-            .Where(v => v.tank ? !v.tank.IsFriendly(tank.Team) : !v.holder && !v.holderWIP)
+            .Where(v => v.tank ? !v.tank.IsFriendly(tank.Team) : !v.holder && !v.holderWIP && !(v.block && v.block.tank))
+            .Where(v => v.tank || m_TargetAnyItem || m_TargetItemType == null || v.m_ItemType == m_TargetItemType)
             .Where(v => m_AIType != AITypes.Guard || (v.centrePosition - m_Post).sqrMagnitude <= m_GuardRadius * m_GuardRadius)
             .OrderBy(v => (v.centrePosition - tank.boundsCentreWorld).sqrMagnitude)
             .FirstOrDefault();
@@ -95,5 +116,7 @@ public class ModuleAIBot : Module, TankControl.Controller
     {
         m_MaxThrottleLimit = 1f;
         Behaviour = null;
+        m_TargetAnyItem = false;
+        m_TargetItemType = null;
     }
 }

@@ -35,11 +35,12 @@ public abstract class GameTest : IDisposable
     }
 
 
-    // The main game entered from the main menu as a player would, once the ground is ready and
-    // the player's tech stands on it.
+    // The main game entered from the main menu as a player would who has done the tutorial, once
+    // the ground is ready and the player's tech stands on it.
     protected static Tank StartMainGame()
     {
         Scene.Build();
+        Singleton.Manager<ManSaveGame>.inst.CurrentState.m_FTUEState = ManFTUE.SaveStates.Normal;
         Run("run 1", "click New Game");
         for (int i = 0; i < 1000 && !(Singleton.playerTank && Singleton.playerTank.grounded); i++)
         {

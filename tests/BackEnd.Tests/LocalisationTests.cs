@@ -16,7 +16,7 @@ public class LocalisationTests : GameTest
         // Russian has no text of its own here: English stands in, and a key with no text shows its name.
         Singleton.Manager<Localisation>.inst.ChangeLanguage(LocalisationEnums.Languages.Russian);
         Assert.Equal("Start New Game", title.text);
-        Assert.Equal("msgWelcome", Singleton.Manager<Localisation>.inst.GetLocalisedString(LocalisationEnums.StringBanks.FTUEMessages, 0));
+        Assert.Equal("msgWelcomeLoad", Singleton.Manager<Localisation>.inst.GetLocalisedString(LocalisationEnums.StringBanks.FTUEMessages, (int)LocalisationEnums.FTUEMessages.msgWelcomeLoad));
     }
 
     [Fact]

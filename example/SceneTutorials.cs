@@ -1,0 +1,96 @@
+// The tutorials' part of the scene: the uScript master object that drives every graph; the
+// tutorial manager with the first-build and first-fight parts, each a graph on an object of its
+// own, asleep until its part starts; the cockpit the tutorial starts from and the first enemy;
+// the encounter manager; and two graphs on objects of their own, switched off until switched on:
+// the capture of an enemy base and a test timeline of enemies.
+using System.Collections.Generic;
+using UnityEngine;
+
+public static partial class Scene
+{
+    public static TankPreset TutorialTech { get; private set; }
+    public static TankPreset FirstEnemyTech { get; private set; }
+    public static TankPreset GuardTech { get; private set; }
+    public static TankPreset BehemothTech { get; private set; }
+
+    // The objects of the tutorial's parts.
+    public static GameObject BuildFirstTankPart { get; private set; }
+
+    // The two graphs that wait, switched off, on objects of their own.
+    public static BaseTutorialTest_Component BaseCapture { get; private set; }
+    public static Testuscript_Component TestTimeline { get; private set; }
+
+    static void CreateTutorials(GameObject singleton, List<GameObject> roots)
+    {
+        Root("uScript", roots).AddComponent<uScript_MasterComponent>();
+        BlockPrefab(BlockTypes.GSOWheelSmall_111, null, typeof(ModuleDamage));
+
+        TutorialTech = Preset("Tutorial Tech", Spec(BlockTypes.GSOCockpit_111, 0, 0, 0, OrthoRotation.r.u000));
+        singleton.GetComponentsInChildren<ModeMain>(true)[0].m_TutorialPreset = TutorialTech;
+        FirstEnemyTech = Preset("First Enemy",
+            Spec(BlockTypes.GSOAIController_111, 0, 0, 0, OrthoRotation.r.u000),
+            Spec(BlockTypes.GSOWheel_111, -1, 0, 0, OrthoRotation.r.u030),
+            Spec(BlockTypes.GSOWheel_111, 1, 0, 0, OrthoRotation.r.u010),
+            Spec(BlockTypes.GSOMGunFixed_111, 0, 1, 0, OrthoRotation.r.u000));
+        GuardTech = Preset("Guard Tech",
+            Spec(BlockTypes.GSOAIController_111, 0, 0, 0, OrthoRotation.r.u000),
+            Spec(BlockTypes.GSOWheel_111, -1, 0, 0, OrthoRotation.r.u030),
+            Spec(BlockTypes.GSOWheel_111, 1, 0, 0, OrthoRotation.r.u010),
+            Spec(BlockTypes.GSOMGunFixed_111, 0, 1, 0, OrthoRotation.r.u000));
+        BehemothTech = Preset("Behemoth",
+            Spec(BlockTypes.GSOAIController_111, 0, 0, 0, OrthoRotation.r.u000),
+            Spec(BlockTypes.GSOBlock_111, 0, 0, 1, OrthoRotation.r.u000),
+            Spec(BlockTypes.GSOWheel_111, -1, 0, 0, OrthoRotation.r.u030),
+            Spec(BlockTypes.GSOWheel_111, 1, 0, 0, OrthoRotation.r.u010),
+            Spec(BlockTypes.GSOMGunFixed_111, 0, 1, 0, OrthoRotation.r.u000),
+            Spec(BlockTypes.GSOMGunFixed_111, 0, 1, 1, OrthoRotation.r.u000));
+
+        ManFTUE ftue = Manager<ManFTUE>(singleton);
+        BuildFirstTankPart = TutorialPart<BuildFirstTank_Component>(ftue, "Build First Tank", 1).gameObject;
+        TutorialPart<KillFirstEnemy_Component>(ftue, "Kill First Enemy", 2).ExposedVariables.FirstEnemy = FirstEnemyTech;
+        Manager<ManEncounter>(singleton);
+
+        BaseCapture = Root("Base Capture", roots).AddComponent<BaseTutorialTest_Component>();
+        BaseCapture.enabled = false;
+        BaseTutorialTest capture = BaseCapture.ExposedVariables;
+        capture.Base_Prefab = Preset("Enemy Base",
+            Spec(BlockTypes.GSOBlock_111, 0, 0, 0, OrthoRotation.r.u000),
+            Spec(BlockTypes.GSOBlock_111, 1, 0, 0, OrthoRotation.r.u000),
+            Spec(BlockTypes.GSOBlock_111, 0, 0, 1, OrthoRotation.r.u000),
+            Spec(BlockTypes.GSORadar_111, 0, 1, 0, OrthoRotation.r.u000));
+        capture.Base_Placement = Placement(BaseCapture.transform, "Base Placement", new Vector3(40f, 0f, 40f), Vector3.back);
+        capture.Harvest_Prefab = ThiefTech;
+        capture.Harvest_Placement = Placement(BaseCapture.transform, "Harvester Placement", new Vector3(30f, 0f, 40f), Vector3.left);
+        capture.Harvest_AI_FindType = new ItemTypeInfo(ObjectTypes.Chunk, (int)ChunkTypes.Wood);
+        capture.Guard_Prefab = GuardTech;
+        capture.Guard_Placement = Placement(BaseCapture.transform, "Guard Placement", new Vector3(40f, 0f, 30f), Vector3.back);
+        capture.MessagesToShow = new[] { LocalisationEnums.FTUEMessages.msgHereIsBase };
+        capture.Show_Info_on_Blocks = new[] { BlockTypes.GSORadar_111 };
+
+        TestTimeline = Root("Test Timeline", roots).AddComponent<Testuscript_Component>();
+        TestTimeline.enabled = false;
+        TestTimeline.ExposedVariables.Enemy_tank_1 = BehemothTech;
+        TestTimeline.ExposedVariables.Enemy_tank_2 = EnemyTech;
+        TestTimeline.ExposedVariables.Enemy_Tank_3 = ThiefTech;
+    }
+
+    // A part of a tutorial sequence: its graph on an object of its own among the tutorial
+    // manager's, asleep until the part starts.
+    static T TutorialPart<T>(ManFTUE ftue, string name, int id) where T : Component
+    {
+        var go = new GameObject(name);
+        go.SetActive(false);
+        go.transform.SetParent(ftue.transform, false);
+        go.AddComponent<FTUEDataComponent>().SetData(FTUESequence.Tutorial, id);
+        return go.AddComponent<T>();
+    }
+
+    // A place in the world and the way it faces, on an object of its own.
+    public static PlacementTransform Placement(Transform parent, string name, Vector3 position, Vector3 forward)
+    {
+        PlacementTransform placement = Child<PlacementTransform>(parent.gameObject, name);
+        placement.m_PTName = name;
+        placement.m_PositionWithFacing = new PositionWithFacing(position, forward);
+        return placement;
+    }
+}

@@ -1,0 +1,307 @@
+using System.Globalization;
+using System.Linq;
+using Newtonsoft.Json.Linq;
+using UnityEngine;
+using Xunit;
+
+public class TutorialTests : GameTest
+{
+    static string Shown
+    {
+        get { return Singleton.Manager<ManOnScreenMessages>.inst.m_Text.text; }
+    }
+
+    static string Text(LocalisationEnums.FTUEMessages key)
+    {
+        return Singleton.Manager<Localisation>.inst.GetLocalisedString(LocalisationEnums.StringBanks.FTUEMessages, (int)key);
+    }
+
+    static ManFTUE FTUE
+    {
+        get { return Singleton.Manager<ManFTUE>.inst; }
+    }
+
+    static void RunUntil(System.Func<bool> done, int frames = 1000)
+    {
+        for (int i = 0; i < frames && !done(); i++)
+        {
+            Engine.RunFrame();
+        }
+        Assert.True(done());
+    }
+
+    static void MouseAt(Vector3 world)
+    {
+        Vector3 screen = OnScreen(world);
+        Run(string.Format(CultureInfo.InvariantCulture, "mouse {0} {1}", screen.x, screen.y));
+    }
+
+    static TankBlock[] Loose(BlockTypes type)
+    {
+        return Object.FindObjectsOfType<TankBlock>().Where(b => b.BlockType == type && !b.tank).ToArray();
+    }
+
+    // The player drags the block with the mouse to that cell of their tech and lets it go there.
+    static void Drag(TankBlock block, Vector3 cell)
+    {
+        MouseAt(block.centreOfMassWorld);
+        Run("press left", "run 1");
+        MouseAt(Singleton.playerTank.trans.TransformPoint(cell));
+        Run("run 3", "letgo left", "run 1");
+    }
+
+    static void Destroy(Tank tank)
+    {
+        foreach (Damageable block in tank.EnumerateBlockModules<Damageable>().ToList())
+        {
+            block.TryToDamage(block.m_MaxHealth, null);
+        }
+    }
+
+    [Fact]
+    public void TheFirstBuildDropsEachPartInTurnUntilTheTechIsBuiltAndTheBeamLeft()
+    {
+        Scene.Build();
+        Run("run 1", "click New Game");
+        RunUntil(() => FTUE.IsRunning(FTUESequence.Tutorial, 1) && Shown != "");
+        Tank tank = Singleton.playerTank;
+        Assert.Equal(new[] { BlockTypes.GSOCockpit_111 }, tank.blockman.IterateBlocks().Select(b => b.BlockType));
+        Assert.Equal(Text(LocalisationEnums.FTUEMessages.msgWelcome) + "\n" + Text(LocalisationEnums.FTUEMessages.msgCockpitFacing), Shown);
+        Assert.True(tank.beam.IsActive);
+        Assert.False(Singleton.Manager<ManHUD>.inst.IsShowing);
+
+        // After the welcome, the hint to turn the camera stays until it has turned 30 degrees.
+        Run("run 460");
+        Assert.Equal(Text(LocalisationEnums.FTUEMessages.msgTurnCamera), Shown);
+        Assert.Empty(Loose(BlockTypes.GSOBlock_111));
+        Run("hold Q", "run 4", "release Q", "run 1");
+        Assert.Equal(Text(LocalisationEnums.FTUEMessages.msgTurnCamera), Shown);
+        Run("hold Q", "run 5", "release Q", "run 100");
+        Assert.Equal(Text(LocalisationEnums.FTUEMessages.msgStdBlockFirst), Shown);
+
+        // The block goes only where the filter lets it: behind the cab.
+        TankBlock block = Loose(BlockTypes.GSOBlock_111).Single();
+        Drag(block, new Vector3(0f, 1f, 0f));
+        Assert.False(block.tank);
+        Run("run 100");
+        Assert.Empty(Loose(BlockTypes.GSOWheelSmall_111));
+        Drag(block, new Vector3(0f, 0f, -1f));
+        Assert.Same(tank, block.tank);
+        Assert.Equal(new Vector3(0f, 0f, -1f), block.cachedLocalPosition);
+
+        Run("run 100");
+        Assert.Equal(Text(LocalisationEnums.FTUEMessages.msgAttachWheels), Shown);
+        TankBlock[] wheels = Loose(BlockTypes.GSOWheelSmall_111);
+        Assert.Equal(4, wheels.Length);
+        Vector3[] sides = { new Vector3(1f, 0f, -1f), new Vector3(-1f, 0f, -1f), new Vector3(1f, 0f, 0f), new Vector3(-1f, 0f, 0f) };
+        for (int i = 0; i < 4; i++)
+        {
+            Assert.Empty(Loose(BlockTypes.GSOMGunFixed_111));
+            Drag(wheels[i], sides[i]);
+            Assert.Same(tank, wheels[i].tank);
+        }
+        Assert.Empty(Loose(BlockTypes.GSOPlough_311));
+
+        Run("run 100");
+        Assert.Equal(Text(LocalisationEnums.FTUEMessages.msgAttachGun), Shown);
+        Drag(Loose(BlockTypes.GSOMGunFixed_111).Single(), new Vector3(0f, 1f, 0f));
+        Run("run 100");
+        Assert.Equal(Text(LocalisationEnums.FTUEMessages.msgAttachPlough), Shown);
+        Drag(Loose(BlockTypes.GSOPlough_311).Single(), new Vector3(0f, 0f, 1f));
+        Run("run 1");
+        Assert.Equal(8, tank.blockman.blockCount);
+        Assert.Equal(Text(LocalisationEnums.FTUEMessages.msgExitBeam), Shown);
+
+        // Leaving the beam ends the part and the first fight starts.
+        Run("hold B", "run 1", "release B", "run 2");
+        Assert.False(tank.beam.IsActive);
+        Assert.True(Singleton.Manager<ManHUD>.inst.IsShowing);
+        Assert.False(FTUE.IsRunning(FTUESequence.Tutorial, 1));
+        Assert.True(FTUE.IsRunning(FTUESequence.Tutorial, 2));
+        Assert.Equal(Text(LocalisationEnums.FTUEMessages.msgTryDriving), Shown);
+    }
+
+    static Tank[] Others()
+    {
+        return Singleton.Manager<TankManager>.inst.EnumerateTanks().Where(t => !t.IsPlayer()).ToArray();
+    }
+
+    // There is no drive in the game yet: the tech is moved as if driven.
+    static void Drive(Tank tank, float distance)
+    {
+        tank.trans.position += tank.trans.forward * distance;
+    }
+
+    [Fact]
+    public void TheFirstFightSpawnsAnEnemyHealsItsHitsAndOnceItIsDestroyedHandsOverToTheGame()
+    {
+        Tank player = StartMainGame();
+        FTUE.StartSequence(FTUESequence.Tutorial, 2);
+        Run("run 2");
+        Assert.Equal(Text(LocalisationEnums.FTUEMessages.msgTryDriving), Shown);
+        Assert.Equal(ManFTUE.SaveStates.Tutorial, Singleton.Manager<ManSaveGame>.inst.CurrentState.m_FTUEState);
+        Drive(player, 12f);
+        Run("run 2");
+        Assert.Equal(Text(LocalisationEnums.FTUEMessages.msgTryShooting), Shown);
+        Run("run 20");
+        Assert.Empty(Others());
+
+        Run("hold Space", "run 1", "release Space");
+        RunUntil(() => Others().Length == 1, 100);
+        Tank enemy = Others().Single();
+        Assert.Equal("First Enemy", enemy.name);
+        Assert.InRange((enemy.trans.position - player.trans.position).SetY(0f).magnitude, 10f, 35f);
+        Run("run 1");
+        Assert.Equal(Text(LocalisationEnums.FTUEMessages.msgShootCockpit), Shown);
+        Damageable hit = player.EnumerateBlockModules<Damageable>().First();
+        hit.TryToDamage(40f, enemy);
+        Assert.Equal(hit.m_MaxHealth, hit.Health);
+        hit.TryToDamage(10f, null);
+        Assert.Equal(hit.m_MaxHealth - 10f, hit.Health);
+
+        // Once it is destroyed the hints to scavenge stay while the player is near.
+        Destroy(enemy);
+        Run("run 50");
+        Assert.Equal(Text(LocalisationEnums.FTUEMessages.msgTryScavenge) + "\n" + Text(LocalisationEnums.FTUEMessages.msgGrabAndAttachBlock), Shown);
+        Drive(player, 31f);
+        Run("run 2");
+        Assert.Equal(Text(LocalisationEnums.FTUEMessages.msgYouCanRedesignAnyTime) + "\n" + Text(LocalisationEnums.FTUEMessages.msgMoreEnemies), Shown);
+        Assert.False(FTUE.IsRunning(FTUESequence.Tutorial, 2));
+        Assert.True(FTUE.IsRunning(FTUESequence.Controllers, 0));
+        Assert.True(FTUE.IsRunning(FTUESequence.Explainers, 1));
+        Assert.True(FTUE.TutorialDone);
+        Assert.True(Singleton.Manager<ManSaveGame>.inst.SaveExists(true, "game"));
+        Assert.True((bool)JObject.Parse(Singleton.Manager<Population>.inst.Save())["m_Automatic"]);
+        Assert.True(Singleton.Manager<ManEncounter>.inst.EncounterPrompts);
+    }
+
+    [Fact]
+    public void WithoutAShotTheFirstEnemyComesOnceThePlayerHasDrivenFarEnough()
+    {
+        Tank player = StartMainGame();
+        FTUE.StartSequence(FTUESequence.Tutorial, 2);
+        Run("run 2");
+        Drive(player, 12f);
+        Run("run 2");
+        Drive(player, 12f);
+        Run("run 20");
+        Assert.Empty(Others());
+        Drive(player, 14f);
+        RunUntil(() => Others().Length == 1, 100);
+        Assert.Equal("First Enemy", Others().Single().name);
+    }
+
+    [Fact]
+    public void LeavingTheMainGameStopsTheTutorialAndGivesBackWhatItHeldBack()
+    {
+        Scene.Build();
+        Run("run 1", "click New Game");
+        RunUntil(() => FTUE.IsRunning(FTUESequence.Tutorial, 1) && Shown != "");
+        Assert.True(ManGameMode.Mode<ModeMain>.inst.TutorialDisableBlockRemoval);
+        Singleton.Manager<ManUI>.inst.GoToScreen(ManUI.ScreenType.MainMenu);
+        Run("click Defense", "run 1");
+        Assert.False(FTUE.IsRunning(FTUESequence.Tutorial, 1));
+        Assert.False(Scene.BuildFirstTankPart.activeSelf);
+        Assert.False(ManGameMode.Mode<ModeMain>.inst.TutorialDisableBlockRemoval);
+        Assert.False(ManGameMode.Mode<ModeMain>.inst.TutorialDisableBlockRotation);
+        Assert.False(ManGameMode.Mode<ModeMain>.inst.TutorialDisableBeamToggle);
+        Assert.True(Singleton.Manager<ManHUD>.inst.IsShowing);
+    }
+
+    static Tank Named(string name)
+    {
+        return Others().SingleOrDefault(t => t.name == name);
+    }
+
+    [Fact]
+    public void TheBaseIsCapturedOnceItsHarvesterAndGuardAreDestroyed()
+    {
+        StartMainGame();
+        Scene.BaseCapture.enabled = true;
+        Run("run 2");
+        BaseTutorialTest capture = Scene.BaseCapture.ExposedVariables;
+        Tank enemyBase = Named("Enemy Base");
+        Tank harvester = Named("Thief Tech");
+        Tank guard = Named("Guard Tech");
+        foreach (var (tank, place) in new[] { (enemyBase, capture.Base_Placement), (harvester, capture.Harvest_Placement), (guard, capture.Guard_Placement) })
+        {
+            Assert.True((tank.trans.position - place.m_PositionWithFacing.position).SetY(0f).magnitude < 0.01f);
+            Assert.Equal(1, tank.Team);
+        }
+        Assert.Equal(ModuleAIBot.AITypes.Guard, guard.GetComponentInChildren<ModuleAIBot>().m_AIType);
+
+        Destroy(guard);
+        Run("run 5");
+        Assert.Equal(1, enemyBase.Team);
+        Destroy(harvester);
+        Run("run 3");
+        Assert.Equal(ManSpawn.PlayerTeam, enemyBase.Team);
+        Assert.Equal(Text(LocalisationEnums.FTUEMessages.msgHereIsBase), Shown);
+        ManOverlay overlay = Singleton.Manager<ManOverlay>.inst;
+        Assert.True(overlay.IsInfoPanelRegisteredForType(new ItemTypeInfo(ObjectTypes.Block, (int)BlockTypes.GSORadar_111)));
+        Assert.False(overlay.IsInfoPanelRegisteredForType(new ItemTypeInfo(ObjectTypes.Block, (int)BlockTypes.GSOBlock_111)));
+        Assert.True(Singleton.Manager<ManEncounter>.inst.IsEncounterEnded(0, 0));
+        Assert.False(Scene.BaseCapture);
+    }
+
+    [Fact]
+    public void TheTestTimelineWarnsThenSendsTheBehemothAndTwoMoreAfterItAndStartsOverWhenReEnabled()
+    {
+        StartMainGame();
+        // Two seconds a frame.
+        Time.timeScale = 100f;
+        Time.fixedDeltaTime = 2f;
+        Scene.TestTimeline.enabled = true;
+        Run("run 250");
+        Scene.TestTimeline.gameObject.SetActive(false);
+        Scene.TestTimeline.gameObject.SetActive(true);
+        Run("run 440");
+        Assert.NotEqual(Text(LocalisationEnums.FTUEMessages.msgBehemothComing), Shown);
+        RunUntil(() => Shown == Text(LocalisationEnums.FTUEMessages.msgBehemothComing), 20);
+        Assert.Empty(Others());
+        RunUntil(() => Shown == Text(LocalisationEnums.FTUEMessages.msgBehemothHere), 10);
+        RunUntil(() => Others().Length == 1, 10);
+        Tank behemoth = Named("Behemoth");
+        Assert.NotNull(behemoth);
+
+        Destroy(behemoth);
+        Run("run 145");
+        Assert.Empty(Others());
+        RunUntil(() => Others().Length == 2, 20);
+        Assert.Equal(new[] { "Enemy Tech", "Thief Tech" }, Others().Select(t => t.name).OrderBy(n => n));
+    }
+
+    [Fact]
+    public void AGraphRunsOnlyOnceAMasterIsInTheSceneAndOnlyOnItsOwnRuntimeVersion()
+    {
+        Scene.Build();
+        Object.DestroyImmediate(uScript_MasterComponent.LatestMaster);
+        Run("run 1", "click New Game");
+        RunUntil(() => Singleton.playerTank);
+        Scene.BaseCapture.enabled = true;
+        Run("run 5");
+        Assert.Empty(Others());
+        new GameObject("uScript").AddComponent<uScript_MasterComponent>();
+        Run("run 2");
+        Assert.Equal(3, Others().Length);
+
+        // A graph made for another runtime says so and runs nothing.
+        try
+        {
+            uScript_MasterComponent.Version = "1.0";
+            var other = new GameObject("Other Base");
+            other.SetActive(false);
+            BaseTutorialTest graph = other.AddComponent<BaseTutorialTest_Component>().ExposedVariables;
+            graph.Base_Prefab = Scene.BaseCapture.ExposedVariables.Base_Prefab;
+            graph.Base_Placement = Scene.Placement(other.transform, "Other Base Placement", new Vector3(-40f, 0f, 40f), Vector3.back);
+            other.SetActive(true);
+            Run("run 5");
+            Assert.Contains("Error: The generated code is not compatible with your current uScript Runtime 1.0", Engine.Logs);
+            Assert.Equal(3, Others().Length);
+        }
+        finally
+        {
+            uScript_MasterComponent.Version = "1.CMR";
+        }
+    }
+}
