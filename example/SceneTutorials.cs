@@ -1,7 +1,7 @@
 // The tutorials' part of the scene: the uScript master object that drives every graph; the
 // tutorial manager with the first-build and first-fight parts, each a graph on an object of its
 // own, asleep until its part starts; the cockpit the tutorial starts from and the first enemy;
-// the encounter manager; and two graphs on objects of their own, switched off until switched on:
+// the encounter manager with its encounters; and two graphs on objects of their own, switched off until switched on:
 // the capture of an enemy base and a test timeline of enemies.
 using System.Collections.Generic;
 using UnityEngine;
@@ -48,7 +48,7 @@ public static partial class Scene
         ManFTUE ftue = Manager<ManFTUE>(singleton);
         BuildFirstTankPart = TutorialPart<BuildFirstTank_Component>(ftue, "Build First Tank", 1).gameObject;
         TutorialPart<KillFirstEnemy_Component>(ftue, "Kill First Enemy", 2).ExposedVariables.FirstEnemy = FirstEnemyTech;
-        Manager<ManEncounter>(singleton);
+        CreateEncounters(Manager<ManEncounter>(singleton));
 
         BaseCapture = Root("Base Capture", roots).AddComponent<BaseTutorialTest_Component>();
         BaseCapture.enabled = false;

@@ -283,11 +283,12 @@ public class Encounter_GSOHoverParts : uScriptLogic
          if (test)
          {
             Relay_True_34();
+            Relay_In_8();
          }
          if (test1)
          {
-            // Guardian 2 is only spawned or checked while guardian 1 is alive. After guardian 1
-            // dies, Guardian2Dead is no longer updated and keeps whatever value was last written.
+            // Guardian 2 is spawned or checked whether guardian 1 is alive or dead, so
+            // Guardian2Dead follows guardian 2 in whatever order the guardians die.
             Relay_In_8();
             // This runs after Relay_In_8, so Guardian1Dead is false while guardian 1 lives even
             // though guardian 2's flag was just refreshed.
@@ -470,7 +471,7 @@ public class Encounter_GSOHoverParts : uScriptLogic
          if (test)
          {
             // The guardian spawn must run before the dead check. Relay_In_2 refreshes
-            // Guardian1Dead (and, while guardian 1 lives, Guardian2Dead) this same frame, so
+            // Guardian1Dead (and Guardian2Dead) this same frame, so
             // Relay_In_25 compares current values.
             Relay_In_2();
             Relay_In_25();

@@ -41,8 +41,8 @@ public class Encounter_GSOWings  : uScriptLogic
    private Tank local_Dispenser3_Tank = (Tank)null; //Dispenser3
    private bool local_Guardian1Dead_System_Boolean = (bool)false; //Guardian1Dead
    /// <summary>
-   /// Written only from Relay_In_8, which runs only while guardian 1 is reported alive. Once
-   /// guardian 1 is dead, this keeps the last value it got.
+   /// Written only from Relay_In_8, which runs while guardian 1 is reported alive or dead, so it
+   /// follows guardian 2.
    /// </summary>
    private bool local_Guardian2Dead_System_Boolean = (bool)false; //Guardian2Dead
    /// <summary>
@@ -424,11 +424,12 @@ public class Encounter_GSOWings  : uScriptLogic
       if (logic_uScript_SpawnEnemyAtPosition_uScript_SpawnEnemyAtPosition_2.Dead)
       {
          Relay_True_33();
+         Relay_In_8();
       }
       if (logic_uScript_SpawnEnemyAtPosition_uScript_SpawnEnemyAtPosition_2.Alive)
       {
-         // Guardian 2 is handled before the flag is cleared, and only while guardian 1 lives. Its
-         // Dead state is therefore captured only up to the frame guardian 1 dies.
+         // Guardian 2 is handled before the flag is cleared, while guardian 1 lives and after it
+         // dies, so its Dead state is captured in whatever order the guardians die.
          Relay_In_8();
          Relay_False_33();
       }

@@ -350,10 +350,12 @@ public class Encounter_GeoCorpBlock224 : uScriptLogic
             if (test_2 == true)
             {
                 Relay_True_22();
+                Relay_In_8();
             }
-            // Guard 2 is spawned only while guard 1 is alive. Guard 1 is spawned before guard 2,
-            // so guard 2 appears at the same time as guard 1. Relay_In_8 runs before
-            // Relay_False_22, so guard 2's flag is refreshed before guard 1's flag is cleared.
+            // Guard 2 is spawned and checked while guard 1 is alive and after it dies. Guard 1 is
+            // spawned before guard 2, so guard 2 appears at the same time as guard 1. Relay_In_8
+            // runs before Relay_False_22, so guard 2's flag is refreshed before guard 1's flag is
+            // cleared.
             if (test_3 == true)
             {
                 Relay_In_8();
@@ -365,8 +367,8 @@ public class Encounter_GeoCorpBlock224 : uScriptLogic
 
     /// <summary>
     /// Spawns guard 2 and mirrors its Dead and Alive outputs into local_Guardian2Dead. It is
-    /// reached only from the alive branch of guard 1. Once guard 1 is dead, guard 2's flag keeps
-    /// whatever value it was last given.
+    /// reached from both the alive and the dead branch of guard 1, so guard 2's flag follows
+    /// guard 2.
     /// </summary>
     void Relay_In_8()
     {

@@ -28,7 +28,7 @@ Tank local_Dispenser3_Tank = default(Tank);
 /// </summary>
 bool local_Guardian1Dead_System_Boolean = (bool) false;
 /// <summary>
-/// Only updated while guardian 1 is alive. See the note in Relay_In_2.
+/// Updated whether guardian 1 is alive or dead. See the note in Relay_In_2.
 /// </summary>
 bool local_Guardian2Dead_System_Boolean = (bool) false;
 /// <summary>
@@ -398,7 +398,7 @@ Relay_In_21();
 }
 }
 /// <summary>
-/// Guardian 1. Dead sets local_Guardian1Dead true, and Alive clears it and also drives guardian 2.
+/// Guardian 1. Dead sets local_Guardian1Dead true, and Alive clears it; both drive guardian 2.
 /// The flag is rewritten on every pass through here, so it follows the node's current output.
 /// </summary>
 void Relay_In_2()
@@ -412,10 +412,10 @@ bool logic_uScript_SpawnEnemyAtPosition_Alive_2 = logic_uScript_SpawnEnemyAtPosi
 if (logic_uScript_SpawnEnemyAtPosition_Dead_2 == true)
 {
 Relay_True_25();
+Relay_In_8();
 }
-// Guardian 2 (Relay_In_8) is only driven while guardian 1 reports Alive. Once guardian 1 is dead,
-// local_Guardian2Dead keeps whatever value it had on the last pass where guardian 1 was still
-// alive.
+// Guardian 2 (Relay_In_8) is driven whether guardian 1 reports Alive or Dead, so
+// local_Guardian2Dead follows guardian 2 in whatever order the guardians die.
 if (logic_uScript_SpawnEnemyAtPosition_Alive_2 == true)
 {
 Relay_In_8();

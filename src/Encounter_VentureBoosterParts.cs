@@ -68,8 +68,8 @@ using UnityEngine.UI;
 		/// </summary>
 		private bool local_Guardian1Dead_System_Boolean = (bool)(object)default(bool);
 		/// <summary>
-		/// Refreshed only on frames where guard 1 is alive, because guard 2 is spawned only on that
-		/// branch. After guard 1 dies it keeps the value from the last such frame.
+		/// Refreshed on every frame guard 1 is reported alive or dead, because guard 2 is spawned on
+		/// both branches.
 		/// </summary>
 		private bool local_Guardian2Dead_System_Boolean = (bool)(object)default(bool);
 		
@@ -423,8 +423,8 @@ using UnityEngine.UI;
 		}
 		
 		/// <summary>
-		/// Spawns guard 1 and records whether it is dead. Guard 2 is spawned only on the alive
-		/// branch, and it is spawned before the guard 1 flag is cleared.
+		/// Spawns guard 1 and records whether it is dead. Guard 2 is spawned on both branches, and on
+		/// the alive one before the guard 1 flag is cleared.
 		/// </summary>
 		void Relay_In_2()
 		{
@@ -437,7 +437,7 @@ using UnityEngine.UI;
 				bool test = logic_uScript_SpawnEnemyAtPosition_uScript_SpawnEnemyAtPosition_2.Dead;
 				if ( test == true )
 				{
-				Relay_True_27();				}
+				Relay_True_27();				Relay_In_8();				}
 			}
 			{
 				bool test = logic_uScript_SpawnEnemyAtPosition_uScript_SpawnEnemyAtPosition_2.Alive;
@@ -450,8 +450,8 @@ using UnityEngine.UI;
 		}
 		
 		/// <summary>
-		/// Spawns guard 2 and mirrors its state into Guardian2Dead. It runs only while guard 1 is
-		/// alive.
+		/// Spawns guard 2 and mirrors its state into Guardian2Dead. It runs while guard 1 is alive
+		/// and after it dies.
 		/// </summary>
 		void Relay_In_8()
 		{

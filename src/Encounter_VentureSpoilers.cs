@@ -46,9 +46,8 @@ public class Encounter_VentureSpoilers
     /// </summary>
     System.Boolean local_Guardian1Dead_System_Boolean = (bool)false;
     /// <summary>
-    /// Rewritten only when Relay_In_8 runs, and Relay_In_8 runs only while guard 1 is alive. After
-    /// guard 1 dies, this flag keeps its last value, so guard 2 must already be recorded dead for
-    /// the dispensers to unlock.
+    /// Rewritten only when Relay_In_8 runs, and Relay_In_8 runs whether guard 1 is alive or dead,
+    /// so the flag follows guard 2.
     /// </summary>
     System.Boolean local_Guardian2Dead_System_Boolean = (bool)false;
     UnityEngine.GameObject owner_Connection_12 = null;
@@ -386,13 +385,14 @@ public class Encounter_VentureSpoilers
                 {
                     {
                         Relay_True_30();
+                        Relay_In_8();
                     }
                 }
                 if(test_1 == true)
                 {
                     {
-                        // Guard 2 is only asked for while guard 1 is alive. Guard 1's flag is then
-                        // cleared, so a guard that is alive again re-locks the gate.
+                        // Guard 2 is asked for while guard 1 is alive, as after it dies. Guard 1's
+                        // flag is then cleared, so a guard that is alive again re-locks the gate.
                         Relay_In_8();
                         Relay_False_30();
                     }

@@ -7,6 +7,10 @@ using UnityEngine;
 
 namespace uScript
 {
+    // A namespace lives in a library only through a type in it.
+    internal static class Namespace
+    {
+    }
 }
 
 /// <summary>
