@@ -729,8 +729,12 @@ namespace UnityEngine
             }
             if (vt.IsSerializable)
             {
-                // As the engine does, the copy is made without running a constructor.
-                object copy = vt.IsValueType ? value : System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(vt);
+                // The copy is made with the class's own parameterless constructor, or with none when
+                // it has no such constructor; then the serialized fields are copied in.
+                object copy = vt.IsValueType ? value
+                    : vt.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null
+                        ? Activator.CreateInstance(vt, true)
+                        : System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(vt);
                 CopyFields(value, copy, vt, map);
                 return copy;
             }

@@ -91,6 +91,22 @@ public class TechTests : GameTest
     }
 
     [Fact]
+    public void ATechWhoseRootBlockDiesFallsApartIntoLooseBlocks()
+    {
+        Tank player = StartMainGame();
+        Tank enemy = Singleton.Manager<ManSpawn>.inst.SpawnTank(Scene.EnemyTech, 1, player.trans.position + new Vector3(8f, 0f, 8f), Quaternion.identity, false, false, true);
+        TankBlock[] blocks = enemy.blockman.IterateBlocks().ToArray();
+        Tank destroyed = null;
+        Singleton.Manager<TankManager>.inst.TankDestroyedEvent.Subscribe((tank, source) => destroyed = tank);
+        blocks[1].GetComponent<Damageable>().TryToDamage(1000f, player);
+        Assert.Same(enemy, blocks[2].tank);
+        blocks[0].GetComponent<Damageable>().TryToDamage(1000f, player);
+        Assert.Same(enemy, destroyed);
+        Assert.False(blocks[0].visible.isActive);
+        Assert.True(blocks[2].visible.isActive && !blocks[2].tank);
+    }
+
+    [Fact]
     public void SteeringCallsDriveTowardTheTarget()
     {
         Tank tank = StartMainGame();
