@@ -148,15 +148,19 @@ public static class Commands
     public static string DescribeScreen()
     {
         var text = new System.Text.StringBuilder();
-        foreach (UIScreen screen in UnityEngine.Object.FindObjectsOfType<UIScreen>())
+        // The menu screens, then the HUD and the message to the player when they show anything.
+        var shown = UnityEngine.Object.FindObjectsOfType<UIScreen>().Select(screen => screen.transform)
+            .Concat(UnityEngine.Object.FindObjectsOfType<Canvas>().Where(canvas => canvas.name == "HUD").Select(canvas => canvas.transform))
+            .Concat(UnityEngine.Object.FindObjectsOfType<Text>().Where(message => message.name == "On Screen Message" && message.text != "").Select(message => message.transform));
+        foreach (Transform screen in shown)
         {
             text.AppendLine("== " + screen.name + " ==");
             foreach (Component c in screen.GetComponentsInChildren<Component>())
             {
-                string shown = Describe(c);
-                if (shown != null)
+                string line = Describe(c);
+                if (line != null)
                 {
-                    text.AppendLine("  " + shown);
+                    text.AppendLine("  " + line);
                 }
             }
         }
