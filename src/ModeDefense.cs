@@ -244,11 +244,15 @@ public class ModeDefense : ManGameMode.Mode<ModeDefense>
             if(m_ScoreUI)
                 m_ScoreUI.SetScore(m_ItemsToDefend.Count);
 
-            // The plural message is queued only while a present-lost message is already queued.
-            // The singular message is never queued in this method.
+            // While a present-lost message is still queued, the plural message follows; otherwise
+            // the singular one is shown.
             if (Singleton.Manager<ManOnScreenMessages>.inst.IsMessageInTheQueue(m_PresentLostSingularMessage) || Singleton.Manager<ManOnScreenMessages>.inst.IsMessageInTheQueue(m_PresentLostPluralMessage))
             {
                 Singleton.Manager<ManOnScreenMessages>.inst.AddMessage(m_PresentLostPluralMessage, false);
+            }
+            else
+            {
+                Singleton.Manager<ManOnScreenMessages>.inst.AddMessage(m_PresentLostSingularMessage, false);
             }
         }
     }

@@ -95,6 +95,9 @@ public class DefenseTests : GameTest
         }
         RunUntil(() => Presents().Count == 0);
         Assert.Equal("0", Object.FindObjectsOfType<UIScore>().Single().m_Text.text);
+        ManOnScreenMessages messages = Singleton.Manager<ManOnScreenMessages>.inst;
+        RunUntil(() => messages.CurrentMessage != null && messages.CurrentMessage.m_Message[0] == "A present was lost!", 100);
+        RunUntil(() => messages.CurrentMessage != null && messages.CurrentMessage.m_Message[0] == "Presents are being lost!", 200);
         RunUntil(() => Singleton.Manager<ManUI>.inst.GetScreen(ManUI.ScreenType.DefenseOver).gameObject.activeSelf);
         Assert.StartsWith("You held out to wave 1 in ", Object.FindObjectsOfType<Text>().Single(t => t.name == "Results").text);
         Assert.Empty(Object.FindObjectsOfType<UITimer>());
