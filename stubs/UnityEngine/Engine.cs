@@ -255,9 +255,11 @@ namespace UnityEngine
             }
         }
 
-        // Resumes the coroutines waiting on this point of the frame: null stands for Update.
+        // Resumes the coroutines waiting on this point of the frame: null stands for Update. The
+        // ended ones are dropped first, so the list does not grow over a long run.
         static void Resume(Type point)
         {
+            s_Coroutines.RemoveAll(co => co.m_Done);
             foreach (Coroutine co in s_Coroutines.ToList())
             {
                 if (!co.m_Done && co.m_Owner && co.IsWaitingOn(point))
