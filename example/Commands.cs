@@ -11,7 +11,10 @@
 //   press BUTTON       press a mouse button (left, right or middle) and keep it held
 //   letgo BUTTON       let the mouse button go
 //   scroll N           turn the mouse wheel N steps (negative: towards you)
-//   screen             print what the screen shows: the open screens and what is on them
+//   screen             print what the screen shows: the open screens and what is on them, and
+//                      the parts showing in the world (info panels, name tags, the minimap, the
+//                      direction marker)
+//   techs              print the techs in play and the loose blocks and chunks near the player
 //   quit               end the program
 // Names are those of the objects on the screen; only what is showing can be used.
 using System;
@@ -68,6 +71,9 @@ public static class Commands
                 break;
             case "screen":
                 Console.Write(DescribeScreen());
+                break;
+            case "techs":
+                Console.Write(DescribeTechs());
                 break;
             case "quit":
                 Application.Quit();
@@ -148,10 +154,16 @@ public static class Commands
     public static string DescribeScreen()
     {
         var text = new System.Text.StringBuilder();
-        // The menu screens, then the HUD and the message to the player when they show anything.
+        // The menu screens, then the HUD and the message to the player when they show anything,
+        // then the parts that show in the world.
         var shown = UnityEngine.Object.FindObjectsOfType<UIScreen>().Select(screen => screen.transform)
             .Concat(UnityEngine.Object.FindObjectsOfType<Canvas>().Where(canvas => canvas.name == "HUD").Select(canvas => canvas.transform))
-            .Concat(UnityEngine.Object.FindObjectsOfType<Text>().Where(message => message.name == "On Screen Message" && message.text != "").Select(message => message.transform));
+            .Concat(UnityEngine.Object.FindObjectsOfType<Text>().Where(message => message.name == "On Screen Message" && message.text != "").Select(message => message.transform))
+            .Concat(UnityEngine.Object.FindObjectsOfType<UIInfoPanel>().Select(panel => panel.transform))
+            .Concat(UnityEngine.Object.FindObjectsOfType<UITankDescription>().Select(tag => tag.transform))
+            .Concat(UnityEngine.Object.FindObjectsOfType<UIWaypoint>().Select(marker => marker.transform))
+            .Concat(UnityEngine.Object.FindObjectsOfType<UIMiniMap>().Select(map => map.transform))
+            .Concat(UnityEngine.Object.FindObjectsOfType<DirectionMarker>().Select(marker => marker.transform));
         foreach (Transform screen in shown)
         {
             text.AppendLine("== " + screen.name + " ==");
@@ -181,10 +193,48 @@ public static class Commands
                 return slider.name + ": " + slider.value.ToString(CultureInfo.InvariantCulture);
             case Toggle toggle:
                 return toggle.name + ": " + (toggle.isOn ? "on" : "off");
+            case Image icon when icon.name.EndsWith("Icon") && icon.GetComponentInParent<UIMiniMap>() != null:
+                return icon.name + " at " + ((RectTransform)icon.transform).anchoredPosition;
+            case DirectionMarker marker:
+                return "pointing " + Heading(marker.transform.forward) + " degrees";
             case InputField field:
                 return field.name + ": " + field.text + (field.characterLimit > 0 ? " (at most " + field.characterLimit + " characters)" : "");
             default:
                 return null;
         }
+    }
+
+    // Each tech in play, then the loose blocks and chunks within 50 units of the player's tech.
+    public static string DescribeTechs()
+    {
+        var text = new System.Text.StringBuilder();
+        foreach (Tank tank in Singleton.Manager<TankManager>.inst.EnumerateTanks())
+        {
+            text.AppendLine("Tech " + tank.name + (tank.IsPlayer() ? " (player)" : "") + ", team " + tank.Team + ", at " + Place(tank.boundsCentreWorld)
+                + ", heading " + Heading(tank.trans.forward) + ", " + tank.blockman.blockCount + " blocks");
+        }
+        Tank player = Singleton.playerTank;
+        foreach (Visible item in UnityEngine.Object.FindObjectsOfType<Visible>()
+            .Where(v => v.type == ObjectTypes.Chunk || (v.type == ObjectTypes.Block && !v.block.tank))
+            .Where(v => player && (v.centrePosition - player.boundsCentreWorld).magnitude <= 50f)
+            .OrderBy(v => (v.centrePosition - player.boundsCentreWorld).sqrMagnitude))
+        {
+            Module holder = item.holder ? (Module)item.holder : item.holderWIP;
+            text.AppendLine((item.type == ObjectTypes.Chunk ? "Chunk " : "Block ") + item.m_ItemType.name + " at " + Place(item.centrePosition)
+                + (holder ? ", held by " + holder.block.BlockType + (holder.block.tank ? " on " + holder.block.tank.name : "") : ""));
+        }
+        return text.ToString();
+    }
+
+    static string Place(Vector3 position)
+    {
+        return string.Format(CultureInfo.InvariantCulture, "({0:0.0}, {1:0.0}, {2:0.0})", position.x, position.y, position.z);
+    }
+
+    // Degrees clockwise from the world's forward, seen from above.
+    static string Heading(Vector3 forward)
+    {
+        float degrees = Mathf.Atan2(forward.x, forward.z) * Mathf.Rad2Deg;
+        return Mathf.RoundToInt(degrees < 0f ? degrees + 360f : degrees).ToString(CultureInfo.InvariantCulture);
     }
 }

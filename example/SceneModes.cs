@@ -27,7 +27,8 @@ public static partial class Scene
         EnemyTech = Preset("Enemy Tech",
             Spec(BlockTypes.GSOAIController_111, 0, 0, 0, OrthoRotation.r.u000),
             Spec(BlockTypes.GSOWheel_111, -1, 0, 0, OrthoRotation.r.u030),
-            Spec(BlockTypes.GSOWheel_111, 1, 0, 0, OrthoRotation.r.u010));
+            Spec(BlockTypes.GSOWheel_111, 1, 0, 0, OrthoRotation.r.u010),
+            Spec(BlockTypes.GSOMGunFixed_111, 0, 1, 0, OrthoRotation.r.u000));
         ThiefTech = Preset("Thief Tech",
             Spec(BlockTypes.GSOAIController_111, 0, 0, 0, OrthoRotation.r.u000),
             Spec(BlockTypes.GSOTractorMini_111, 0, 1, 0, OrthoRotation.r.u000),

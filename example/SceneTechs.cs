@@ -44,8 +44,8 @@ public static partial class Scene
         TankBlock cockpit = BlockPrefab(BlockTypes.GSOCockpit_111, null, typeof(ModulePlayerInput), typeof(ModuleDamage));
         cockpit.m_Mass = 2f;
         BlockPrefab(BlockTypes.GSOBlock_111, null, typeof(ModuleDamage));
-        BlockPrefab(BlockTypes.GSOWheel_111, null, typeof(ModuleDamage));
-        BlockPrefab(BlockTypes.GSOMGunFixed_111, null, typeof(ModuleDamage));
+        BlockPrefab(BlockTypes.GSOWheel_111, null, typeof(ModuleWheels), typeof(ModuleDamage));
+        BlockPrefab(BlockTypes.GSOMGunFixed_111, null, typeof(ModuleWeapon), typeof(ModuleDamage));
         BlockPrefab(BlockTypes.GSOPlough_311, new[] { new Vector3(-1, 0, 0), Vector3.zero, new Vector3(1, 0, 0) }, typeof(ModuleDamage));
         BlockPrefab(BlockTypes.GSORadar_111, null, typeof(ModuleRadar), typeof(ModuleDamage));
 
@@ -70,7 +70,8 @@ public static partial class Scene
             Spec(BlockTypes.GSOBlock_111, -1, 0, 0, OrthoRotation.r.u000),
             Spec(BlockTypes.GSOBlock_111, 1, 0, 0, OrthoRotation.r.u000),
             Spec(BlockTypes.GSOWheel_111, -2, 0, 0, OrthoRotation.r.u030),
-            Spec(BlockTypes.GSOWheel_111, 2, 0, 0, OrthoRotation.r.u010));
+            Spec(BlockTypes.GSOWheel_111, 2, 0, 0, OrthoRotation.r.u010),
+            Spec(BlockTypes.GSOMGunFixed_111, 0, 1, 0, OrthoRotation.r.u000));
         ModeMain main = modes.GetComponentInChildren<ModeMain>(true);
         main.m_PlayerPreset = StartingTech;
         main.m_PlayerSpawn = new Vector3(0f, 2f, 10f);

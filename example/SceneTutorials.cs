@@ -23,7 +23,7 @@ public static partial class Scene
     static void CreateTutorials(GameObject singleton, List<GameObject> roots)
     {
         Root("uScript", roots).AddComponent<uScript_MasterComponent>();
-        BlockPrefab(BlockTypes.GSOWheelSmall_111, null, typeof(ModuleDamage));
+        BlockPrefab(BlockTypes.GSOWheelSmall_111, null, typeof(ModuleWheels), typeof(ModuleDamage));
 
         TutorialTech = Preset("Tutorial Tech", Spec(BlockTypes.GSOCockpit_111, 0, 0, 0, OrthoRotation.r.u000));
         singleton.GetComponentsInChildren<ModeMain>(true)[0].m_TutorialPreset = TutorialTech;

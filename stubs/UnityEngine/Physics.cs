@@ -1,8 +1,8 @@
 // Stand-in for the Unity engine's physics, written from the game's callers. There is no physics
 // engine: rays are tested against the scene's box, sphere and terrain colliders (triggers too,
 // as in the engine); a rigidbody's
-// velocity is integrated each fixed step with gravity and the forces added to it, and it comes to
-// rest on the first collider below it.
+// velocity is integrated each fixed step with gravity and the forces added to it, it turns about
+// the up axis by its spin, and it comes to rest on the first collider below it, which slows it.
 using System.Collections.Generic;
 using System.Linq;
 
@@ -274,7 +274,7 @@ namespace UnityEngine
             }
         }
 
-        // Turning is not simulated; the torque is taken as a change of spin.
+        // The torque is taken as a change of spin; only the spin about the up axis turns the body.
         public void AddTorque(Vector3 torque, ForceMode mode)
         {
             angularVelocity += torque * (mode == ForceMode.Acceleration || mode == ForceMode.VelocityChange ? Time.fixedDeltaTime : Time.fixedDeltaTime / mass);
@@ -293,6 +293,10 @@ namespace UnityEngine
             Vector3 from = transform.position;
             Vector3 to = from + velocity * dt;
             transform.position = to;
+            if (angularVelocity.y != 0f)
+            {
+                transform.rotation = Quaternion.AngleAxis(angularVelocity.y * dt * Mathf.Rad2Deg, Vector3.up) * transform.rotation;
+            }
             // Resting: the lowest point of this body's colliders may not sink below what is under it.
             float bottom = Colliders().Select(c => c.bounds.min.y).DefaultIfEmpty(to.y).Min();
             float lift = to.y - bottom;
@@ -302,6 +306,7 @@ namespace UnityEngine
             {
                 transform.position = new Vector3(to.x, to.y + (ground.point.y - bottom), to.z);
                 velocity = new Vector3(velocity.x, 0f, velocity.z) * Mathf.Clamp01(1f - 5f * dt);
+                angularVelocity *= Mathf.Clamp01(1f - 5f * dt);
                 IsGrounded = true;
             }
         }

@@ -86,6 +86,21 @@ public class DefenseTests : GameTest
     }
 
     [Fact]
+    public void ThePlayerShootsTheWaveDownAndIsDestroyedLeavingTheArena()
+    {
+        StartDefense();
+        Tank enemy = Enemies().Single();
+        Chase(() => enemy.boundsCentreWorld, 10f, () => Enemies().Count == 0, fire: true, frames: 6000);
+        Assert.Empty(Enemies());
+        RunUntil(() => Enemies().Count == 2);
+
+        // Out of the arena the keep-alive volume wears the tech down.
+        Chase(() => new Vector3(0f, 0f, -150f), 5f, () => false, frames: 2000);
+        RunUntil(() => Singleton.Manager<ManUI>.inst.GetScreen(ManUI.ScreenType.DefenseOver).gameObject.activeSelf);
+        Assert.StartsWith("You were destroyed at wave 2", Object.FindObjectsOfType<Text>().Single(t => t.name == "Results").text);
+    }
+
+    [Fact]
     public void LosingEveryPresentEndsTheGameWithTheResults()
     {
         StartDefense();

@@ -50,6 +50,29 @@ public abstract class GameTest : IDisposable
         return Singleton.playerTank;
     }
 
+    // The player steers with the keys: turns toward the point and drives at it while farther than
+    // the reach, holding the fire key when told, until done or the frames run out.
+    protected static void Chase(Func<Vector3> target, float reach, Func<bool> done, bool fire = false, int frames = 3000)
+    {
+        string held = null;
+        Run(fire ? "hold Space" : "release Space");
+        for (int i = 0; i < frames && Singleton.playerTank && !done(); i += 2)
+        {
+            Tank tank = Singleton.playerTank;
+            Vector3 to = target() - tank.boundsCentreWorld;
+            Vector3 forward = tank.trans.forward;
+            float right = Mathf.Atan2(forward.z * to.x - forward.x * to.z, forward.x * to.x + forward.z * to.z) * Mathf.Rad2Deg;
+            string key = right > 8f ? "D" : right < -8f ? "A" : new Vector3(to.x, 0f, to.z).magnitude > reach ? "W" : null;
+            if (key != held)
+            {
+                Run(held != null ? "release " + held : "", key != null ? "hold " + key : "");
+                held = key;
+            }
+            Run("run 2");
+        }
+        Run(held != null ? "release " + held : "", "release Space");
+    }
+
     // The point on the screen where the camera sees a world position.
     protected static Vector3 OnScreen(Vector3 world)
     {

@@ -65,6 +65,61 @@ public class TechTests : GameTest
     }
 
     [Fact]
+    public void TheKeysDriveTheTechOverTheGroundAndTheCameraFollows()
+    {
+        Tank tank = StartMainGame();
+        Vector3 start = tank.trans.position;
+        Run("hold W", "run 100", "release W", "run 100");
+        Vector3 moved = tank.trans.position - start;
+        Assert.True(moved.z > 8f && Mathf.Abs(moved.x) < 0.1f, moved.ToString());
+        Assert.InRange((Camera.main.transform.position - tank.trans.position).magnitude, TankCamera.inst.m_Distance - 2f, TankCamera.inst.m_Distance + 2f);
+        Assert.StartsWith("Tech Starter Tech (player), team 0, at (0.0, ", Commands.DescribeTechs());
+        Assert.Contains("heading 0, 6 blocks", Commands.DescribeTechs());
+
+        // A turns it to the left, D to the right; S takes it back.
+        Run("hold A", "run 25", "release A", "run 30");
+        Assert.True(tank.trans.forward.x < -0.3f);
+        Assert.DoesNotContain("heading 0,", Commands.DescribeTechs());
+        Run("hold D", "run 50", "release D", "run 30");
+        Assert.True(tank.trans.forward.x > 0.3f);
+        start = tank.trans.position;
+        Run("hold S", "run 50", "release S", "run 30");
+        Assert.True(Vector3.Dot(tank.trans.position - start, tank.trans.forward) < -3f);
+    }
+
+    [Fact]
+    public void TheGunHurtsWhatIsInFrontUntilItsBlocksComeOffAndTheTechFallsApart()
+    {
+        Tank tank = StartMainGame();
+        // Side on, with a wheel before its cab.
+        Tank target = Singleton.Manager<ManSpawn>.inst.SpawnTank(Scene.HelperTech, 2, tank.trans.position + Vector3.forward * 12f, Quaternion.Euler(0f, 90f, 0f), true, false, true);
+        Run("run 20");
+        Damageable[] blocks = target.EnumerateBlockModules<Damageable>().ToArray();
+        System.Func<float> lost = () => blocks.Sum(b => b.m_MaxHealth - b.Health);
+
+        // One shot, then none until the gun is ready again; its own tech is never hit.
+        Run("hold Space", "run 1");
+        Assert.Equal(10f, lost());
+        Run("run 20");
+        Assert.Equal(10f, lost());
+        Run("run 6");
+        Assert.Equal(20f, lost());
+        Assert.All(tank.EnumerateBlockModules<Damageable>(), b => Assert.Equal(b.m_MaxHealth, b.Health));
+
+        for (int i = 0; i < 300 && target.blockman.blockCount == 3; i++)
+        {
+            Engine.RunFrame();
+        }
+        Assert.Equal(2, target.blockman.blockCount);
+        for (int i = 0; i < 1000 && Singleton.Manager<TankManager>.inst.EnumerateTanks().Contains(target); i++)
+        {
+            Engine.RunFrame();
+        }
+        Assert.DoesNotContain(target, Singleton.Manager<TankManager>.inst.EnumerateTanks());
+        Assert.Contains("Block GSOWheel_111 at", Commands.DescribeTechs());
+    }
+
+    [Fact]
     public void AGamepadStickAddsToTheKeysAndTheTouchStickDrivesAndBoosts()
     {
         Tank tank = StartMainGame();
@@ -217,9 +272,16 @@ public class PointerAndBuildingTests : GameTest
         Quaternion before = block.trans.rotation;
         Run("press right", "run 1", "letgo right", "run 1");
         Assert.NotEqual(before, block.trans.rotation);
+        // The block rotation keys turn it too.
+        before = block.trans.rotation;
+        Run("hold X", "run 1", "release X", "run 1");
+        Assert.NotEqual(before, block.trans.rotation);
+        before = block.trans.rotation;
+        Run("hold Z", "run 1", "release Z", "run 1");
+        Assert.NotEqual(before, block.trans.rotation);
         Run("letgo left", "run 1");
         Assert.Same(tank, block.block.tank);
-        Assert.Equal(6, tank.blockman.blockCount);
+        Assert.Equal(7, tank.blockman.blockCount);
     }
 
     [Fact]
@@ -255,7 +317,7 @@ public class PointerAndBuildingTests : GameTest
         Assert.Same(tank, side.tank);
         Run(string.Format(CultureInfo.InvariantCulture, "mouse {0} {1}", start.x, start.y + 100), "run 1");
         Assert.False(side.tank);
-        Assert.Equal(4, tank.blockman.blockCount);
+        Assert.Equal(5, tank.blockman.blockCount);
         Run("letgo left", "run 1");
     }
 

@@ -126,24 +126,28 @@ public class TutorialTests : GameTest
         return Singleton.Manager<TankManager>.inst.EnumerateTanks().Where(t => !t.IsPlayer()).ToArray();
     }
 
-    // There is no drive in the game yet: the tech is moved as if driven.
+    // The player drives ahead with W until the tech has gone that far over the ground.
     static void Drive(Tank tank, float distance)
     {
-        tank.trans.position += tank.trans.forward * distance;
+        Vector3 start = tank.trans.position.SetY(0f);
+        Run("hold W");
+        for (int i = 0; i < 1000 && (tank.trans.position.SetY(0f) - start).magnitude < distance; i++)
+        {
+            Engine.RunFrame();
+        }
+        Run("release W", "run 20");
     }
 
     [Fact]
-    public void TheFirstFightSpawnsAnEnemyHealsItsHitsAndOnceItIsDestroyedHandsOverToTheGame()
+    public void TheFirstFightIsPlayedThroughUntilTheGameIsHandedOver()
     {
         Tank player = StartMainGame();
         FTUE.StartSequence(FTUESequence.Tutorial, 2);
         Run("run 2");
         Assert.Equal(Text(LocalisationEnums.FTUEMessages.msgTryDriving), Shown);
         Assert.Equal(ManFTUE.SaveStates.Tutorial, Singleton.Manager<ManSaveGame>.inst.CurrentState.m_FTUEState);
-        Drive(player, 12f);
-        Run("run 2");
+        Drive(player, 11f);
         Assert.Equal(Text(LocalisationEnums.FTUEMessages.msgTryShooting), Shown);
-        Run("run 20");
         Assert.Empty(Others());
 
         Run("hold Space", "run 1", "release Space");
@@ -153,19 +157,23 @@ public class TutorialTests : GameTest
         Assert.InRange((enemy.trans.position - player.trans.position).SetY(0f).magnitude, 10f, 35f);
         Run("run 1");
         Assert.Equal(Text(LocalisationEnums.FTUEMessages.msgShootCockpit), Shown);
-        Damageable hit = player.EnumerateBlockModules<Damageable>().First();
-        hit.TryToDamage(40f, enemy);
-        Assert.Equal(hit.m_MaxHealth, hit.Health);
-        hit.TryToDamage(10f, null);
-        Assert.Equal(hit.m_MaxHealth - 10f, hit.Health);
 
-        // Once it is destroyed the hints to scavenge stay while the player is near.
-        Destroy(enemy);
+        // It shoots at the player, whose tech is healed of its hits at once.
+        var sources = new System.Collections.Generic.List<Component>();
+        player.DamageEvent.Subscribe((damage, source) => sources.Add(source));
+        RunUntil(() => sources.Contains(enemy), 500);
+        Assert.All(player.EnumerateBlockModules<Damageable>(), b => Assert.Equal(b.m_MaxHealth, b.Health));
+
+        // The player hunts it down and shoots it apart, then takes one of its blocks.
+        Chase(() => enemy.boundsCentreWorld, 10f, () => Others().Length == 0, fire: true, frames: 8000);
+        Assert.Empty(Others());
         Run("run 50");
         Assert.Equal(Text(LocalisationEnums.FTUEMessages.msgTryScavenge) + "\n" + Text(LocalisationEnums.FTUEMessages.msgGrabAndAttachBlock), Shown);
-        Drive(player, 31f);
-        Run("run 2");
-        Assert.Equal(Text(LocalisationEnums.FTUEMessages.msgYouCanRedesignAnyTime) + "\n" + Text(LocalisationEnums.FTUEMessages.msgMoreEnemies), Shown);
+        TankBlock scrap = Object.FindObjectsOfType<TankBlock>().Where(b => !b.tank).OrderBy(b => (b.centreOfMassWorld - player.boundsCentreWorld).sqrMagnitude).First();
+        Chase(() => scrap.centreOfMassWorld, 6f, () => false, frames: 400);
+        Drag(scrap, new Vector3(0f, 0f, 1f));
+        Assert.Same(player, scrap.tank);
+        RunUntil(() => Shown == Text(LocalisationEnums.FTUEMessages.msgYouCanRedesignAnyTime) + "\n" + Text(LocalisationEnums.FTUEMessages.msgMoreEnemies), 1000);
         Assert.False(FTUE.IsRunning(FTUESequence.Tutorial, 2));
         Assert.True(FTUE.IsRunning(FTUESequence.Controllers, 0));
         Assert.True(FTUE.IsRunning(FTUESequence.Explainers, 1));
@@ -181,12 +189,10 @@ public class TutorialTests : GameTest
         Tank player = StartMainGame();
         FTUE.StartSequence(FTUESequence.Tutorial, 2);
         Run("run 2");
-        Drive(player, 12f);
-        Run("run 2");
-        Drive(player, 12f);
-        Run("run 20");
+        Drive(player, 11f);
+        Drive(player, 11f);
         Assert.Empty(Others());
-        Drive(player, 14f);
+        Drive(player, 11f);
         RunUntil(() => Others().Length == 1, 100);
         Assert.Equal("First Enemy", Others().Single().name);
     }
