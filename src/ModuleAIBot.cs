@@ -4,8 +4,8 @@ using UnityEngine;
 
 /// <summary>
 /// The brain of a computer-driven tech. It goes for the nearest thing it wants that its tech can
-/// see: a loose chunk when its tech steals presents, otherwise a tech of another team, which it
-/// aims and fires at; a harvester goes for loose items of the type it was set to (or any). A
+/// see: a loose chunk when its tech steals presents, otherwise a tech of another team that is not
+/// locked in place, which it aims and fires at; a harvester goes for loose items of the type it was set to (or any). A
 /// guard only goes for what comes within its guard radius of its post, and goes back to the post
 /// otherwise. It steers through the tech's control, at no more than its
 /// throttle limit.
@@ -87,7 +87,7 @@ public class ModuleAIBot : Module, TankControl.Controller
             wanted = new Bitfield<ObjectTypes>(m_TargetItemType.ObjectType);
         }
         return tank.Vision.EnumerateVisible(wanted)
-            .Where(v => v.tank ? !v.tank.IsFriendly(tank.Team) : !v.holder && !v.holderWIP && !(v.block && v.block.tank))
+            .Where(v => v.tank ? !v.tank.IsFriendly(tank.Team) && !v.tank.blockman.locked : !v.holder && !v.holderWIP && !(v.block && v.block.tank))
             .Where(v => v.tank || m_TargetAnyItem || m_TargetItemType == null || v.m_ItemType == m_TargetItemType)
             .Where(v => m_AIType != AITypes.Guard || (v.centrePosition - m_Post).sqrMagnitude <= m_GuardRadius * m_GuardRadius)
             .OrderBy(v => (v.centrePosition - tank.boundsCentreWorld).sqrMagnitude)

@@ -26,8 +26,8 @@ public class EncounterTests : GameTest
         return Scene.Encounters[encounter].m_Position.position;
     }
 
-    // The player's tech goes (as if driven: there is no drive in the game yet) to this far
-    // before the encounter's place, facing its dispensers.
+    // The player's tech is put (saving the long drive) this far before the encounter's place,
+    // facing its dispensers.
     static void GoTo(string encounter, float before = 2f, int frames = 5)
     {
         Tank player = Singleton.playerTank;
@@ -71,6 +71,18 @@ public class EncounterTests : GameTest
         Run("run 1");
         Mouse(OnScreen(Singleton.playerTank.trans.TransformPoint(cell)));
         Run("run 3", "letgo left", "run 1");
+    }
+
+    [Fact]
+    public void DrivingToAnEncounterStartsItAndItsDispensersLetASnapshotBeShared()
+    {
+        StartMainGame();
+        Chase(() => Place("GSORadar"), 20f, () => Near("GSORadar", "Dispenser").Count > 0);
+        Assert.NotEmpty(Near("GSORadar", "Dispenser"));
+
+        // The dispensers are of the player's team, so the snapshot may be shared.
+        Run("click Snapshot", "run 1");
+        Assert.Contains("[Share]", Commands.DescribeScreen());
     }
 
     [Fact]

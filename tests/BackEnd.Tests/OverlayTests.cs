@@ -117,6 +117,7 @@ public class OverlayTests : GameTest
         Assert.InRange(tag.m_CanvasGroup.alpha, 0.05f, 0.5f);
         Run("run 10");
         Assert.Equal((1f, ManOverlay.OverlayState.Expanded), (tag.m_CanvasGroup.alpha, tag.m_OverlayState));
+        Assert.Contains("  Vehicle Name: Raider\n  Vehicle Team: Enemy", Commands.DescribeScreen().Replace("\r", ""));
 
         // Out of the short range it folds to an icon; no longer hovered, it goes after its time.
         enemy.trans.position += new Vector3(40f, 0f, 0f);
@@ -224,6 +225,7 @@ public class OverlayTests : GameTest
         UIMiniMap map = Object.FindObjectsOfType<UIMiniMap>().Single();
         Assert.Equal("Map", map.transform.parent.name);
         Assert.Contains(Object.FindObjectsOfType<SoundObject>(), s => s.GetComponent<AudioSource>().clip.name == "RadarAttach");
+        Assert.Contains("  Player Icon at", Commands.DescribeScreen());
 
         Tank near = SpawnTech(Scene.StartingTech, 1, tank.trans.position + new Vector3(30f, 0f, 20f));
         SpawnTech(Scene.StartingTech, 1, tank.trans.position + new Vector3(-150f, 0f, 0f));

@@ -37,10 +37,13 @@ public class PopulationTests : GameTest
         Assert.InRange((wave.trans.position - player.trans.position).magnitude, 19f, 41f);
         Assert.True(Population.IsInCurrentPopulation(wave));
 
-        // A wave's damage to the player is mostly healed.
-        Damageable hit = player.EnumerateBlockModules<Damageable>().First();
-        hit.TryToDamage(40f, wave);
-        Assert.Equal(90f, hit.Health, 2);
+        // It comes for the player and fires at it; a wave's damage to the player is mostly healed.
+        float distance = (wave.trans.position - player.trans.position).magnitude;
+        int hits = 0;
+        player.DamageEvent.Subscribe((damage, source) => hits += source == wave ? 1 : 0);
+        RunUntil(() => hits == 6, 1000);
+        Assert.True((wave.trans.position - player.trans.position).magnitude < distance - 5f);
+        Assert.Equal(15f, player.EnumerateBlockModules<Damageable>().Sum(b => b.m_MaxHealth - b.Health), 2);
 
         // Far techs go; after the last wave the population grows far out, with no repeat in a row.
         wave.trans.position += Vector3.forward * 300f;

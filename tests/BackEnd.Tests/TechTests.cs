@@ -65,7 +65,7 @@ public class TechTests : GameTest
     }
 
     [Fact]
-    public void TheKeysDriveTheTechOverTheGroundAndTheCameraFollows()
+    public void TheKeysDriveTheTechOverTheGroundAndTheCameraAndTheTilesFollow()
     {
         Tank tank = StartMainGame();
         Vector3 start = tank.trans.position;
@@ -85,6 +85,13 @@ public class TechTests : GameTest
         start = tank.trans.position;
         Run("hold S", "run 50", "release S", "run 30");
         Assert.True(Vector3.Dot(tank.trans.position - start, tank.trans.forward) < -3f);
+
+        // Going on, between the encounters, near the corner of its tile makes the tile past it.
+        ManTerrain terrain = Singleton.Manager<ManTerrain>.inst;
+        Vector3 farTile = new Vector3(-200f, 0f, -200f);
+        Assert.False(terrain.TryProjectToGround(ref farTile));
+        Chase(() => new Vector3(-50f, 0f, -190f), 5f, () => terrain.TryProjectToGround(ref farTile));
+        Assert.True(terrain.TryProjectToGround(ref farTile));
     }
 
     [Fact]

@@ -432,6 +432,7 @@ public class WorldTests : GameTest
         Assert.InRange(onScreen.x, 0.5f, 1f);
         Assert.True(onScreen.z > 0f);
         Assert.Equal((Vector4)Color.Lerp(Color.red, Color.blue, 0.5f), marker.GetComponentInChildren<Renderer>().material.GetVector("_TintColor"));
+        Assert.Contains("  pointing ", Commands.DescribeScreen());
 
         Run("run 1");
         pointer.SetNextMarker(source, target, range);
