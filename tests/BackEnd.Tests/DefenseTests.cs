@@ -93,6 +93,11 @@ public class DefenseTests : GameTest
         Chase(() => enemy.boundsCentreWorld, 10f, () => Enemies().Count == 0, fire: true, frames: 6000);
         Assert.Empty(Enemies());
         RunUntil(() => Enemies().Count == 2);
+        // The next wave drives in for the presents.
+        Tank thief = Enemies().Single(e => e.name == "Thief Tech");
+        float far = thief.trans.position.SetY(0f).magnitude;
+        Run("run 300");
+        Assert.True(thief.trans.position.SetY(0f).magnitude < far - 10f);
 
         // Out of the arena the keep-alive volume wears the tech down.
         Chase(() => new Vector3(0f, 0f, -150f), 5f, () => false, frames: 2000);
