@@ -19,7 +19,7 @@ public static partial class Scene
         Localised(Label(menu.transform, "Title", ""), LocalisationEnums.StringBanks.MenuMain, LocalisationEnums.MenuMain.menuStartNewGame);
         ModeButton(menu.transform, "New Game", ManUI.GameMode.Normal);
         ModeButton(menu.transform, "Defense", ManUI.GameMode.ModeDefense, new UISetModeInitSettings.InitSetting { m_SettingName = "ModeName", m_Setting = DefenseArena });
-        menu.m_ContinueGame = Button(menu.transform, "Continue", null);
+        menu.m_ContinueGame = ModeButton(menu.transform, "Continue", ManUI.GameMode.Normal, new UISetModeInitSettings.InitSetting { m_SettingName = "SaveName", m_Setting = "game" });
         menu.m_MyRaDButtons = new[]
         {
             GoToButton(menu.transform, "R&D", ManUI.ScreenType.Challenges),
@@ -82,13 +82,25 @@ public static partial class Scene
 
         var exit = Screen<UIScreenExitConfirm>(canvas, "Exit Confirm", screens, ManUI.ScreenType.ExitConfirm);
         exit.m_MyText = Label(exit.transform, "Question", "");
+        // In a game, yes leaves it for the main menu (the main game's yes saves first, its no
+        // leaves without saving); from the menus, yes quits.
         exit.m_MyYesButtons = new[]
         {
-            Button(exit.transform, "Yes", exit.ApplicationQuit),
-            Button(exit.transform, "Quit Challenge", exit.ApplicationQuit),
-            Button(exit.transform, "Quit Game", exit.ApplicationQuit)
+            Button(exit.transform, "Yes", () => LeaveGame(true)),
+            Button(exit.transform, "Quit Challenge", () => LeaveGame(false)),
+            Button(exit.transform, "Quit Game", () =>
+            {
+                if (Singleton.Manager<ManGameMode>.inst.GetCurrentGameType() == ManGameMode.GameType.None)
+                {
+                    exit.ApplicationQuit();
+                }
+                else
+                {
+                    LeaveGame(false);
+                }
+            })
         };
-        exit.m_MyNoButtons = new[] { BackButton(exit.transform, "No", true), BackButton(exit.transform, "Keep Playing", true) };
+        exit.m_MyNoButtons = new[] { BackButton(exit.transform, "No", true), Button(exit.transform, "No", () => LeaveGame(false)) };
         exit.m_BackButton = BackButton(exit.transform, "Back", true);
 
         var challenges = Screen<UIScreen>(canvas, "Challenges", screens, ManUI.ScreenType.Challenges);
@@ -106,6 +118,16 @@ public static partial class Scene
         defenseOver.m_ResultsText = Label(defenseOver.transform, "Results", "");
         GoToButton(defenseOver.transform, "Exit", ManUI.ScreenType.ExitConfirm);
         return screens;
+    }
+
+    static void LeaveGame(bool save)
+    {
+        if (save)
+        {
+            ManGameMode.Mode<ModeMain>.inst.Save(true);
+        }
+        Singleton.Manager<ManGameMode>.inst.ExitMode();
+        Singleton.Manager<ManUI>.inst.GoToScreen(ManUI.ScreenType.MainMenu);
     }
 
     // The HUD elements the HUD and the modes spawn.

@@ -17,6 +17,12 @@ public abstract class GameTest : IDisposable
 
     protected GameTest()
     {
+        StartProcess();
+    }
+
+    // As when the program starts again on the same machine: a new engine, the same user's folder.
+    protected void StartProcess()
+    {
         Engine.Reset();
         Steam.FailInitialize = false;
         Steam.UserDataRoot = UserRoot;
@@ -40,8 +46,8 @@ public abstract class GameTest : IDisposable
     protected static Tank StartMainGame()
     {
         Scene.Build();
-        Singleton.Manager<ManSaveGame>.inst.CurrentState.m_FTUEState = ManFTUE.SaveStates.Normal;
         Run("run 1", "click New Game");
+        Singleton.Manager<ManSaveGame>.inst.CurrentState.m_FTUEState = ManFTUE.SaveStates.Normal;
         for (int i = 0; i < 1000 && !(Singleton.playerTank && Singleton.playerTank.grounded); i++)
         {
             Engine.RunFrame();

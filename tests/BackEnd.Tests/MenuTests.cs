@@ -150,7 +150,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void ExitConfirmFollowsTheGameTypeAndYesQuits()
+    public void ExitConfirmFollowsTheGameTypeAndYesLeavesTheGameOrQuits()
     {
         Start();
         Run("click Exit");
@@ -161,8 +161,13 @@ public class MenuTests : GameTest
         UI.GoToScreen(ManUI.ScreenType.Pause);
         Run("click Exit");
         Assert.Equal("Save before quitting?", Showing<Text>("Question").text);
-        Assert.Equal(new[] { "Yes", "Keep Playing", "Back" }, Object.FindObjectsOfType<Button>().Select(b => b.name));
-        Run("click Yes");
+        Assert.Equal(new[] { "Yes", "No", "Back" }, Object.FindObjectsOfType<Button>().Select(b => b.name));
+        // Yes saves and leaves the game for the main menu, whose yes quits.
+        Run("click Yes", "run 1");
+        Assert.True(Singleton.Manager<ManSaveGame>.inst.SaveExists(true, "game"));
+        Assert.True(UI.GetScreen(ManUI.ScreenType.MainMenu).gameObject.activeSelf);
+        Assert.False(Engine.QuitRequested);
+        Run("click Exit", "click Quit Game");
         Assert.True(Engine.QuitRequested);
     }
 
