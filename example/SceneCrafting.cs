@@ -56,7 +56,8 @@ public static partial class Scene
             MakeRecipe(ItemOf(BlockTypes.GSOBlock_111), 10, RecipeInput(ChunkTypes.Stone, 2)),
             MakeRecipe(ItemOf(BlockTypes.GSOWheel_111), 20, RecipeInput(ChunkTypes.Wood, 1), RecipeInput(ChunkTypes.Rubber, 1))));
         Recipes.m_RecipeLists.Add(MakeRecipeList("Refining",
-            MakeRecipe(ItemOf(ChunkTypes.AmethystCrystal), 5, RecipeInput(ChunkTypes.AmethystOre, 2))));
+            MakeRecipe(ItemOf(ChunkTypes.AmethystCrystal), 5, RecipeInput(ChunkTypes.AmethystOre, 2)),
+            MakeRecipe(ItemOf(ChunkTypes.Biofuel), 5, RecipeInput(ChunkTypes.Wood, 2))));
         Manager<RecipeManager>(singleton).recipeTable = Recipes;
 
         ResourceDefinitions = ScriptableObject.CreateInstance<ResourceTable>();

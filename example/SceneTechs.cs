@@ -71,7 +71,8 @@ public static partial class Scene
             Spec(BlockTypes.GSOBlock_111, 1, 0, 0, OrthoRotation.r.u000),
             Spec(BlockTypes.GSOWheel_111, -2, 0, 0, OrthoRotation.r.u030),
             Spec(BlockTypes.GSOWheel_111, 2, 0, 0, OrthoRotation.r.u010),
-            Spec(BlockTypes.GSOMGunFixed_111, 0, 1, 0, OrthoRotation.r.u000));
+            Spec(BlockTypes.GSOMGunFixed_111, -1, 1, 0, OrthoRotation.r.u000),
+            Spec(BlockTypes.GSOMGunFixed_111, 1, 1, 0, OrthoRotation.r.u000));
         ModeMain main = modes.GetComponentInChildren<ModeMain>(true);
         main.m_PlayerPreset = StartingTech;
         main.m_PlayerSpawn = new Vector3(0f, 2f, 10f);

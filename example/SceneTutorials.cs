@@ -3,6 +3,7 @@
 // own, asleep until its part starts; the cockpit the tutorial starts from and the first enemy;
 // the encounter manager with its encounters; and two graphs on objects of their own, switched off until switched on:
 // the capture of an enemy base and a test timeline of enemies.
+using System;
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -19,6 +20,37 @@ public static partial class Scene
     // The two graphs that wait, switched off, on objects of their own.
     public static BaseTutorialTest_Component BaseCapture { get; private set; }
     public static Testuscript_Component TestTimeline { get; private set; }
+    public static GameObject BaseResources { get; private set; }
+
+    // The scenes of the graph tests the start can load, by the name given to it.
+    public static void LoadTestScene(string name)
+    {
+        Behaviour graph = name == "base-capture" ? (Behaviour)BaseCapture : name == "test-timeline" ? TestTimeline : null;
+        if (!graph)
+        {
+            Console.WriteLine("Unknown scene: " + name);
+            return;
+        }
+        // The main game with the player's starting tech and no tutorial, the graph switched on
+        // once the tech stands on the ground.
+        Commands.Execute("run 1");
+        Commands.Execute("click New Game");
+        Singleton.Manager<ManSaveGame>.inst.CurrentState.m_FTUEState = ManFTUE.SaveStates.Normal;
+        for (int i = 0; i < 1000 && !(Singleton.playerTank && Singleton.playerTank.grounded); i++)
+        {
+            Engine.RunFrame();
+        }
+        if (graph == BaseCapture)
+        {
+            BaseResources.SetActive(true);
+            foreach (ResourceDispenser resource in BaseResources.GetComponentsInChildren<ResourceDispenser>())
+            {
+                resource.transform.position = Singleton.Manager<ManTerrain>.inst.ProjectToGround(resource.transform.position, false);
+                resource.InitNew();
+            }
+        }
+        graph.enabled = true;
+    }
 
     static void CreateTutorials(GameObject singleton, List<GameObject> roots)
     {
@@ -53,11 +85,23 @@ public static partial class Scene
         BaseCapture = Root("Base Capture", roots).AddComponent<BaseTutorialTest_Component>();
         BaseCapture.enabled = false;
         BaseTutorialTest capture = BaseCapture.ExposedVariables;
+        // A working base: on a plough, a collector, a conveyor and the cannon, which sells what it
+        // is passed; on the conveyor the fabricator, whose output goes up to the generator; a
+        // receiver; and the factory with a transporter beside it.
         capture.Base_Prefab = Preset("Enemy Base",
             Spec(BlockTypes.GSOBlock_111, 0, 0, 0, OrthoRotation.r.u000),
             Spec(BlockTypes.GSOBlock_111, 1, 0, 0, OrthoRotation.r.u000),
             Spec(BlockTypes.GSOBlock_111, 0, 0, 1, OrthoRotation.r.u000),
-            Spec(BlockTypes.GSORadar_111, 0, 1, 0, OrthoRotation.r.u000));
+            Spec(BlockTypes.GSORadar_111, 0, 1, 0, OrthoRotation.r.u000),
+            Spec(BlockTypes.GSOPlough_311, -2, 0, 0, OrthoRotation.r.u000),
+            Spec(BlockTypes.EXPBaseCollector_111, -3, 1, 0, OrthoRotation.r.u000),
+            Spec(BlockTypes.GSOConveyor_111, -2, 1, 0, OrthoRotation.r.u000),
+            Spec(BlockTypes.GSODeliCannon_111, -1, 1, 0, OrthoRotation.r.u000),
+            Spec(BlockTypes.GSOFabricator1_111, -2, 2, 0, OrthoRotation.r.u000),
+            Spec(BlockTypes.GSOGenerator_111, -2, 3, 0, OrthoRotation.r.u000),
+            Spec(BlockTypes.GSOReceiver_111, 1, 1, 0, OrthoRotation.r.u000),
+            Spec(BlockTypes.GSOFabricator2_211, 1, 0, 1, OrthoRotation.r.u000),
+            Spec(BlockTypes.EXPBaseTransporter_111, 3, 0, 1, OrthoRotation.r.u000));
         capture.Base_Placement = Placement(BaseCapture.transform, "Base Placement", new Vector3(40f, 0f, 40f), Vector3.back);
         capture.Harvest_Prefab = ThiefTech;
         capture.Harvest_Placement = Placement(BaseCapture.transform, "Harvester Placement", new Vector3(30f, 0f, 40f), Vector3.left);
@@ -66,6 +110,14 @@ public static partial class Scene
         capture.Guard_Placement = Placement(BaseCapture.transform, "Guard Placement", new Vector3(40f, 0f, 30f), Vector3.back);
         capture.MessagesToShow = new[] { LocalisationEnums.FTUEMessages.msgHereIsBase };
         capture.Show_Info_on_Blocks = new[] { BlockTypes.GSORadar_111 };
+        // Beside the base's collector a tree, and beside its transporter a rock, placed on the
+        // ground when the scene loads.
+        BaseResources = new GameObject("Base Resources");
+        BaseResources.SetActive(false);
+        SceneryPrefab(SceneryTypes.ConeTree, new Vector3(1f, 6f, 1f), ChunkTypes.Wood).SetParent(BaseResources.transform, false);
+        BaseResources.transform.GetChild(0).position = new Vector3(45f, 0f, 40f);
+        SceneryPrefab(SceneryTypes.DesertRock, new Vector3(1.5f, 1.5f, 1.5f), ChunkTypes.Stone).SetParent(BaseResources.transform, false);
+        BaseResources.transform.GetChild(1).position = new Vector3(35f, 0f, 39f);
 
         TestTimeline = Root("Test Timeline", roots).AddComponent<Testuscript_Component>();
         TestTimeline.enabled = false;

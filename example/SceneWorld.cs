@@ -50,9 +50,9 @@ public static partial class Scene
         WorldMap.biomes = new[]
         {
             Biome("Grassland", new Color(0.55f, 0.7f, 0.9f, 1f), new Color(0.4f, 0.45f, 0.4f, 1f), 0f, 8f,
-                SceneryPrefab(SceneryTypes.ConeTree, new Vector3(2f, 8f, 2f)), 0.02f),
+                SceneryPrefab(SceneryTypes.ConeTree, new Vector3(2f, 8f, 2f), ChunkTypes.Wood), 0.02f),
             Biome("Desert", new Color(0.9f, 0.8f, 0.6f, 1f), new Color(0.5f, 0.45f, 0.35f, 1f), 3f, 14f,
-                SceneryPrefab(SceneryTypes.DesertRock, new Vector3(4f, 3f, 4f)), 0.01f)
+                SceneryPrefab(SceneryTypes.DesertRock, new Vector3(4f, 3f, 4f), ChunkTypes.Stone), 0.01f)
         };
         singleton.GetComponentsInChildren<ModeMain>(true)[0].m_BiomeMap = WorldMap;
         SkydomeBaker = Root("Skydome Updater", roots).AddComponent<SkydomeUpdater>();
@@ -121,12 +121,12 @@ public static partial class Scene
     }
 
     // Resource scenery on the scenery layer, with a see-through material for ManSceneryFade.
-    static Transform SceneryPrefab(SceneryTypes type, Vector3 size)
+    static Transform SceneryPrefab(SceneryTypes type, Vector3 size, ChunkTypes resource)
     {
         GameObject go = Placeholder(type.ToString());
         go.layer = 11;
         go.AddComponent<Visible>().m_ItemType = new ItemTypeInfo(ObjectTypes.Scenery, (int)type);
-        go.AddComponent<ResourceDispenser>();
+        go.AddComponent<ResourceDispenser>().m_ChunkType = resource;
         BoxCollider box = go.AddComponent<BoxCollider>();
         box.center = new Vector3(0f, size.y * 0.5f, 0f);
         box.size = size;

@@ -5,8 +5,8 @@ using UnityEngine;
 /// A gun on a block: while the block is on a tech it fires when that tech's control says so, at the
 /// target the control aims at, or else at the nearest tech of another team within its aiming arc,
 /// or else along the gun's facing. A shot is a ball of the shot radius
-/// flying out to the range; the first tech block or scenery it meets, not of the firing tech,
-/// takes the damage, with the firing tech as its source.
+/// flying out to the range, passing through the techs of the firing tech's team; the first block
+/// or scenery it meets takes the damage, with the firing tech as its source; resource scenery gives up chunks.
 /// </summary>
 public class ModuleWeapon : Module
 {
@@ -65,11 +65,16 @@ public class ModuleWeapon : Module
         Tank tank = block.tank;
         Singleton.Manager<SoundBank>.inst.PlayBankRandom(m_FireSound, shot.origin);
         RaycastHit hit = Physics.SphereCastAll(shot, m_ShotRadius, m_Range, Globals.inst.layerTank.mask | Globals.inst.layerScenery.mask)
-            .FirstOrDefault(h => !h.collider.isTrigger && h.collider.GetComponentInParent<Tank>() != tank);
+            .FirstOrDefault(h => !h.collider.isTrigger && !(h.collider.GetComponentInParent<Tank>() && h.collider.GetComponentInParent<Tank>().IsFriendly(tank.Team)));
         Damageable target = hit.collider ? hit.collider.GetComponentInParent<Damageable>() : null;
+        ResourceDispenser resource = hit.collider ? hit.collider.GetComponentInParent<ResourceDispenser>() : null;
         if (target)
         {
             target.TryToDamage(m_Damage, tank);
+        }
+        else if (resource)
+        {
+            resource.Damage(m_Damage, shot.origin);
         }
     }
 

@@ -38,7 +38,7 @@ public class StartTests : GameTest
         Console.SetIn(new StringReader("run 10 frames\n"));
         try
         {
-            Program.Main();
+            Program.Main(new string[0]);
         }
         finally
         {

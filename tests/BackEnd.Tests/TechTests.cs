@@ -74,7 +74,7 @@ public class TechTests : GameTest
         Assert.True(moved.z > 8f && Mathf.Abs(moved.x) < 0.1f, moved.ToString());
         Assert.InRange((Camera.main.transform.position - tank.trans.position).magnitude, TankCamera.inst.m_Distance - 2f, TankCamera.inst.m_Distance + 2f);
         Assert.StartsWith("Tech Starter Tech (player), team 0, at (0.0, ", Commands.DescribeTechs());
-        Assert.Contains("heading 0, 6 blocks", Commands.DescribeTechs());
+        Assert.Contains("heading 0, 7 blocks", Commands.DescribeTechs());
 
         // A turns it to the left, D to the right; S takes it back.
         Run("hold A", "run 25", "release A", "run 30");
@@ -104,16 +104,16 @@ public class TechTests : GameTest
         Damageable[] blocks = target.EnumerateBlockModules<Damageable>().ToArray();
         System.Func<float> lost = () => blocks.Sum(b => b.m_MaxHealth - b.Health);
 
-        // One shot, then none until the gun is ready again; its own tech is never hit.
+        // A shot from each gun, then none until they are ready again; its own tech is never hit.
         Run("hold Space", "run 1");
-        Assert.Equal(10f, lost());
-        Run("run 20");
-        Assert.Equal(10f, lost());
-        Run("run 6");
         Assert.Equal(20f, lost());
+        Run("run 20");
+        Assert.Equal(20f, lost());
+        Run("run 6");
+        Assert.Equal(40f, lost());
         Assert.All(tank.EnumerateBlockModules<Damageable>(), b => Assert.Equal(b.m_MaxHealth, b.Health));
 
-        for (int i = 0; i < 300 && target.blockman.blockCount == 3; i++)
+        for (int i = 0; i < 200 && target.blockman.blockCount == 3; i++)
         {
             Engine.RunFrame();
         }
@@ -288,7 +288,7 @@ public class PointerAndBuildingTests : GameTest
         Assert.NotEqual(before, block.trans.rotation);
         Run("letgo left", "run 1");
         Assert.Same(tank, block.block.tank);
-        Assert.Equal(7, tank.blockman.blockCount);
+        Assert.Equal(8, tank.blockman.blockCount);
     }
 
     [Fact]
@@ -324,7 +324,7 @@ public class PointerAndBuildingTests : GameTest
         Assert.Same(tank, side.tank);
         Run(string.Format(CultureInfo.InvariantCulture, "mouse {0} {1}", start.x, start.y + 100), "run 1");
         Assert.False(side.tank);
-        Assert.Equal(5, tank.blockman.blockCount);
+        Assert.Equal(6, tank.blockman.blockCount);
         Run("letgo left", "run 1");
     }
 
