@@ -122,4 +122,42 @@ public class CraftingFactoryTests : CraftingTest
         Assert.Equal(new[] { ItemOf(BlockTypes.GSOBlock_111), ItemOf(BlockTypes.GSOWheel_111), ItemOf(BlockTypes.GSOWheel_111) },
             recipes.EnumerateNamedRecipeLists(new[] { "Salvage", "Blocks" }).Select(recipe => recipe.m_Output));
     }
+
+    [Fact]
+    public void OnTheCapturedBaseShotLooseChunksAreSoldRefinedBurntAndBuiltWith()
+    {
+        Scene.Build();
+        Scene.LoadTestScene("base-capture");
+        Run("run 2");
+        TankManager techs = Singleton.Manager<TankManager>.inst;
+        // Captured by hand here (the capture test plays it).
+        foreach (Tank enemy in techs.EnumerateTanks().Where(t => t.name == "Guard Tech" || t.name == "Thief Tech").ToList())
+        {
+            enemy.EnumerateBlockModules<Damageable>().ToList().ForEach(block => block.TryToDamage(block.m_MaxHealth, null));
+        }
+        Run("run 5");
+        Tank playerBase = techs.EnumerateTanks().Single(t => t.name == "Enemy Base");
+        Assert.Equal(ManSpawn.PlayerTeam, playerBase.Team);
+
+        // The tree beside the collector, shot: its wood is picked up, sold, refined (the fabricator
+        // is paid) and the fuel burnt.
+        Chase(() => new Vector3(45f, 0f, 28f), 2f, () => false, frames: 1500);
+        Chase(() => new Vector3(45f, 0f, 40f), 100f, () => false, frames: 100);
+        Run("hold Space", "run 300", "release Space");
+        Assert.Matches("Chunk Wood at .*, held by GSO[A-Za-z0-9]*_111 on Enemy Base", Commands.DescribeTechs());
+        Run("run 600");
+        Assert.Equal(2 * 20 - 5, Singleton.Manager<ManSaveGame>.inst.CurrentState.m_Money);
+        Assert.Equal(50f, playerBase.EnergyRegulator.GetStored(EnergyRegulator.EnergyType.Electric));
+
+        // The factory, right-clicked, queues a block and builds it from the rock's stone.
+        Chase(() => new Vector3(35f, 0f, 28f), 2f, () => false, frames: 1500);
+        Chase(() => new Vector3(35f, 0f, 40f), 100f, () => false, frames: 100);
+        ModuleFactory factory = playerBase.EnumerateBlockModules<ModuleFactory>().Single();
+        MouseAt(factory.block.centreOfMassWorld);
+        Run("press right", "run 1", "letgo right", "run 1", "click GSO Wheel", "click GSO Block", "click Cancel 1", "click Repeat 1", "click Back");
+        Assert.Equal((BlockTypes.GSOBlock_111, true), ((BlockTypes)factory.BuildQueue.Single().recipe.m_Output.ItemType, factory.BuildQueue.Single().repeating));
+        Run("hold Space", "run 600", "release Space", "run 400");
+        Assert.Contains("Block GSOBlock_111 at", Commands.DescribeTechs());
+        Assert.Contains(", held by EXPBaseTransporter_111 on Enemy Base", Commands.DescribeTechs().Split('\n').First(l => l.StartsWith("Block GSOBlock_111")));
+    }
 }

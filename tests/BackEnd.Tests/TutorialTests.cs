@@ -220,11 +220,13 @@ public class TutorialTests : GameTest
     }
 
     [Fact]
-    public void TheBaseIsCapturedOnceItsHarvesterAndGuardAreDestroyed()
+    public void TheBaseCaptureSceneIsWonByShootingTheHarvesterAndTheGuard()
     {
-        StartMainGame();
-        Scene.BaseCapture.enabled = true;
+        Scene.Build();
+        Scene.LoadTestScene("base-capture");
         Run("run 2");
+        Assert.Equal("Starter Tech", Singleton.playerTank.name);
+        Assert.False(FTUE.IsRunning(FTUESequence.Tutorial, 1));
         BaseTutorialTest capture = Scene.BaseCapture.ExposedVariables;
         Tank enemyBase = Named("Enemy Base");
         Tank harvester = Named("Thief Tech");
@@ -236,12 +238,13 @@ public class TutorialTests : GameTest
         }
         Assert.Equal(ModuleAIBot.AITypes.Guard, guard.GetComponentInChildren<ModuleAIBot>().m_AIType);
 
-        Destroy(guard);
+        Chase(() => guard.boundsCentreWorld, 10f, () => !Named("Guard Tech"), fire: true);
         Run("run 5");
         Assert.Equal(1, enemyBase.Team);
-        Destroy(harvester);
+        Chase(() => harvester.boundsCentreWorld, 10f, () => !Named("Thief Tech"), fire: true);
         Run("run 3");
         Assert.Equal(ManSpawn.PlayerTeam, enemyBase.Team);
+        Assert.True(Singleton.playerTank);
         Assert.Equal(Text(LocalisationEnums.FTUEMessages.msgHereIsBase), Shown);
         ManOverlay overlay = Singleton.Manager<ManOverlay>.inst;
         Assert.True(overlay.IsInfoPanelRegisteredForType(new ItemTypeInfo(ObjectTypes.Block, (int)BlockTypes.GSORadar_111)));
@@ -251,13 +254,13 @@ public class TutorialTests : GameTest
     }
 
     [Fact]
-    public void TheTestTimelineWarnsThenSendsTheBehemothAndTwoMoreAfterItAndStartsOverWhenReEnabled()
+    public void TheTestTimelineStartsOverWhenReEnabledWarnsThenSendsTheBehemothAndTwoMoreOnceItIsShot()
     {
-        StartMainGame();
-        // Two seconds a frame.
+        Scene.Build();
+        Scene.LoadTestScene("test-timeline");
+        // Two seconds a frame while the graph waits.
         Time.timeScale = 100f;
         Time.fixedDeltaTime = 2f;
-        Scene.TestTimeline.enabled = true;
         Run("run 250");
         Scene.TestTimeline.gameObject.SetActive(false);
         Scene.TestTimeline.gameObject.SetActive(true);
@@ -270,8 +273,14 @@ public class TutorialTests : GameTest
         Tank behemoth = Named("Behemoth");
         Assert.NotNull(behemoth);
 
-        Destroy(behemoth);
-        Run("run 145");
+        // The player shoots it apart, in time as it runs.
+        Time.timeScale = 1f;
+        Time.fixedDeltaTime = 0.02f;
+        Chase(() => behemoth.boundsCentreWorld, 10f, () => !Named("Behemoth"), fire: true);
+        Assert.True(Singleton.playerTank);
+        Time.timeScale = 100f;
+        Time.fixedDeltaTime = 2f;
+        Run("run 140");
         Assert.Empty(Others());
         RunUntil(() => Others().Length == 2, 20);
         Assert.Equal(new[] { "Enemy Tech", "Thief Tech" }, Others().Select(t => t.name).OrderBy(n => n));
