@@ -20,7 +20,7 @@ public static partial class Scene
     // The two graphs that wait, switched off, on objects of their own.
     public static BaseTutorialTest_Component BaseCapture { get; private set; }
     public static Testuscript_Component TestTimeline { get; private set; }
-    public static GameObject BaseResources { get; private set; }
+    public static Dictionary<Transform, Vector3> BaseResources { get; private set; }
 
     // The scenes of the graph tests the start can load, by the name given to it.
     public static void LoadTestScene(string name)
@@ -42,11 +42,9 @@ public static partial class Scene
         }
         if (graph == BaseCapture)
         {
-            BaseResources.SetActive(true);
-            foreach (ResourceDispenser resource in BaseResources.GetComponentsInChildren<ResourceDispenser>())
+            foreach (KeyValuePair<Transform, Vector3> resource in BaseResources)
             {
-                resource.transform.position = Singleton.Manager<ManTerrain>.inst.ProjectToGround(resource.transform.position, false);
-                resource.InitNew();
+                resource.Key.Spawn(Singleton.Manager<ManTerrain>.inst.ProjectToGround(resource.Value, false)).GetComponent<ResourceDispenser>().InitNew();
             }
         }
         graph.enabled = true;
@@ -110,14 +108,13 @@ public static partial class Scene
         capture.Guard_Placement = Placement(BaseCapture.transform, "Guard Placement", new Vector3(40f, 0f, 30f), Vector3.back);
         capture.MessagesToShow = new[] { LocalisationEnums.FTUEMessages.msgHereIsBase };
         capture.Show_Info_on_Blocks = new[] { BlockTypes.GSORadar_111 };
-        // Beside the base's collector a tree, and beside its transporter a rock, placed on the
+        // Beside the base's collector a tree, and beside its transporter a rock, spawned on the
         // ground when the scene loads.
-        BaseResources = new GameObject("Base Resources");
-        BaseResources.SetActive(false);
-        SceneryPrefab(SceneryTypes.ConeTree, new Vector3(1f, 6f, 1f), ChunkTypes.Wood).SetParent(BaseResources.transform, false);
-        BaseResources.transform.GetChild(0).position = new Vector3(45f, 0f, 40f);
-        SceneryPrefab(SceneryTypes.DesertRock, new Vector3(1.5f, 1.5f, 1.5f), ChunkTypes.Stone).SetParent(BaseResources.transform, false);
-        BaseResources.transform.GetChild(1).position = new Vector3(35f, 0f, 39f);
+        BaseResources = new Dictionary<Transform, Vector3>
+        {
+            { SceneryPrefab(SceneryTypes.ConeTree, new Vector3(1f, 6f, 1f), ChunkTypes.Wood), new Vector3(45f, 0f, 40f) },
+            { SceneryPrefab(SceneryTypes.DesertRock, new Vector3(1.5f, 1.5f, 1.5f), ChunkTypes.Stone), new Vector3(35f, 0f, 39f) }
+        };
 
         TestTimeline = Root("Test Timeline", roots).AddComponent<Testuscript_Component>();
         TestTimeline.enabled = false;

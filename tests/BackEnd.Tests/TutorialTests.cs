@@ -251,6 +251,7 @@ public class TutorialTests : GameTest
         Assert.False(overlay.IsInfoPanelRegisteredForType(new ItemTypeInfo(ObjectTypes.Block, (int)BlockTypes.GSOBlock_111)));
         Assert.True(Singleton.Manager<ManEncounter>.inst.IsEncounterEnded(0, 0));
         Assert.False(Scene.BaseCapture);
+        Assert.DoesNotContain(Engine.Logs, l => l.StartsWith("Error"));
     }
 
     [Fact]
