@@ -81,6 +81,20 @@ public static partial class Scene
             }
         };
 
+        // The checkpoint race: three gates over the world's ground, away from the encounters.
+        ModeCheckpointChallenge race = modes.GetComponentInChildren<ModeCheckpointChallenge>(true);
+        race.m_BiomeMap = WorldMap;
+        race.m_PlayerPreset = StartingTech;
+        race.m_Start = new PositionWithFacing(new Vector3(0f, 2f, 0f), Vector3.forward);
+        race.m_Course = new[]
+        {
+            new PositionWithFacing(new Vector3(0f, 0f, 30f), Vector3.forward),
+            new PositionWithFacing(new Vector3(20f, 0f, 60f), new Vector3(1f, 0f, 1f)),
+            new PositionWithFacing(new Vector3(50f, 0f, 75f), Vector3.right)
+        };
+        race.m_CheckpointPrefab = CheckpointPrefab;
+        race.m_HUDPrefab = CheckpointHUDPrefab;
+
         Population population = Manager<Population>(singleton);
         population.m_PopulationTable = ScriptableObject.CreateInstance<PopulationTable>();
         foreach (TankPreset preset in new[] { EnemyTech, ThiefTech, HelperTech })

@@ -104,6 +104,7 @@ public static partial class Scene
         exit.m_BackButton = BackButton(exit.transform, "Back", true);
 
         var challenges = Screen<UIScreen>(canvas, "Challenges", screens, ManUI.ScreenType.Challenges);
+        ModeButton(challenges.transform, "Checkpoint Challenge", ManUI.GameMode.CheckpointChallenge);
         BackButton(challenges.transform, "Back", true);
 
         var notification = Screen<UIScreenNotifications>(canvas, "Notification", screens, ManUI.ScreenType.Notification);

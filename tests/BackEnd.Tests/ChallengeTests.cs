@@ -1,0 +1,87 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class ChallengeTests : GameTest
+{
+    static ModeCheckpointChallenge Race
+    {
+        get { return ManGameMode.Mode<ModeCheckpointChallenge>.inst; }
+    }
+
+    static Checkpoint[] Gates()
+    {
+        return Race.m_Course.Select(place => Object.FindObjectsOfType<Checkpoint>().OrderBy(g => (g.transform.position - place.position).SetY(0f).magnitude).First()).ToArray();
+    }
+
+    // The gate shown as the next one, by its colours.
+    static int Next()
+    {
+        return System.Array.FindIndex(Gates(), g => g.beams[0].innerParticles.startColor == Race.m_NextGateInner);
+    }
+
+    static string Shown(string label)
+    {
+        return Commands.DescribeScreen().Split('\n').Select(l => l.Trim()).First(l => l.StartsWith(label + ":"));
+    }
+
+    static void StartRace()
+    {
+        Run("click Experiments", "click Checkpoint Challenge");
+        for (int i = 0; i < 1000 && !(Singleton.playerTank && Singleton.playerTank.grounded); i++)
+        {
+            Engine.RunFrame();
+        }
+    }
+
+    // The player drives through each gate in turn, from before it to beyond it.
+    static void DriveTheCourse(int wait = 0)
+    {
+        Checkpoint[] gates = Gates();
+        for (int i = 0; i < gates.Length; i++)
+        {
+            Vector3 before = gates[i].transform.position - gates[i].transform.forward * 8f;
+            Chase(() => before, 5f, () => false, frames: 1000);
+            Run("run " + (wait + 1));
+            Chase(() => gates[i].transform.position + gates[i].transform.forward * 10f, 3f, () => Next() != i, frames: 1000);
+        }
+    }
+
+    [Fact]
+    public void TheCheckpointRaceIsDrivenGateByGateAgainstTheClockAndKeepsTheBestTime()
+    {
+        Scene.Build();
+        Run("run 1");
+        StartRace();
+        ManTerrain terrain = Singleton.Manager<ManTerrain>.inst;
+        Assert.All(Gates(), g => Assert.Equal(terrain.ProjectToGround(g.transform.position, false).y, g.transform.position.y, 2));
+        Assert.Equal(0, Next());
+        Assert.Equal("Best Time: Best: --:--:--", Shown("Best Time"));
+        Run("run 50");
+        Assert.StartsWith("Timer: 00:01:", Shown("Timer"));
+        Assert.Contains("  pointing 0 degrees", Commands.DescribeScreen());
+
+        DriveTheCourse();
+        Assert.NotEqual("Top Speed: 000 mph", Shown("Top Speed"));
+        Assert.Equal(-1, Next());
+        float best = Race.BestTime;
+        Assert.True(best > 0f);
+        string time = Shown("Timer").Substring("Timer: ".Length);
+        Run("run 50");
+        Assert.Equal("Timer: " + time, Shown("Timer"));
+        Assert.Equal("Best Time: Best: " + time, Shown("Best Time"));
+
+        // A slower run leaves the best time; leaving is the challenge's.
+        Run("hold Escape", "run 1", "release Escape", "click Exit");
+        Assert.Equal("Question: Quit the game?", Shown("Question"));
+        Run("click Quit Challenge", "run 2");
+        StartRace();
+        // Past the first gate beside it does not count.
+        Chase(() => Gates()[0].transform.position + new Vector3(15f, 0f, 0f), 5f, () => false, frames: 1000);
+        Chase(() => Gates()[0].transform.position + new Vector3(15f, 0f, 15f), 5f, () => false, frames: 1000);
+        Assert.Equal(0, Next());
+        DriveTheCourse(100);
+        Assert.Equal(best, Race.BestTime);
+        Assert.Equal("Best Time: Best: " + time, Shown("Best Time"));
+    }
+}
