@@ -95,6 +95,9 @@ public static partial class Scene
         race.m_CheckpointPrefab = CheckpointPrefab;
         race.m_HUDPrefab = CheckpointHUDPrefab;
 
+        // The sumo ring, on the world's ground.
+        modes.GetComponentInChildren<ModeSumo>(true).m_BiomeMap = WorldMap;
+
         Population population = Manager<Population>(singleton);
         population.m_PopulationTable = ScriptableObject.CreateInstance<PopulationTable>();
         foreach (TankPreset preset in new[] { EnemyTech, ThiefTech, HelperTech })

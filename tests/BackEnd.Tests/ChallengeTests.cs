@@ -84,4 +84,57 @@ public class ChallengeTests : GameTest
         Assert.Equal(best, Race.BestTime);
         Assert.Equal("Best Time: Best: " + time, Shown("Best Time"));
     }
+
+    static Tank[] Fighters()
+    {
+        return Singleton.Manager<TankManager>.inst.EnumerateTanks().ToArray();
+    }
+
+    [Fact]
+    public void SumoTechsFightInTheRingUntilOneIsLeftAndFightAgainOnRestart()
+    {
+        Tank player = StartMainGame();
+        SharingTests.SnapshotAnotherTech(player, Scene.HelperTech);
+        Run("click Snapshot", "hold Escape", "run 1", "release Escape", "click Exit", "click No", "run 2");
+        Run("click Sumo", "click Contestant 1", "run 3", "click Starter Tech", "click Contestant 2", "run 3", "click Helper Tech", "click Fight");
+        for (int i = 0; i < 1000 && !ModeSumo.inst.Playing; i++)
+        {
+            Engine.RunFrame();
+        }
+        Run("run 10");
+        string techs = Commands.DescribeTechs();
+        Assert.Contains("Tech Starter Tech (player), team 0, at", techs);
+        Assert.Contains("Tech Helper Tech, team ", techs);
+        Tank[] fighters = Fighters();
+        Assert.All(fighters, t => Assert.InRange((t.boundsCentreWorld - ModeSumo.inst.m_RingCentre).SetY(0f).magnitude, 5f, 10f));
+        Assert.True(Vector3.Dot(fighters[0].trans.forward, fighters[1].trans.forward) < -0.9f);
+
+        // Local play: the guns of the one shoot the other apart.
+        Run("hold Space");
+        for (int i = 0; i < 2000 && ModeSumo.inst.Playing; i++)
+        {
+            Engine.RunFrame();
+        }
+        Run("release Space");
+        Assert.Equal("Message: Starter Tech\nFight again?", Commands.DescribeScreen().Replace("\r", "").Split(new[] { "\n  " }, System.StringSplitOptions.None).First(l => l.StartsWith("Message:")));
+        Run("click OK", "run 1");
+        Assert.True(ModeSumo.inst.Playing);
+        Assert.Equal(2, Fighters().Length);
+
+        // Out of the ring is out: both drive straight on, and the faster one is out first.
+        Run("hold W", "run 300", "release W", "run 5");
+        Assert.False(ModeSumo.inst.Playing);
+        Assert.Equal(2, Fighters().Length);
+        Assert.Contains("Message: Starter Tech", Commands.DescribeScreen());
+
+        // Three contestants, as the picker allows, stand round the ring.
+        Run("click OK", "hold Escape", "run 1", "release Escape", "click Exit", "click Quit Game", "run 2");
+        Run("click Sumo", "click Contestant 1", "run 3", "click Starter Tech", "click Contestant 2", "run 3", "click Helper Tech", "click Contestant 3", "run 3", "click Helper Tech", "click Fight");
+        for (int i = 0; i < 1000 && !ModeSumo.inst.Playing; i++)
+        {
+            Engine.RunFrame();
+        }
+        Assert.Equal(3, Fighters().Length);
+        Assert.All(Fighters(), t => Assert.InRange((t.boundsCentreWorld - ModeSumo.inst.m_RingCentre).SetY(0f).magnitude, 5f, 10f));
+    }
 }

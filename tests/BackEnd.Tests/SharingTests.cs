@@ -51,7 +51,7 @@ public class SharingTests : GameTest
     }
 
     // A second tech of the player's team, made the player's, snapshotted, and the first one back.
-    static void SnapshotAnotherTech(Tank player, TankPreset preset)
+    internal static void SnapshotAnotherTech(Tank player, TankPreset preset)
     {
         Tank other = Singleton.Manager<ManSpawn>.inst.SpawnTank(preset, ManSpawn.PlayerTeam, player.trans.position + new Vector3(8f, 0f, 0f), Quaternion.identity, true, false, true);
         Singleton.Manager<TankManager>.inst.SetPlayerTank(other);
