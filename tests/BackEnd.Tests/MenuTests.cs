@@ -120,6 +120,9 @@ public class MenuTests : GameTest
 
         Run("click MoveForward", "run 1", "hold K", "run 1", "release K", "run 1", "click Save");
         Assert.Equal(new[] { KeyCode.K }, Singleton.Manager<ManInput>.inst.GetBindings()[TankControl.ControlInput.MoveForward]);
+        // Saved while a key was still awaited, the screen can be left on the next visit.
+        Run("click Controls", "click MoveBack", "run 1", "click Save", "click Controls", "run 1");
+        Assert.True(Showing<Button>("Back"));
         Engine.Reset();
         Start();
         Run("hold K", "run 1");
