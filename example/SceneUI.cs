@@ -9,6 +9,7 @@ public static partial class Scene
 {
     public const string WebsiteURL = "https://example.com/game";
     public const string UpsellURL = "https://example.com/game/store";
+    public const string StreamURL = "https://example.com/game/stream";
 
     static UIScreen[] CreateScreens(Transform canvas)
     {
@@ -28,6 +29,7 @@ public static partial class Scene
         GoToButton(menu.transform, "Options", ManUI.ScreenType.Options);
         GoToButton(menu.transform, "Exit", ManUI.ScreenType.ExitConfirm);
         Button(menu.transform, "Website", () => menu.OpenURL(WebsiteURL));
+        Button(menu.transform, "Twitch", WatchStream);
         Button(menu.transform, "Upsell", menu.ToggleUpsell);
         menu.m_UpsellCanvas = (RectTransform)UIObject(menu.transform, "Upsell Panel").transform;
         Button store = Button(menu.m_UpsellCanvas, "Store", null);
@@ -41,6 +43,7 @@ public static partial class Scene
         reset.onClick.AddListener(reset.gameObject.AddComponent<UIResetPosition>().OnButtonClicked);
         GoToButton(pause.transform, "Options", ManUI.ScreenType.Options);
         GoToButton(pause.transform, "Exit", ManUI.ScreenType.ExitConfirm);
+        Button(pause.transform, "Twitch", WatchStream);
 
         var options = Screen<UIScreen>(canvas, "Options", screens, ManUI.ScreenType.Options);
         GoToButton(options.transform, "Graphics", ManUI.ScreenType.OptionsGraphics);
@@ -119,6 +122,14 @@ public static partial class Scene
         defenseOver.m_ResultsText = Label(defenseOver.transform, "Results", "");
         GoToButton(defenseOver.transform, "Exit", ManUI.ScreenType.ExitConfirm);
         return screens;
+    }
+
+    // The Twitch confirm, asking to watch the game's stream.
+    static void WatchStream()
+    {
+        var twitch = (UIScreenTwitchAccept)Singleton.Manager<ManUI>.inst.GetScreen(ManUI.ScreenType.TwitchAccept);
+        twitch.Init(StreamURL);
+        Singleton.Manager<ManUI>.inst.PushScreen(twitch);
     }
 
     static void LeaveGame(bool save)

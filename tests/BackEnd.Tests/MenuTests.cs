@@ -199,16 +199,14 @@ public class MenuTests : GameTest
         Run("click OK");
         Assert.Equal(1, accepted);
 
-        var twitch = (UIScreenTwitchAccept)UI.GetScreen(ManUI.ScreenType.TwitchAccept);
-        twitch.Init("https://example.com/stream");
-        UI.GoToScreen(twitch);
-        Run("click Watch");
-        Assert.Equal("OpenURL: https://example.com/stream", Engine.Logs.Last());
+        // The Twitch button asks to watch the stream: from the menu that returns to the menu, from
+        // a game to the pause screen.
+        Run("click Twitch", "click Watch");
+        Assert.Equal("OpenURL: " + Scene.StreamURL, Engine.Logs.Last());
         Assert.True(UI.GetScreen(ManUI.ScreenType.MainMenu).gameObject.activeSelf);
-
-        UI.ExitAllScreens();
-        UI.GoToScreen(twitch);
-        Run("click Watch");
+        Assert.False(UI.IsScreenInStack(ManUI.ScreenType.TwitchAccept));
+        Run("click New Game", "run 5", "hold Escape", "run 1", "release Escape", "click Twitch", "click Watch");
+        Assert.Equal(2, Engine.Logs.Count(l => l == "OpenURL: " + Scene.StreamURL));
         Assert.True(UI.GetScreen(ManUI.ScreenType.Pause).gameObject.activeSelf);
         Assert.False(UI.IsScreenInStack(ManUI.ScreenType.TwitchAccept));
     }
