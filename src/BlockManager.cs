@@ -48,12 +48,6 @@ public class BlockManager
         return m_Blocks.FirstOrDefault(b => b.isCockpit);
     }
 
-    public TankBlock GetBlockAtCell(Vector3 cell)
-    {
-        TankBlock block;
-        return m_Cells.TryGetValue(new IntVector3(cell), out block) ? block : null;
-    }
-
     /// <summary>
     /// The other block that has an attach point where this one has it, if any.
     /// </summary>

@@ -27,11 +27,6 @@ public class EnergyRegulator
         return m_Tank.EnumerateBlockModules<ModuleEnergy>().Where(m => m.m_StorageType == type).Sum(m => m.m_StorageCapacity);
     }
 
-    public float GetStored(EnergyType type)
-    {
-        return m_Stored[(int)type];
-    }
-
     public float GetSpareStorageCapacity(EnergyType type)
     {
         return Mathf.Max(0f, GetStorageCapacity(type) - m_Stored[(int)type]);

@@ -152,7 +152,6 @@ public class HUDControl : MonoBehaviour
 
         switch (elementType)
         {
-            case ManHUD.HUDElementType.Map:
             case ManHUD.HUDElementType.Unused:
                 HUDElementAlwaysActive = false;
                 break;

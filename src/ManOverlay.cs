@@ -639,15 +639,12 @@ public class ManOverlay : Singleton.Manager<ManOverlay>
 
 	/// <summary>
 	/// The deserialized tracker itself is reused. Only the IDs come from JSON, so the tracked
-	/// visible is looked up again by m_VisibleID and a new UI marker is spawned. A waypoint whose
-	/// visible is no longer tracked is dropped.
+	/// visible is looked up again by m_VisibleID and a new UI marker is spawned.
 	/// </summary>
 	private WaypointTracker RestoreWaypoint(WaypointTracker tracker)
 	{
 		var newTracker = tracker;
 		newTracker.m_Visible = Singleton.Manager<ManVisible>.inst.GetTrackedVisible( tracker.m_VisibleID );
-		if (newTracker.m_Visible == null)
-			return null;
 		SpawnAndAddWaypoint( newTracker );
 
 		return newTracker;

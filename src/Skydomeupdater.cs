@@ -40,7 +40,6 @@ public class SkydomeUpdater : MonoBehaviour
     public void StartUpdate(Biome biome, System.Action replaceFn)
     {
         
-        biomeToUpdate = biome;
         InitializeObjectSwap(biome.skydome);
         textureSwapReplace = replaceFn;
         start = true;
@@ -67,7 +66,8 @@ public class SkydomeUpdater : MonoBehaviour
         if (start)
         {
             start = false;
-            // biomeToUpdate is the biome given to StartUpdate.
+            // This reads biomeToUpdate, not the biome given to StartUpdate, so callers must set
+            // both to the same biome.
             StartCoroutine(GenerateCubeMap(biomeToUpdate.skydome, DoSaveAction, () => RefreshDomesAction(biomeToUpdate.skydome)));
         }
 	}

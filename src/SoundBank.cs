@@ -137,6 +137,5 @@ public class SoundBank : Singleton.Manager<SoundBank>
         m_SoundObj.gameObject.AddComponent<AudioSource>();
         m_SoundObj.gameObject.AddComponent<SoundObject>();
         m_SoundObj.CreatePool(m_SoundPoolSize);
-        m_SoundObj.gameObject.SetActive(false);
     }
 }

@@ -147,7 +147,7 @@ public class CraftingFactoryTests : CraftingTest
         Assert.Matches("Chunk Wood at .*, held by GSO[A-Za-z0-9]*_111 on Enemy Base", Commands.DescribeTechs());
         Run("run 600");
         Assert.Equal(2 * 20 - 5, Singleton.Manager<ManSaveGame>.inst.CurrentState.m_Money);
-        Assert.Equal(50f, playerBase.EnergyRegulator.GetStored(EnergyRegulator.EnergyType.Electric));
+        Assert.Equal(50f, playerBase.EnergyRegulator.GetSpareStorageCapacity(EnergyRegulator.EnergyType.Electric));
 
         // The factory, right-clicked, queues a block and builds it from the rock's stone.
         Chase(() => new Vector3(35f, 0f, 28f), 2f, () => false, frames: 1500);

@@ -345,7 +345,7 @@ public class CraftingTests : CraftingTest
         Assert.Same(h[1], sap.holderWIP);
         Run("run 75");
         Assert.False(sap.isActive);
-        Assert.Equal(80f, energy.GetStored(EnergyRegulator.EnergyType.Electric));
+        Assert.Equal(20f, energy.GetSpareStorageCapacity(EnergyRegulator.EnergyType.Electric));
     }
 
     [Fact]

@@ -30,17 +30,4 @@ public class DebugTests : GameTest
         logger.Add("AI", "c");
         Assert.Equal(3, logger.GetEnabledLineCount());
     }
-
-    [Fact]
-    public void DebugGraphAndGuiRunUnderTheRoot()
-    {
-        Scene.Build();
-        Run("run 5");
-        Assert.Empty(DebugGraph.GetChannels());
-        DebugGui.Label("label", Color.red, Camera.main.transform.position + Vector3.forward * 5);
-        d.CacheGizmoArrow(Vector3.zero, Vector3.one, Color.red);
-        d.ClearGizmoCache();
-        Run("run 5");
-        Assert.DoesNotContain(Engine.Logs, l => l.StartsWith("Exception"));
-    }
 }

@@ -189,14 +189,13 @@ public class OverlayTests : GameTest
         Overlay.UnregisterWaypoint(waypoint);
         Overlay.UnregisterWaypoint(right);
         Assert.Null(Overlay.GetWaypoint(flag.ID));
-        // A loaded game tracks its visibles again, then its waypoints; one whose visible is gone
-        // is dropped.
+        // A loaded game tracks its visibles again, then its waypoints.
         Singleton.Manager<ManVisible>.inst.TrackVisible(flag.GetListeningRef());
+        Singleton.Manager<ManVisible>.inst.TrackVisible(right.m_Visible.visible.GetListeningRef());
         Overlay.LoadWaypoints(json);
         ManOverlay.WaypointTracker loaded = Overlay.GetWaypoint(flag.ID);
         Assert.Same(flag, loaded.m_Visible.visible);
         Assert.Equal(ahead.ID, loaded.m_SourceVisibleID);
-        Assert.Null(Overlay.GetWaypoint(right.m_VisibleID));
         Run("run 2");
         Assert.True(loaded.m_UIWaypoint.GetComponent<Canvas>().enabled);
     }

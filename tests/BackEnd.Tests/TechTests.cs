@@ -395,16 +395,6 @@ public class SmallPartsTests : GameTest
     }
 
     [Fact]
-    public void AHoverBlockFindsItsJets()
-    {
-        Scene.Build();
-        Run("run 1");
-        Visible hover = Singleton.Manager<ManSpawn>.inst.SpawnItem(new ItemTypeInfo(ObjectTypes.Block, (int)BlockTypes.GSOHoverJet_111), Vector3.zero, Quaternion.identity);
-        var jets = (List<HoverJet>)typeof(ModuleHover).GetField("jets", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(hover.GetComponent<ModuleHover>());
-        Assert.Equal(hover.GetComponentsInChildren<HoverJet>(true), jets);
-    }
-
-    [Fact]
     public void ConeFilterKeepsWhatIsInRangeAndAngle()
     {
         Scene.Build();

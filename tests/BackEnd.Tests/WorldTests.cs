@@ -478,6 +478,8 @@ public class WorldTests : GameTest
         GameObject dome = desert.skydome.skydome;
         var progress = new List<float>();
         int saves = 0;
+        // As a caller must, the biome to update is set to the one given.
+        Scene.SkydomeBaker.biomeToUpdate = desert;
         Scene.SkydomeBaker.StartUpdate(desert, () => saves++);
         for (int i = 0; i < 20 && saves == 0; i++)
         {
