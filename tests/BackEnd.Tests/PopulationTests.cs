@@ -49,6 +49,7 @@ public class PopulationTests : GameTest
         wave.trans.position += Vector3.forward * 300f;
         Run("run 1");
         Assert.False(Population.IsInCurrentPopulation(wave));
+        Assert.DoesNotContain(wave, Singleton.Manager<TankManager>.inst.EnumerateTanks());
         RunUntil(() => Population.CurrentSize == 1, 3000);
         Assert.Equal(-1, Population.TimeToNextWave);
         RunUntil(() => Population.CurrentSize == 2, 3000);
