@@ -22,6 +22,19 @@ public static partial class Scene
     public static Testuscript_Component TestTimeline { get; private set; }
     public static Dictionary<Transform, Vector3> BaseResources { get; private set; }
 
+    // The main game entered from the main menu as a player would who has done the tutorial, once
+    // the ground is ready and the player's starting tech stands on it.
+    public static void StartMainGame()
+    {
+        Commands.Execute("run 1");
+        Commands.Execute("click New Game");
+        Singleton.Manager<ManSaveGame>.inst.CurrentState.m_FTUEState = ManFTUE.SaveStates.Normal;
+        for (int i = 0; i < 1000 && !(Singleton.playerTank && Singleton.playerTank.grounded); i++)
+        {
+            Engine.RunFrame();
+        }
+    }
+
     // The scenes of the graph tests the start can load, by the name given to it.
     public static void LoadTestScene(string name)
     {
@@ -31,15 +44,8 @@ public static partial class Scene
             Console.WriteLine("Unknown scene: " + name);
             return;
         }
-        // The main game with the player's starting tech and no tutorial, the graph switched on
-        // once the tech stands on the ground.
-        Commands.Execute("run 1");
-        Commands.Execute("click New Game");
-        Singleton.Manager<ManSaveGame>.inst.CurrentState.m_FTUEState = ManFTUE.SaveStates.Normal;
-        for (int i = 0; i < 1000 && !(Singleton.playerTank && Singleton.playerTank.grounded); i++)
-        {
-            Engine.RunFrame();
-        }
+        // The graph is switched on once the player's tech stands on the ground.
+        StartMainGame();
         if (graph == BaseCapture)
         {
             foreach (KeyValuePair<Transform, Vector3> resource in BaseResources)

@@ -65,7 +65,11 @@ public class ModuleWeapon : Module
         Tank tank = block.tank;
         Singleton.Manager<SoundBank>.inst.PlayBankRandom(m_FireSound, shot.origin);
         RaycastHit hit = Physics.SphereCastAll(shot, m_ShotRadius, m_Range, Globals.inst.layerTank.mask | Globals.inst.layerScenery.mask)
-            .FirstOrDefault(h => !h.collider.isTrigger && !(h.collider.GetComponentInParent<Tank>() && h.collider.GetComponentInParent<Tank>().IsFriendly(tank.Team)));
+            .FirstOrDefault(h =>
+            {
+                Tank hitTank = h.collider.GetComponentInParent<Tank>();
+                return !h.collider.isTrigger && !(hitTank && hitTank.IsFriendly(tank.Team));
+            });
         Damageable target = hit.collider ? hit.collider.GetComponentInParent<Damageable>() : null;
         ResourceDispenser resource = hit.collider ? hit.collider.GetComponentInParent<ResourceDispenser>() : null;
         if (target)

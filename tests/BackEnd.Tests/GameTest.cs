@@ -41,17 +41,11 @@ public abstract class GameTest : IDisposable
     }
 
 
-    // The main game entered from the main menu as a player would who has done the tutorial, once
-    // the ground is ready and the player's tech stands on it.
+    // The scene built and the main game entered as the start's test scenes enter it.
     protected static Tank StartMainGame()
     {
         Scene.Build();
-        Run("run 1", "click New Game");
-        Singleton.Manager<ManSaveGame>.inst.CurrentState.m_FTUEState = ManFTUE.SaveStates.Normal;
-        for (int i = 0; i < 1000 && !(Singleton.playerTank && Singleton.playerTank.grounded); i++)
-        {
-            Engine.RunFrame();
-        }
+        Scene.StartMainGame();
         Assert.True(Singleton.playerTank, "the player's tech was not spawned");
         return Singleton.playerTank;
     }
