@@ -8,7 +8,7 @@ using UnityEngine;
 /// locked in place, which it aims and fires at; a harvester goes for loose items of the type it was set to (or any). A
 /// guard only goes for what comes within its guard radius of its post, and goes back to the post
 /// otherwise. It steers through the tech's control, at no more than its
-/// throttle limit.
+/// throttle limit. Its role, post and the item type it goes for are saved with its block.
 /// </summary>
 [RequireComponent(typeof(ModuleVision))]
 public class ModuleAIBot : Module, TankControl.Controller
@@ -105,15 +105,41 @@ public class ModuleAIBot : Module, TankControl.Controller
         block.tank.control.RemoveController(this);
     }
 
+    class SerialData : Module.SerialData<SerialData>
+    {
+        public AITypes m_AIType;
+        public Vector3 m_Post;
+        public bool m_TargetAnyItem;
+        public ItemTypeInfo m_TargetItemType;
+    }
+
+    void OnSerialize(bool saving, TankPreset.BlockSpec blockSpec)
+    {
+        if (saving)
+        {
+            new SerialData { m_AIType = m_AIType, m_Post = m_Post, m_TargetAnyItem = m_TargetAnyItem, m_TargetItemType = m_TargetItemType }.Store(blockSpec.saveState);
+            return;
+        }
+        SerialData serialData = Module.SerialData<SerialData>.Retrieve(blockSpec.saveState);
+        if (serialData != null)
+        {
+            m_AIType = serialData.m_AIType;
+            m_Post = serialData.m_Post;
+            SetTargetItemType(serialData.m_TargetAnyItem, serialData.m_TargetItemType);
+        }
+    }
+
     ComponentPool.PoolDelegates OnPool()
     {
         block.AttachEvent += OnAttach;
         block.DetachEvent += OnDetach;
+        block.serializeEvent.Subscribe(OnSerialize);
         return new ComponentPool.PoolDelegates(OnSpawn, null);
     }
 
     void OnSpawn()
     {
+        m_AIType = AITypes.Aggressive;
         m_MaxThrottleLimit = 1f;
         Behaviour = null;
         m_TargetAnyItem = false;

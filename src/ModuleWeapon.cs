@@ -65,6 +65,7 @@ public class ModuleWeapon : Module
         Tank tank = block.tank;
         Singleton.Manager<SoundBank>.inst.PlayBankRandom(m_FireSound, shot.origin);
         RaycastHit hit = Physics.SphereCastAll(shot, m_ShotRadius, m_Range, Globals.inst.layerTank.mask | Globals.inst.layerScenery.mask)
+            .OrderBy(h => h.distance)
             .FirstOrDefault(h =>
             {
                 Tank hitTank = h.collider.GetComponentInParent<Tank>();

@@ -3,7 +3,9 @@ using UnityEngine;
 /// <summary>
 /// The wheels of a block: while the block is on a tech they take that tech's drive and turn and
 /// move it over the ground, forward and back with drive and round with turn (a positive turn is to
-/// the left), harder while boosting. Every wheel block of a tech adds its push.
+/// the left), harder while boosting. Every wheel block of a tech adds its push. They push with what
+/// the control sent for the frame (the fixed steps run before the frame's Update), and not at all
+/// when it sent nothing.
 /// </summary>
 public class ModuleWheels : Module
 {
@@ -17,9 +19,11 @@ public class ModuleWheels : Module
     float m_Drive;
     float m_Turn;
     bool m_Boost;
+    int m_SentFrame = -2;
 
     void OnDriveControl(float drive, float turn)
     {
+        m_SentFrame = Time.frameCount;
         m_Drive = drive;
         m_Turn = turn;
     }
@@ -32,7 +36,7 @@ public class ModuleWheels : Module
     void FixedUpdate()
     {
         Tank tank = block.tank;
-        if (!tank || !tank.grounded)
+        if (!tank || !tank.grounded || Time.frameCount - m_SentFrame > 1)
         {
             return;
         }

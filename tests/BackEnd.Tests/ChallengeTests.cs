@@ -71,11 +71,14 @@ public class ChallengeTests : GameTest
         Assert.Equal("Timer: " + time, Shown("Timer"));
         Assert.Equal("Best Time: Best: " + time, Shown("Best Time"));
 
-        // A slower run leaves the best time; leaving is the challenge's.
-        Run("hold Escape", "run 1", "release Escape", "click Exit");
+        // A slower run leaves the best time; leaving is the challenge's. Left mid-drive, the next
+        // race's tech starts at rest.
+        Run("hold W", "run 20", "hold Escape", "run 1", "release Escape", "release W", "click Exit");
         Assert.Equal("Question: Quit the game?", Shown("Question"));
         Run("click Quit Challenge", "run 2");
         StartRace();
+        Run("run 30");
+        Assert.Equal("Top Speed: 000 mph", Shown("Top Speed"));
         // Past the first gate beside it does not count.
         Chase(() => Gates()[0].transform.position + new Vector3(15f, 0f, 0f), 5f, () => false, frames: 1000);
         Chase(() => Gates()[0].transform.position + new Vector3(15f, 0f, 15f), 5f, () => false, frames: 1000);
@@ -117,15 +120,23 @@ public class ChallengeTests : GameTest
         }
         Run("release Space");
         Assert.Equal("Message: Starter Tech\nFight again?", Commands.DescribeScreen().Replace("\r", "").Split(new[] { "\n  " }, System.StringSplitOptions.None).First(l => l.StartsWith("Message:")));
+        Assert.NotEmpty(LooseItems());
+        // The next fight starts on a clear ring.
         Run("click OK", "run 1");
         Assert.True(ModeSumo.inst.Playing);
         Assert.Equal(2, Fighters().Length);
+        Assert.Empty(LooseItems());
 
         // Out of the ring is out: both drive straight on, and the faster one is out first.
         Run("hold W", "run 300", "release W", "run 5");
         Assert.False(ModeSumo.inst.Playing);
         Assert.Equal(2, Fighters().Length);
         Assert.Contains("Message: Starter Tech", Commands.DescribeScreen());
+        // With the fight over nobody drives the techs, and they stop.
+        Run("run 60");
+        Vector3[] places = Fighters().Select(t => t.trans.position.SetY(0f)).ToArray();
+        Run("run 30");
+        Assert.All(Fighters().Zip(places, (t, place) => (t.trans.position.SetY(0f) - place).magnitude), moved => Assert.True(moved < 0.05f, moved.ToString()));
 
         // Three contestants, as the picker allows, stand round the ring.
         Run("click OK", "hold Escape", "run 1", "release Escape", "click Exit", "click Quit Game", "run 2");

@@ -83,6 +83,13 @@ public class DefenseTests : GameTest
         Tank helper = Singleton.Manager<TankManager>.inst.EnumerateTanks().Single(t => t.name == "Helper Tech");
         Assert.Equal(ManSpawn.PlayerTeam, helper.Team);
         RunUntil(() => Enemies().Count == 3);
+        // The wave shoots the helper apart, and its loss is told.
+        foreach (Damageable block in helper.EnumerateBlockModules<Damageable>().ToList())
+        {
+            block.TryToDamage(block.m_MaxHealth, Enemies()[0]);
+        }
+        ManOnScreenMessages messages = Singleton.Manager<ManOnScreenMessages>.inst;
+        RunUntil(() => messages.CurrentMessage != null && messages.CurrentMessage.m_Message[0] == "A helper was lost", 100);
     }
 
     [Fact]

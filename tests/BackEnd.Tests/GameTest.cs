@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Runtime.CompilerServices;
 using ManagedSteam;
@@ -71,6 +72,11 @@ public abstract class GameTest : IDisposable
             Run("run 2");
         }
         Run(held != null ? "release " + held : "", "release Space");
+    }
+
+    protected static Visible[] LooseItems()
+    {
+        return UnityEngine.Object.FindObjectsOfType<Visible>().Where(v => v.type == ObjectTypes.Chunk || (v.type == ObjectTypes.Block && !v.block.tank)).ToArray();
     }
 
     // The point on the screen where the camera sees a world position.

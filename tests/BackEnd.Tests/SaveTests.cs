@@ -51,6 +51,27 @@ public class SaveTests : CraftingTest
     }
 
     [Fact]
+    public void TheBaseCaptureGuardAndHarvesterKeepTheirRolesWhenTheGameContinues()
+    {
+        Scene.Build();
+        Scene.LoadTestScene("base-capture");
+        Run("run 2", "hold Escape", "run 1", "release Escape", "click Save", "quit");
+        // Another run of the program hashes the modules' types to other numbers.
+        string file = Path.Combine(User.Path, "Saves", "game.json");
+        int key = 0;
+        File.WriteAllText(file, System.Text.RegularExpressions.Regex.Replace(File.ReadAllText(file), "\\d+(?=\":\\s*\\{\\s*\"\\$type)", m => (++key).ToString()));
+
+        StartProcess();
+        Scene.Build();
+        Run("run 1", "click Continue");
+        RunUntil(() => Singleton.playerTank);
+        Run("run 300");
+        string techs = Commands.DescribeTechs();
+        Assert.Contains("Tech Thief Tech, team 1, at (30.0,", techs);
+        Assert.Contains("Tech Guard Tech, team 1, at (40.0,", techs);
+    }
+
+    [Fact]
     public void ContinueIsClickableOnlyWithAFileThatHoldsAGame()
     {
         Scene.Build();

@@ -171,6 +171,8 @@ public class TutorialTests : GameTest
         Assert.Equal(Text(LocalisationEnums.FTUEMessages.msgTryScavenge) + "\n" + Text(LocalisationEnums.FTUEMessages.msgGrabAndAttachBlock), Shown);
         TankBlock scrap = Object.FindObjectsOfType<TankBlock>().Where(b => !b.tank).OrderBy(b => (b.centreOfMassWorld - player.boundsCentreWorld).sqrMagnitude).First();
         Chase(() => scrap.centreOfMassWorld, 6f, () => false, frames: 400);
+        // Shot apart at close range, its blocks may lie under the player's tech: the player backs off.
+        Run("hold S", "run 30", "release S", "run 20");
         Drag(scrap, new Vector3(0f, 0f, 1f));
         Assert.Same(player, scrap.tank);
         RunUntil(() => Shown == Text(LocalisationEnums.FTUEMessages.msgYouCanRedesignAnyTime) + "\n" + Text(LocalisationEnums.FTUEMessages.msgMoreEnemies), 1000);
@@ -194,7 +196,13 @@ public class TutorialTests : GameTest
         Assert.Empty(Others());
         Drive(player, 11f);
         RunUntil(() => Others().Length == 1, 100);
-        Assert.Equal("First Enemy", Others().Single().name);
+        Tank enemy = Others().Single();
+        Assert.Equal("First Enemy", enemy.name);
+        // It comes at the player who waits, held to 0.4 of full throttle.
+        Assert.Equal(0.4f, enemy.GetComponentInChildren<ModuleAIBot>().m_MaxThrottleLimit, 3);
+        float far = (enemy.boundsCentreWorld - player.boundsCentreWorld).magnitude;
+        Run("run 600");
+        Assert.True((enemy.boundsCentreWorld - player.boundsCentreWorld).magnitude < far - 5f);
     }
 
     [Fact]
@@ -252,6 +260,11 @@ public class TutorialTests : GameTest
         Assert.True(Singleton.Manager<ManEncounter>.inst.IsEncounterEnded(0, 0));
         Assert.False(Scene.BaseCapture);
         Assert.DoesNotContain(Engine.Logs, l => l.StartsWith("Error"));
+        // Leaving the game takes the wrecks with it: the race's ground after it is clear.
+        Assert.NotEmpty(LooseItems());
+        Run("hold Escape", "run 1", "release Escape", "click Exit", "click No", "click Experiments", "click Checkpoint Challenge");
+        RunUntil(() => Singleton.playerTank && Singleton.playerTank.grounded);
+        Assert.Empty(LooseItems());
     }
 
     [Fact]
