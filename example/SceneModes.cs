@@ -23,6 +23,9 @@ public static partial class Scene
         tractorBeam.attractorPoint.SetParent(tractor.transform, false);
         tractorBeam.attractorPoint.localPosition = new Vector3(0f, 1f, 0f);
         tractorBeam.maxContents = 2;
+        // From its place on top of a tech the beam reaches down to what lies on the ground beside it.
+        tractorBeam.pickupRange = 5f;
+        tractorBeam.pickupYMin = -3f;
         tractorBeam.spinTorqueRatio = new ModuleHoldingBeam.ScaleRatio { maxOutput = 5f, maxInput = 1f };
         EnemyTech = Preset("Enemy Tech",
             Spec(BlockTypes.GSOAIController_111, 0, 0, 0, OrthoRotation.r.u000),
@@ -100,7 +103,14 @@ public static partial class Scene
 
         Population population = Manager<Population>(singleton);
         population.m_PopulationTable = ScriptableObject.CreateInstance<PopulationTable>();
-        foreach (TankPreset preset in new[] { EnemyTech, ThiefTech, HelperTech })
+        // The scout, worth nothing and built of blocks the first build gives, is what the steady
+        // population can send against a player fresh from the tutorial.
+        TankPreset scout = Preset("Scout Tech",
+            Spec(BlockTypes.GSOAIController_111, 0, 0, 0, OrthoRotation.r.u000),
+            Spec(BlockTypes.GSOWheelSmall_111, -1, 0, 0, OrthoRotation.r.u030),
+            Spec(BlockTypes.GSOWheelSmall_111, 1, 0, 0, OrthoRotation.r.u010),
+            Spec(BlockTypes.GSOMGunFixed_111, 0, 1, 0, OrthoRotation.r.u000));
+        foreach (TankPreset preset in new[] { EnemyTech, ThiefTech, HelperTech, scout })
         {
             population.m_PopulationTable.m_Population.Add(new Population.WeightedPreset { preset = preset });
         }

@@ -4,7 +4,8 @@ using UnityEngine;
 
 /// <summary>
 /// The brain of a computer-driven tech. It goes for the nearest thing it wants that its tech can
-/// see: a loose chunk when its tech steals presents, otherwise a tech of another team that is not
+/// see: a loose chunk when its tech steals presents (one it holds it carries off, away from the
+/// player), otherwise a tech of another team that is not
 /// locked in place, which it aims and fires at; a harvester goes for loose items of the type it was set to (or any). A
 /// guard only goes for what comes within its guard radius of its post, and goes back to the post
 /// otherwise. It steers through the tech's control, at no more than its
@@ -55,6 +56,12 @@ public class ModuleAIBot : Module, TankControl.Controller
         if (tank.IsPlayer())
         {
             return false;
+        }
+        if (tank.CanStealXmasPresents && Singleton.playerTank && tank.EnumerateBlockModules<ModuleHoldingBeam>().Any(beam => !beam.IsEmpty))
+        {
+            // A thief with a present carries it off, away from the player.
+            tankControl.DriveToDestination(tank.boundsCentreWorld - Singleton.playerTank.boundsCentreWorld, m_MaxThrottleLimit);
+            return true;
         }
         Visible target = FindTarget(tank);
         if (!target)

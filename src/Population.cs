@@ -123,7 +123,7 @@ public class Population : Singleton.Manager<Population>
         }
 
         m_RegisteredForPlayerDamageEvent = false;
-        m_ChangePlayerDamageSubscription = false;
+        m_ChangePlayerDamageSubscription = m_SaveData.processingSpawnWaves && m_SaveData.m_Automatic;
         m_LastPresetChosen = null;
         // A huge timeout keeps a loaded or restarted game from forcing a wave before a real wave
         // has set the timeout.

@@ -113,6 +113,25 @@ public class DefenseTests : GameTest
     }
 
     [Fact]
+    public void AThiefCarriesAPresentOffAndItIsLost()
+    {
+        StartDefense();
+        Destroy(Enemies().Single());
+        RunUntil(() => Enemies().Count == 2);
+        Tank thief = Enemies().Single(e => e.name == "Thief Tech");
+        ModuleHoldingBeam beam = thief.EnumerateBlockModules<ModuleHoldingBeam>().Single();
+        RunUntil(() => !beam.IsEmpty, 5000);
+        Visible present = beam.Contents.First().visible;
+        float near = present.trans.position.SetY(0f).magnitude;
+        Run("run 200");
+        Assert.True(present.trans.position.SetY(0f).magnitude > near + 10f);
+        Assert.True((thief.boundsCentreWorld - Singleton.playerTank.boundsCentreWorld).magnitude > 20f);
+        ManOnScreenMessages messages = Singleton.Manager<ManOnScreenMessages>.inst;
+        RunUntil(() => messages.CurrentMessage != null && messages.CurrentMessage.m_Message[0] == "A present was lost!", 5000);
+        Assert.NotEqual("12", Object.FindObjectsOfType<UIScore>().Single().m_Text.text);
+    }
+
+    [Fact]
     public void LosingEveryPresentEndsTheGameWithTheResults()
     {
         StartDefense();

@@ -59,8 +59,12 @@ public class MenuTests : GameTest
     public void SavingTheGameMakesContinueClickable()
     {
         Start();
-        UI.GoToScreen(ManUI.ScreenType.Pause);
-        Run("click Save", "click Resume");
+        Run("click New Game");
+        for (int i = 0; i < 1000 && !Singleton.playerTank; i++)
+        {
+            Engine.RunFrame();
+        }
+        Run("hold Escape", "run 1", "release Escape", "click Save", "click Exit", "click No");
         Assert.True(Singleton.Manager<ManSaveGame>.inst.SaveExists(true, "game"));
         Assert.True(Showing<Button>("Continue").interactable);
     }

@@ -59,6 +59,21 @@ public class PopulationTests : GameTest
     }
 
     [Fact]
+    public void AfterContinueAWavesHitsOnThePlayerAreStillMostlyHealed()
+    {
+        StartMainGame();
+        Population.SetAutomatic(true);
+        Run("hold Escape", "run 1", "release Escape", "click Save", "click Exit", "click No", "click Continue");
+        RunUntil(() => Singleton.playerTank && Others().Length == 1);
+        Tank player = Singleton.playerTank;
+        Tank wave = Others().Single();
+        int hits = 0;
+        player.DamageEvent.Subscribe((damage, source) => hits += source == wave ? 1 : 0);
+        RunUntil(() => hits == 6, 1000);
+        Assert.Equal(15f, player.EnumerateBlockModules<Damageable>().Sum(b => b.m_MaxHealth - b.Health), 2);
+    }
+
+    [Fact]
     public void OnlyPresetsOfDiscoveredBlocksAreUsedAndTheStateSaves()
     {
         StartMainGame();

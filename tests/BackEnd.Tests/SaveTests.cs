@@ -97,7 +97,9 @@ public class SaveTests : CraftingTest
 
         Run("click Defense");
         RunUntil(() => Object.FindObjectsOfType<Waypoint>().Any() && Singleton.playerTank);
-        Run("hold Escape", "run 1", "release Escape", "click Exit", "click Quit Game", "run 2");
+        // Save saves only the main game.
+        Run("hold Escape", "run 1", "release Escape", "click Save", "click Exit", "click Quit Game", "run 2");
+        Assert.Contains("[Continue] (disabled)", Commands.DescribeScreen());
         Assert.Empty(Object.FindObjectsOfType<Waypoint>());
         Assert.Equal(ManGameMode.GameType.None, Singleton.Manager<ManGameMode>.inst.GetCurrentGameType());
 

@@ -62,7 +62,10 @@ public class TutorialTests : GameTest
     public void TheFirstBuildDropsEachPartInTurnUntilTheTechIsBuiltAndTheBeamLeft()
     {
         Scene.Build();
+        // A game left with the camera turned: the next new game teaches the camera again.
         Run("run 1", "click New Game");
+        RunUntil(() => FTUE.IsRunning(FTUESequence.Tutorial, 1) && Shown != "");
+        Run("hold Q", "run 30", "release Q", "run 30", "hold Escape", "run 1", "release Escape", "click Exit", "click No", "click New Game");
         RunUntil(() => FTUE.IsRunning(FTUESequence.Tutorial, 1) && Shown != "");
         Tank tank = Singleton.playerTank;
         Assert.Equal(new[] { BlockTypes.GSOCockpit_111 }, tank.blockman.IterateBlocks().Select(b => b.BlockType));
@@ -119,6 +122,10 @@ public class TutorialTests : GameTest
         Assert.False(FTUE.IsRunning(FTUESequence.Tutorial, 1));
         Assert.True(FTUE.IsRunning(FTUESequence.Tutorial, 2));
         Assert.Equal(Text(LocalisationEnums.FTUEMessages.msgTryDriving), Shown);
+
+        // The population has techs of its own to send against the tech the player has built.
+        Singleton.Manager<Population>.inst.SpawnRandomOfPlayerSize();
+        RunUntil(() => Others().Any(t => t.name == "Scout Tech"), 100);
     }
 
     static Tank[] Others()
