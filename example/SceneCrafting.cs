@@ -142,6 +142,7 @@ public static partial class Scene
         // within its range and passes them to the holder beams beside it.
         TankBlock transporter = BlockPrefab(BlockTypes.EXPBaseTransporter_111, null, typeof(ModuleHoldingBeam), typeof(ModuleVision));
         HoldingBeam(transporter, beam, new Vector3(0f, 0.5f, 0f));
+        transporter.GetComponent<ModuleHoldingBeam>().isStorage = true;
 
         // Every block can be carried by a holder beam.
         foreach (Visible item in ItemPrefabs.Where(v => v.block && !v.GetComponent<ColliderSwapper>()))

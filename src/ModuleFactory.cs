@@ -261,6 +261,7 @@ public class ModuleFactory : Module, PointerControl.MouseEventConsumer
     {
         var items = m_HoldingBeam.Contents;
         List<ItemTypeInfo> requestList = new List<ItemTypeInfo>();
+        bool haveStartedItem = false;
 
         // Queue order is priority: the first entry whose inputs are all held is started and the
         // scan stops, while every incomplete entry before it adds its inputs to the request list.
@@ -286,9 +287,7 @@ public class ModuleFactory : Module, PointerControl.MouseEventConsumer
                 }
                 
                 item.inProgress = true;
-                // Once something has started, only its own inputs stay requested. They are all
-                // held, so no more parts are pulled in (a null request would take anything).
-                requestList = item.recipe.GetInputList().ToList();
+                haveStartedItem = true;
                 break;
             }
             else if (status == RecipeTable.Recipe.CompletionState.Incomplete)
@@ -297,7 +296,16 @@ public class ModuleFactory : Module, PointerControl.MouseEventConsumer
             }
         }
 
-        m_HoldingBeam.SetRequestList(requestList.ToArray(), true, true);
+        if (haveStartedItem)
+        {
+            // Once something has started, requests are cleared so no more parts are pulled in for
+            // other entries.
+            m_HoldingBeam.SetRequestList(null, false, true);
+        }
+        else
+        {
+            m_HoldingBeam.SetRequestList(requestList.ToArray(), true, true);
+        }
     }
 
     void CheckNeighbourContents()
@@ -562,8 +570,6 @@ public class ModuleFactory : Module, PointerControl.MouseEventConsumer
             // make sure the crate is empty before building the next item
             if (m_HoldingBeam.IsEmpty)
             {
-                // The request is dropped first, so the beam takes the new item and may pass it on.
-                m_HoldingBeam.SetRequestList(null, false, true);
                 this.ItemComplete(this.working.m_Output);
                 this.working = null;
                 // Lets the beam pass the new item on; Update clears this again once the beam is

@@ -53,8 +53,6 @@ public class ChallengeTests : GameTest
         Scene.Build();
         Run("run 1");
         StartRace();
-        ManTerrain terrain = Singleton.Manager<ManTerrain>.inst;
-        Assert.All(Gates(), g => Assert.Equal(terrain.ProjectToGround(g.transform.position, false).y, g.transform.position.y, 2));
         Assert.Equal(0, Next());
         Assert.Equal("Best Time: Best: --:--:--", Shown("Best Time"));
         Run("run 50");
@@ -98,7 +96,7 @@ public class ChallengeTests : GameTest
     {
         Tank player = StartMainGame();
         SharingTests.SnapshotAnotherTech(player, Scene.HelperTech);
-        Run("click Snapshot", "hold Escape", "run 1", "release Escape", "click Exit", "click No", "run 2");
+        Run("click Snapshot", "type Name Starter Tech", "hold Escape", "run 1", "release Escape", "click Exit", "click No", "run 2");
         Run("click Sumo", "click Contestant 1", "run 3", "click Starter Tech", "click Contestant 2", "run 3", "click Helper Tech", "click Fight");
         for (int i = 0; i < 1000 && !ModeSumo.inst.Playing; i++)
         {

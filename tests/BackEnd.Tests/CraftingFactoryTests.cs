@@ -29,7 +29,7 @@ public class CraftingFactoryTests : CraftingTest
     {
         StartMainGame();
         ModuleFactory factory = OpenFactory(out ModuleHoldingBeam transporter);
-        Assert.Equal(new[] { "AmethystCrystal", "GSO Block", "GSO Wheel" }, Object.FindObjectsOfType<UIRecipe>().Select(card => card.name));
+        Assert.Equal(new[] { "Amethyst Crystal", "GSO Block", "GSO Wheel" }, Object.FindObjectsOfType<UIRecipe>().Select(card => card.name));
         Run("click GSO Block");
         Assert.Contains("Item 1: GSO Block", ScreenLines());
 
@@ -149,15 +149,16 @@ public class CraftingFactoryTests : CraftingTest
         Assert.Equal(2 * 20 - 5, Singleton.Manager<ManSaveGame>.inst.CurrentState.m_Money);
         Assert.Equal(50f, playerBase.EnergyRegulator.GetSpareStorageCapacity(EnergyRegulator.EnergyType.Electric));
 
-        // The factory, right-clicked, queues a block and builds it from the rock's stone.
+        // The factory, right-clicked, queues two blocks; the rock's stones come at once, and each
+        // block is built from two of them.
         Chase(() => new Vector3(35f, 0f, 28f), 2f, () => false, frames: 1500);
         Chase(() => new Vector3(35f, 0f, 40f), 100f, () => false, frames: 100);
         ModuleFactory factory = playerBase.EnumerateBlockModules<ModuleFactory>().Single();
         MouseAt(factory.block.centreOfMassWorld);
-        Run("press right", "run 1", "letgo right", "run 1", "click GSO Wheel", "click GSO Block", "click Cancel 1", "click Repeat 1", "click Back");
-        Assert.Equal((BlockTypes.GSOBlock_111, true), ((BlockTypes)factory.BuildQueue.Single().recipe.m_Output.ItemType, factory.BuildQueue.Single().repeating));
+        Run("press right", "run 1", "letgo right", "run 1", "click GSO Wheel", "click GSO Block", "click GSO Block", "click Cancel 1", "click Back");
+        Assert.Equal(new[] { BlockTypes.GSOBlock_111, BlockTypes.GSOBlock_111 }, factory.BuildQueue.Select(q => (BlockTypes)q.recipe.m_Output.ItemType));
         Run("hold Space", "run 600", "release Space", "run 400");
-        Assert.Contains("Block GSOBlock_111 at", Commands.DescribeTechs());
+        Assert.Empty(factory.BuildQueue);
         Assert.Contains(", held by EXPBaseTransporter_111 on Enemy Base", Commands.DescribeTechs().Split('\n').First(l => l.StartsWith("Block GSOBlock_111")));
     }
 }

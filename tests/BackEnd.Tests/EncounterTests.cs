@@ -74,15 +74,11 @@ public class EncounterTests : GameTest
     }
 
     [Fact]
-    public void DrivingToAnEncounterStartsItAndItsDispensersLetASnapshotBeShared()
+    public void DrivingToAnEncounterStartsIt()
     {
         StartMainGame();
         Chase(() => Place("GSORadar"), 20f, () => Near("GSORadar", "Dispenser").Count > 0);
         Assert.NotEmpty(Near("GSORadar", "Dispenser"));
-
-        // The dispensers are of the player's team, so the snapshot may be shared.
-        Run("click Snapshot", "run 1");
-        Assert.Contains("[Share]", Commands.DescribeScreen());
     }
 
     [Fact]

@@ -234,10 +234,11 @@ public class OverlayTests : GameTest
         Assert.Equal(Camera.main.transform.forward.HorizontalAngle(), map.m_Map.eulerAngles.z, 1);
         Assert.InRange(map.m_Map.eulerAngles.z, 50f, 70f);
         Vector3 toNear = (near.boundsCentreWorld - tank.trans.position).SetY(0f) * 0.85f;
-        Assert.Equal(new Vector3(toNear.x, toNear.z, 0f), MapIcons("Enemy Icon").Single().localPosition);
-        Transform rim = MapIcons("Waypoint Edge Icon").Single();
+        // The screen shows the icons where the map puts them.
+        string screen = Commands.DescribeScreen();
+        Assert.Contains("  Enemy Icon at " + new Vector2(toNear.x, toNear.z), screen);
         Vector3 toFlag = (flag.Position - tank.trans.position).SetY(0f).normalized * 85f;
-        Assert.Equal(new Vector3(toFlag.x, toFlag.z, 0f), rim.localPosition);
+        Assert.Contains("  Waypoint Edge Icon at " + new Vector2(toFlag.x, toFlag.z), screen);
         Assert.Empty(MapIcons("Waypoint Icon"));
     }
 

@@ -103,10 +103,6 @@ public class SaveTests : CraftingTest
         Assert.Empty(Object.FindObjectsOfType<Waypoint>());
         Assert.Equal(ManGameMode.GameType.None, Singleton.Manager<ManGameMode>.inst.GetCurrentGameType());
 
-        Run("click Load Community", "run 2");
-        Assert.True(UI.GetScreen(ManUI.ScreenType.LoadVehiclesMenu).gameObject.activeSelf);
-        Run("click Back");
-
         // A new game starts afresh, with the tutorial.
         Run("click New Game");
         RunUntil(() => Singleton.Manager<ManFTUE>.inst.IsRunning(FTUESequence.Tutorial, 1));

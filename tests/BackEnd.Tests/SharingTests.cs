@@ -55,7 +55,7 @@ public class SharingTests : GameTest
     {
         Tank other = Singleton.Manager<ManSpawn>.inst.SpawnTank(preset, ManSpawn.PlayerTeam, player.trans.position + new Vector3(8f, 0f, 0f), Quaternion.identity, true, false, true);
         Singleton.Manager<TankManager>.inst.SetPlayerTank(other);
-        Run("click Snapshot");
+        Run("click Snapshot", "type Name " + preset.name);
         Singleton.Manager<TankManager>.inst.SetPlayerTank(player);
     }
 
@@ -63,20 +63,27 @@ public class SharingTests : GameTest
     public void TheSnapshotButtonSavesThePlayersTechAsAPictureThatGivesBackItsBlocks()
     {
         StartMainGame();
+        // The name panel offers the tech's name; the snapshot is saved under the name typed.
         Run("click Snapshot");
+        Assert.Equal("Starter Tech", TweetScreen.m_NameText.text);
+        Assert.Empty(Directory.GetFiles(User.Path, "*.png", SearchOption.AllDirectories));
+        Run("type Name Racer");
         string file = Snapshots().Single();
-        Assert.Equal("Starter Tech 1.png", Path.GetFileName(file));
+        Assert.Equal("Racer 1.png", Path.GetFileName(file));
         ManScreenshot.DecodedCap capture = Decode(File.ReadAllBytes(file));
         Assert.True(capture.converted);
-        Assert.Equal(("Starter Tech", "Player", ManGameMode.GameType.MainGame), (capture.preset.name, capture.creator, capture.gameMode));
+        Assert.Equal(("Racer", "Player", ManGameMode.GameType.MainGame), (capture.preset.name, capture.creator, capture.gameMode));
         Assert.Equal(Blocks(Scene.StartingTech.blockSpecs), Blocks(capture.preset.blockSpecs));
+        UI.GoToScreen(ManUI.ScreenType.MainMenu);
+        Run("click Load Local", "run 5");
+        Assert.Equal(new[] { "Racer by Player" }, Entries());
     }
 
     [Fact]
     public void OnlyPicturesCarryingATechTakenWhereTheRestrictionsAllowAreConverted()
     {
         StartMainGame();
-        Run("click Snapshot");
+        Run("click Snapshot", "type Name Starter Tech");
         byte[] png = File.ReadAllBytes(Snapshots().Single());
         Assert.True(Decode(png, ManGameMode.GameType.MainGame, "").converted);
         Assert.False(Decode(png, ManGameMode.GameType.SumoShowdown).converted);
@@ -101,7 +108,7 @@ public class SharingTests : GameTest
     {
         Tank tank = StartMainGame();
         SnapshotAnotherTech(tank, Scene.HelperTech);
-        Run("click Snapshot");
+        Run("click Snapshot", "type Name Starter Tech");
         UI.GoToScreen(ManUI.ScreenType.MainMenu);
         var screen = (UIScreenLoadVehicles)UI.GetScreen(ManUI.ScreenType.LoadVehiclesMenu);
         Run("click Load Local", "run 1");
@@ -141,7 +148,7 @@ public class SharingTests : GameTest
     public void CommunityLoadingShowsDownloadingThenTheTechsTweetedWithTheTag()
     {
         StartMainGame();
-        Run("click Snapshot");
+        Run("click Snapshot", "type Name Starter Tech");
         byte[] png = File.ReadAllBytes(Snapshots().Single());
         TwitterService.Post("Alice", "Look " + TweetScreen.m_DefaultTweetTag, png);
         TwitterService.Post("Bob", "Sumo " + TweetScreen.m_SumoTweetTag, png);
@@ -160,7 +167,7 @@ public class SharingTests : GameTest
     {
         Tank tank = StartMainGame();
         SnapshotAnotherTech(tank, Scene.HelperTech);
-        Run("click Snapshot");
+        Run("click Snapshot", "type Name Starter Tech");
         UI.GoToScreen(ManUI.ScreenType.MainMenu);
         var picker = (UIScreenSumoVersus)UI.GetScreen(ManUI.ScreenType.SumoVersus);
         System.Func<string[]> slots = () => picker.m_MyContestants.Select(i => i.GetComponentsInChildren<Text>(true)[0].text + (i.sprite == picker.m_LockedContestantSprite ? "#" : "")).ToArray();
@@ -217,7 +224,7 @@ public class SharingTests : GameTest
     {
         Tank tank = StartMainGame();
         Singleton.Manager<ManSpawn>.inst.SpawnTank(Scene.HelperTech, ManSpawn.PlayerTeam, tank.trans.position + new Vector3(8f, 0f, 0f), Quaternion.identity, true, false, true);
-        Run("click Snapshot", "click Share");
+        Run("click Snapshot", "type Name Starter Tech", "click Share");
         Assert.Equal(0f, Time.timeScale);
         InputField field = TweetScreen.m_TweetTextField;
         string tags = Scene.WebsiteURL + " " + TweetScreen.m_DefaultTweetTag;
@@ -232,7 +239,7 @@ public class SharingTests : GameTest
         Assert.Equal(1f, Time.timeScale);
         Assert.Empty(TwitterService.Tweets);
 
-        Run("click Snapshot", "click Share", "type Tweet Look at it", "click Yes", "run 5");
+        Run("click Snapshot", "type Name Starter Tech", "click Share", "type Tweet Look at it", "click Yes", "run 5");
         Tweet tweet = TwitterService.Tweets.Single();
         Assert.Equal(("Player", "Look at it " + tags), (tweet.User.ScreenName, tweet.Text));
         Assert.Equal("Starter Tech", Decode(tweet.Image).preset.name);
@@ -240,7 +247,7 @@ public class SharingTests : GameTest
         Assert.Equal(1f, Time.timeScale);
 
         // Signed in, the tweet goes without asking.
-        Run("click Snapshot", "click Share", "type Tweet Again", "run 5");
+        Run("click Snapshot", "type Name Starter Tech", "click Share", "type Tweet Again", "run 5");
         Assert.Equal(new[] { "Look at it " + tags, "Again " + tags }, TwitterService.Tweets.Select(t => t.Text));
     }
 
@@ -248,14 +255,14 @@ public class SharingTests : GameTest
     public void ShareNeedsTwoTechsOfThePlayersTeamAndADeclinedSignInGoesBack()
     {
         Tank tank = StartMainGame();
-        Run("click Snapshot");
+        Run("click Snapshot", "type Name Starter Tech");
         Assert.False(Showing<UITweetsThis>("Snapshot Popup").m_SendInvaderButton.gameObject.activeSelf);
         Run("run 500");
         Assert.Empty(Object.FindObjectsOfType<UITweetsThis>());
 
         Singleton.Manager<ManSpawn>.inst.SpawnTank(Scene.HelperTech, ManSpawn.PlayerTeam, tank.trans.position + new Vector3(8f, 0f, 0f), Quaternion.identity, true, false, true);
         TwitterService.SignInAs = null;
-        Run("click Snapshot", "click Share", "type Tweet Hello", "click Yes", "run 2");
+        Run("click Snapshot", "type Name Starter Tech", "click Share", "type Tweet Hello", "click Yes", "run 2");
         Assert.True(UI.IsStackEmpty());
         Assert.Empty(TwitterService.Tweets);
         Assert.Equal(1f, Time.timeScale);

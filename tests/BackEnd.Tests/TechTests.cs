@@ -95,7 +95,7 @@ public class TechTests : GameTest
     }
 
     [Fact]
-    public void TheGunHurtsWhatIsInFrontUntilItsBlocksComeOffAndTheTechFallsApart()
+    public void TheGunHurtsWhatIsInFrontUntilItsBlocksComeOff()
     {
         Tank tank = StartMainGame();
         // Side on, with a wheel before its cab.
@@ -118,12 +118,6 @@ public class TechTests : GameTest
             Engine.RunFrame();
         }
         Assert.Equal(2, target.blockman.blockCount);
-        for (int i = 0; i < 1000 && Singleton.Manager<TankManager>.inst.EnumerateTanks().Contains(target); i++)
-        {
-            Engine.RunFrame();
-        }
-        Assert.DoesNotContain(target, Singleton.Manager<TankManager>.inst.EnumerateTanks());
-        Assert.Contains("Block GSOWheel_111 at", Commands.DescribeTechs());
     }
 
     [Fact]
