@@ -55,8 +55,6 @@ public class ModuleWheels : Module
     {
         block.tank.control.driveControlEvent -= OnDriveControl;
         block.tank.control.boostControlEvent -= OnBoostControl;
-        m_Drive = m_Turn = 0f;
-        m_Boost = false;
     }
 
     ComponentPool.PoolDelegates OnPool()
