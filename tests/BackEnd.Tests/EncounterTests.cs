@@ -77,8 +77,13 @@ public class EncounterTests : GameTest
     public void DrivingToAnEncounterStartsIt()
     {
         StartMainGame();
-        Chase(() => Place("GSORadar"), 20f, () => Near("GSORadar", "Dispenser").Count > 0);
-        Assert.NotEmpty(Near("GSORadar", "Dispenser"));
+        Chase(() => Place("GSORadar"), 20f, () => Near("GSORadar", "dispenser").Count > 0);
+        // Pointing at the dispenser shows no name tag.
+        Tank dispenser = Near("GSORadar", "dispenser").Single();
+        Chase(() => dispenser.boundsCentreWorld, 20f, () => false, frames: 150);
+        Mouse(OnScreen(dispenser.boundsCentreWorld));
+        Run("run 20");
+        Assert.DoesNotContain("Vehicle Team: Ally", Commands.DescribeScreen());
     }
 
     [Fact]
@@ -87,7 +92,7 @@ public class EncounterTests : GameTest
         Tank player = StartMainGame();
         // Long enough for the camera to catch up with the tech.
         GoTo("GSOHoverParts", frames: 200);
-        List<Tank> dispensers = Near("GSOHoverParts", "Dispenser");
+        List<Tank> dispensers = Near("GSOHoverParts", "dispenser");
         List<Tank> guards = Near("GSOHoverParts", "Guard Tech");
         Assert.Equal(3, dispensers.Count);
         Assert.Equal(2, guards.Count);
@@ -150,7 +155,7 @@ public class EncounterTests : GameTest
         foreach (var row in rows)
         {
             GoTo(row.name);
-            Assert.Equal(row.held.OrderBy(t => t), Held(Near(row.name, "Dispenser")));
+            Assert.Equal(row.held.OrderBy(t => t), Held(Near(row.name, "dispenser")));
             Assert.Equal(row.guards, Near(row.name, "Guard Tech").Count);
             Assert.Equal(row.ended, Manager.IsEncounterEnded(row.tier, row.id));
             Assert.Equal(!row.ended, (bool)Scene.Encounters[row.name].m_Graph);
@@ -163,7 +168,7 @@ public class EncounterTests : GameTest
         Assert.Equal(ManVisible.ObjType.Waypoint, Singleton.Manager<ManVisible>.inst.GetTrackedVisible(guard.visible.ID).ObjectType);
         Destroy(guard);
         Run("run 3");
-        Assert.False(Near("GSORadar", "Dispenser").Single().blockman.locked);
+        Assert.False(Near("GSORadar", "dispenser").Single().blockman.locked);
         Assert.True(Scene.Encounters["GSORadar"].m_Graph.enabled);
         Singleton.Manager<ManSaveGame>.inst.CurrentState.DiscoverItem(new ItemTypeInfo(ObjectTypes.Block, (int)BlockTypes.GSORadar_111));
         Run("run 2");
@@ -193,19 +198,19 @@ public class EncounterTests : GameTest
         Assert.Null(Manager.CurrentEncounter);
         GoTo("GSOWings", Manager.m_EncounterTriggerDist + 5f);
         Assert.Null(Manager.CurrentEncounter);
-        Assert.Empty(Near("GSOWings", "Dispenser"));
+        Assert.Empty(Near("GSOWings", "dispenser"));
 
         GoTo("GSOWings", Manager.m_EncounterTriggerDist - 5f);
         Assert.Equal(new KeyValuePair<int, int>(1, 3), Manager.CurrentEncounter);
-        Assert.Equal(3, Near("GSOWings", "Dispenser").Count);
+        Assert.Equal(3, Near("GSOWings", "dispenser").Count);
         Assert.Equal(Text(LocalisationEnums.FTUEMessages.msgSomethingInteresting), Shown);
 
         // With two in reach, the nearer runs.
         Manager.m_EncounterTriggerDist = 100f;
         GoTo("VentureBoosterParts");
         Assert.Equal(new KeyValuePair<int, int>(1, 6), Manager.CurrentEncounter);
-        Assert.Equal(3, Near("VentureBoosterParts", "Dispenser").Count);
-        Assert.Empty(Near("GeoCorpCabs", "Dispenser"));
-        Assert.Empty(Near("VentureSpoilers", "Dispenser"));
+        Assert.Equal(3, Near("VentureBoosterParts", "dispenser").Count);
+        Assert.Empty(Near("GeoCorpCabs", "dispenser"));
+        Assert.Empty(Near("VentureSpoilers", "dispenser"));
     }
 }

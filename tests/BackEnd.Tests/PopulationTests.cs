@@ -74,6 +74,26 @@ public class PopulationTests : GameTest
     }
 
     [Fact]
+    public void AContinuedGameGetsTechsOfTheSteadyPopulationOnceItsWavesAreShotDown()
+    {
+        StartMainGame();
+        Population.SetAutomatic(true);
+        Run("hold Escape", "run 1", "release Escape", "click Save", "quit");
+        StartProcess();
+        Scene.Build();
+        Run("run 1", "click Continue");
+        for (int wave = 0; wave < 2; wave++)
+        {
+            RunUntil(() => Singleton.playerTank && Others().Length == 1);
+            Tank enemy = Others().Single();
+            Chase(() => enemy.boundsCentreWorld, 10f, () => !Population.IsInCurrentPopulation(enemy), fire: true, frames: 6000);
+        }
+        RunUntil(() => Population.CurrentSize == 1, 3000);
+        Tank tech = Others().Single(Population.IsInCurrentPopulation);
+        Assert.InRange((tech.trans.position - Singleton.playerTank.trans.position).magnitude, 50f, 150f);
+    }
+
+    [Fact]
     public void OnlyPresetsOfDiscoveredBlocksAreUsedAndTheStateSaves()
     {
         StartMainGame();
