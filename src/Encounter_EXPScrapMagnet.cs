@@ -447,10 +447,11 @@ public class Encounter_EXPScrapMagnet : uScriptLogic
         
         logic_uScript_SpawnEnemyAtPosition_Dead_1 = logic_uScript_SpawnEnemyAtPosition_uScript_SpawnEnemyAtPosition_1.Dead;
         logic_uScript_SpawnEnemyAtPosition_Alive_1 = logic_uScript_SpawnEnemyAtPosition_uScript_SpawnEnemyAtPosition_1.Alive;
-        // If guardian 1 is dead, its flag is set true and guardian 2 is not visited, so guardian
-        // 2's flag keeps whatever it held from the last pass.
+        // If guardian 1 is dead, its flag is set true and guardian 2 is still spawned or checked,
+        // so guardian 2's flag follows its own state.
         if (logic_uScript_SpawnEnemyAtPosition_Dead_1 ==  true)
         {
+            Relay_In_7();
             Relay_True_23();
         }
         // If guardian 1 is alive, guardian 2 is spawned or checked and guardian 1's flag is
