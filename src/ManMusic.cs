@@ -91,7 +91,10 @@ public class ManMusic : Singleton.Manager<ManMusic>
         int index = -1;
         if (clip)
         {
-            m_AudioSourceLookup.TryGetValue(clip.GetHashCode(), out index);
+            if (!m_AudioSourceLookup.TryGetValue(clip.GetHashCode(), out index))
+            {
+                index = -1;
+            }
         }
 
         return index;
@@ -108,7 +111,7 @@ public class ManMusic : Singleton.Manager<ManMusic>
         for (int i = Singleton.Manager<ManTerrain>.inst.CurrentBiomeWeights.NumWeights - 1; i >= 0; --i)
         {
             Biome biome = Singleton.Manager<ManTerrain>.inst.CurrentBiomeWeights.Biome(i);
-            if (biome && biome.m_Ambience)
+            if (biome && biome.m_Ambience && LookupSourceIndexByClip(biome.m_Ambience) != -1)
             {
                 AudioWithVolume ambienceSource = AudioSources[LookupSourceIndexByClip(biome.m_Ambience)];
 
@@ -237,6 +240,8 @@ public class ManMusic : Singleton.Manager<ManMusic>
                 Destroy(AudioSources[i].m_Source);
             }
             AudioSources.Clear();
+            m_AudioSourceLookup.Clear();
+            m_CurrentMusic = -1;
         }
 
         if (!biomeMap)
