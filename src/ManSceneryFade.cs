@@ -100,7 +100,8 @@ public class ManSceneryFade : Singleton.Manager<ManSceneryFade>
 				else
 				{
 					// restore layer and remove this material
-					materials[pair.Key].objectLayer.layer = (int)Globals.inst.layerScenery;
+					if (materials[pair.Key].objectLayer)
+						materials[pair.Key].objectLayer.layer = (int)Globals.inst.layerScenery;
 					materials.Remove(pair.Key);
 				}		
 			}
