@@ -47,7 +47,7 @@ public class ModuleDeliCannon : Module
                 m_EffectTimeout = Time.time + m_PlayEffectAfterTime;
                 break;
             case ModuleHoldAnim.AnimType.Launch:
-                EnableCollision(item, false);
+                EnableCollision(item, true);
                 item.trans.Recycle(true);
 
                 // The chunk is removed for every team, but only the player's team is paid.

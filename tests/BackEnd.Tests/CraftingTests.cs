@@ -309,6 +309,12 @@ public class CraftingTests : CraftingTest
         Run("run 100");
         Assert.False(chunk.isActive);
         Assert.Equal(money + 30, state.m_Money);
+
+        // The next rubber, the sold chunk from the pool, lands on the ground.
+        Vector3 spot = h[0].block.centreOfMassWorld + new Vector3(0f, 0f, 4f);
+        Assert.Same(chunk, Spawn(ItemOf(ChunkTypes.Rubber), spot + Vector3.up));
+        Run("run 60");
+        Assert.True(chunk.centrePosition.y > Singleton.Manager<ManTerrain>.inst.ProjectToGround(spot).y);
     }
 
     [Fact]
