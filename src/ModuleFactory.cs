@@ -41,6 +41,7 @@ public class ModuleFactory : Module, PointerControl.MouseEventConsumer
     private List<RecipeTable.Recipe> m_Recipes;
 
     private RecipeTable.Recipe working;
+    private bool consumeStarted;
 
     private float animFinishTime;
     public float minWorkingAnimTime = 3f; // make sure the spin animation doesn't just flash on
@@ -283,6 +284,7 @@ public class ModuleFactory : Module, PointerControl.MouseEventConsumer
                     }
 
                     working = item.recipe;
+                    consumeStarted = true;
                     SetAnimating(true);
                 }
                 
@@ -365,9 +367,15 @@ public class ModuleFactory : Module, PointerControl.MouseEventConsumer
         d.Assert(this.buildQueue.Count != 0, "queue should not be empty here");
 
         // FindIndex matches on the output type, so with several queue entries for the same output
-        // the first one is taken, not necessarily the one that was in progress; an index of -1
-        // would throw on the next line.
+        // the first one is taken, not necessarily the one that was in progress; with no matching
+        // entry left the item is still spawned.
         var index = this.buildQueue.FindIndex(q => q.recipe.m_Output == item);
+        if (index < 0)
+        {
+            this.SpawnItem(item);
+            SendOnQueueChangedEvent();
+            return;
+        }
         var queueItem = this.buildQueue[index];
         this.SpawnItem(queueItem.recipe.m_Output);
 
@@ -497,6 +505,7 @@ public class ModuleFactory : Module, PointerControl.MouseEventConsumer
         // load; a save being loaded replaces the queue afterwards.
         this.buildQueue.Clear();
         this.working = null;
+        this.consumeStarted = false;
         m_HoldingBeam.canPassItems = false;
 
         this.SetAnimating(false);
@@ -534,9 +543,12 @@ public class ModuleFactory : Module, PointerControl.MouseEventConsumer
                 bool haveStartedItem = false;
                 for (int i = 0, n = serialData.m_ItemType.Length; i < n; i++)
                 {
-                    // A saved item type without a recipe yields a null recipe in the queue, which
-                    // the queue checks later dereference.
+                    // A saved item type without a recipe is skipped.
                     var recipe = RecipeManager.inst.GetRecipe(serialData.m_ItemType[i]).FirstOrDefault();
+                    if (recipe == null)
+                    {
+                        continue;
+                    }
                     var item = new QueueItem(recipe, serialData.m_Repeating[i]);
 
                     // if this item was in progress when we saved, start it again
@@ -548,6 +560,7 @@ public class ModuleFactory : Module, PointerControl.MouseEventConsumer
                         {
                             item.inProgress = true;
                             this.working = item.recipe;
+                            this.consumeStarted = true;
                             haveStartedItem = true;
                         }
                         else
@@ -568,10 +581,11 @@ public class ModuleFactory : Module, PointerControl.MouseEventConsumer
         if (this.working != null)
         {
             // make sure the crate is empty before building the next item
-            if (m_HoldingBeam.IsEmpty)
+            if (m_HoldingBeam.IsEmpty && this.consumeStarted)
             {
                 this.ItemComplete(this.working.m_Output);
                 this.working = null;
+                this.consumeStarted = false;
                 // Lets the beam pass the new item on; Update clears this again once the beam is
                 // empty, which blocks new work until the finished item has left.
                 m_HoldingBeam.canPassItems = true;
@@ -587,6 +601,7 @@ public class ModuleFactory : Module, PointerControl.MouseEventConsumer
                         m_HoldingAnim.StartAnimation(ModuleHoldingAnim.AnimType.Consume, holdingItem);
                     }
 
+                    this.consumeStarted = true;
                     this.SetAnimating(true);
                 }
             }

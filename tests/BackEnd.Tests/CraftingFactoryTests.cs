@@ -44,6 +44,13 @@ public class CraftingFactoryTests : CraftingTest
         Assert.Empty(factory.BuildQueue);
         Assert.Contains("Item 1:", ScreenLines());
         Assert.Equal("Empty", screen.m_CurrentItem.m_Image.sprite.name);
+
+        // Cancelled while it is being built, the block still comes out and the factory goes on.
+        Run("click GSO Block");
+        stones = Enumerable.Range(0, 2).Select(i => Spawn(ItemOf(ChunkTypes.Stone), beam.HoverPointWorld + new Vector3(i * 0.5f, -1f, -1.2f))).ToArray();
+        Run("run 180", "click Cancel 1", "run 170");
+        Assert.Equal(2, transporter.Contents.Count(held => held.visible.m_ItemType == ItemOf(BlockTypes.GSOBlock_111)));
+        Assert.Empty(factory.BuildQueue);
     }
 
     [Fact]
