@@ -169,6 +169,10 @@ public class ModuleHoldAnim : Module
 		foreach (AnimInProgress currentAnim in currentAnims)
 		{
 			currentAnim.item.trans.localScale = Vector3.one;
+			if ((bool)currentAnim.mainCollider)
+			{
+				currentAnim.mainCollider.enabled = true;
+			}
 		}
 		currentAnims.Clear();
 	}
