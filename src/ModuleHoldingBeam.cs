@@ -545,7 +545,7 @@ public class ModuleHoldingBeam : Module
 			// taken.
 			if (block.tank.CanStealXmasPresents)
 			{
-				if ((bool)item.holder && (item.holder.block.tank == block.tank || ((bool)item.holder.block.tank && item.holder.block.tank.Team != block.tank.Team)))
+				if ((bool)item.holder && (item.holder.block.tank == block.tank || ((bool)item.holder.block.tank && item.holder.block.tank.Team == block.tank.Team)))
 				{
 					continue;
 				}
