@@ -55,7 +55,7 @@ public class PointerControl : Singleton.Manager<PointerControl>
             objectCache[typeof(T)] = eventConsumer;
         }
         else
-            eventConsumer = objectCache[typeof(T)] as T;
+            eventConsumer = objectCache.ContainsKey(typeof(T)) ? objectCache[typeof(T)] as T : null;
         if (eventConsumer)
             eventConsumer.OnMouseEvent(me, down);
     }
