@@ -137,7 +137,7 @@ public class Population : Singleton.Manager<Population>
 
     public void Restart()
     {
-        m_SaveData.processingSpawnWaves = true;
+        m_SaveData.processingSpawnWaves = spawnWaves.Count > 0;
         m_SaveData.spawnWaveRepeatCounter = 0;
         m_SaveData.spawnWaveCounter = 0;
 
