@@ -104,13 +104,13 @@ public class SelfEnumeratingArray<T> : IEnumerable, IEnumerable<T>
     void Grow(int size)
     {
         while (objects.Length < size)
-            Array.Resize(ref objects, objects.Length * 2);
+            Array.Resize(ref objects, Math.Max(1, objects.Length * 2));
     }
 
     public void Add(T obj)
     {
         if (currentlyUsed == objects.Length)
-            Array.Resize(ref objects, objects.Length * 2);
+            Array.Resize(ref objects, Math.Max(1, objects.Length * 2));
         objects[currentlyUsed++] = obj;
     }
 
