@@ -118,6 +118,10 @@ public class SoundBank : Singleton.Manager<SoundBank>
 
     private void PlayBankRandom(AudioClip[] bank, Vector3 pos, float volume, float pitch)
     {
+        if (bank.Length == 0)
+        {
+            return;
+        }
         SoundObject so = Singleton.Manager<SoundBank>.inst.m_SoundObj.Spawn().GetComponent<SoundObject>();
         // The integer Random.Range excludes its upper bound, so any clip from 0 to Length-1 can be
         // picked.
