@@ -285,6 +285,18 @@ public class TankControl : MonoBehaviour, PointerControl.MouseEventConsumer
         if (Singleton.Manager<ManInput>.inst.GetButton(ControlInput.Fire))
             keys |= ControlInput.Fire;
 
+        if (Singleton.Manager<ManInput>.inst.GetButton(ControlInput.AimLeft))
+            keys |= ControlInput.AimLeft;
+
+        if (Singleton.Manager<ManInput>.inst.GetButton(ControlInput.AimRight))
+            keys |= ControlInput.AimRight;
+
+        if (Singleton.Manager<ManInput>.inst.GetButton(ControlInput.AimUp))
+            keys |= ControlInput.AimUp;
+
+        if (Singleton.Manager<ManInput>.inst.GetButton(ControlInput.AimDown))
+            keys |= ControlInput.AimDown;
+
         if (Singleton.Manager<ManInput>.inst.GetButton(ControlInput.MoveForward))
             keys |= ControlInput.MoveForward;
 
