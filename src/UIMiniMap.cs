@@ -67,9 +67,9 @@ public class UIMiniMap : MonoBehaviour
 					for (int q = 0; q < foundRadars[i].m_ViewableDistances.Length; q++) 
 					{
 						float viewableDist = foundRadars[i].m_ViewableDistances[q];
-						// A -1 from a radar is copied as is and means no range limit (see
-						// CanShow). Otherwise the largest range across radars is kept.
-						m_ViewableDistances[q] = viewableDist == -1 ? viewableDist : Mathf.Max(m_ViewableDistances[q], foundRadars[i].m_ViewableDistances[q]);
+						// A -1 from any radar means no range limit (see CanShow) and is kept.
+						// Otherwise the largest range across radars is kept.
+						m_ViewableDistances[q] = (viewableDist == -1 || m_ViewableDistances[q] == -1) ? -1 : Mathf.Max(m_ViewableDistances[q], foundRadars[i].m_ViewableDistances[q]);
 					}
                 }
             }
