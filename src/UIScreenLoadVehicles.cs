@@ -78,25 +78,30 @@ public class UIScreenLoadVehicles : UIScreen
         int currentTweet = 0;
         // After fetching ends, this keeps looping until every fetched tweet has become a capture
         // and every capture has a grid entry.
-        while (!m_FinishedFetchingVehicles || (m_FetchedTweets.m_Links.Count > 0 && currentTweet != m_FetchedTweets.m_Links.Count))
+        while (!m_FinishedFetchingVehicles || (m_FetchedTweets.m_Links.Count > 0 && currentTweet != m_FetchedTweets.m_Links.Count) || currentCapture != m_LoadedCaptures.AllConverted.Count())
         {
-            // The lock keeps m_Links from changing while it is read.
-            lock (m_FetchedTweets.m_Lock)
+            for (int i = currentTweet; ; i++)
             {
-                for (int i = currentTweet; i < m_FetchedTweets.m_Links.Count(); i++)
+                TwitterAPI.TweetWithMedia tm;
+                // The lock keeps m_Links from changing while it is read.
+                lock (m_FetchedTweets.m_Lock)
                 {
-                    TwitterAPI.TweetWithMedia tm = m_FetchedTweets.m_Links[i];
-                    // LoadImage resizes the texture to the decoded image, so the 4x4 size is
-                    // replaced.
-                    Texture2D image = new Texture2D(4, 4);
-                    image.LoadImage(tm.ImageArray);
-                    var capture = m_LoadedCaptures.AddImage(image);
-                    capture.creator = tm.ScreenName;
-                    capture.profileImageUrl = tm.ProfileImageUrl;
-                    capture.tweetID = tm.TweetID;
-                    currentTweet++;
-                    yield return null;
+                    if (i >= m_FetchedTweets.m_Links.Count())
+                    {
+                        break;
+                    }
+                    tm = m_FetchedTweets.m_Links[i];
                 }
+                // LoadImage resizes the texture to the decoded image, so the 4x4 size is
+                // replaced.
+                Texture2D image = new Texture2D(4, 4);
+                image.LoadImage(tm.ImageArray);
+                var capture = m_LoadedCaptures.AddImage(image);
+                capture.creator = tm.ScreenName;
+                capture.profileImageUrl = tm.ProfileImageUrl;
+                capture.tweetID = tm.TweetID;
+                currentTweet++;
+                yield return null;
             }
 
             // Tweets were added to m_LoadedCaptures above, so both sources end up in AllConverted.
