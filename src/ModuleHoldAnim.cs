@@ -75,48 +75,48 @@ public class ModuleHoldAnim : Module
 		public bool Tick()
 		{
 			// Normalised progress: 0 at start, 1 or more when done. Duration must be above zero.
-			float num = (Time.time - startTime) / animation.duration;
-			if (animation.disableCollision && (bool)mainCollider)
+			float progress = (Time.time - startTime) / animation.duration;
+			if (animation.disableCollision && mainCollider)
 			{
 				// The collider stays off until the final tick.
-				mainCollider.enabled = num >= 1f;
+				mainCollider.enabled = progress >= 1f;
 			}
 			if (animation.scaleMax != 0f)
 			{
-				float num2 = animation.scalingCurve.Evaluate(num) * animation.scaleMax;
+				float scale = animation.scalingCurve.Evaluate(progress) * animation.scaleMax;
 				// Keeps the scale nonzero so the transform stays invertible.
-				num2 = Mathf.Max(num2, 0.001f);
-				item.trans.localScale = Vector3.one * num2;
+				scale = Mathf.Max(scale, k_ScaleEpsilon);
+				item.trans.localScale = Vector3.one * scale;
 			}
 			if (animation.movementMax != 0f)
 			{
-				float num3 = animation.movementCurveY.Evaluate(num) * animation.movementMax;
-				Vector3 position = originXform.TransformPoint(originLocal + Vector3.up * num3);
+				float height = animation.movementCurveY.Evaluate(progress) * animation.movementMax;
+				Vector3 position = originXform.TransformPoint(originLocal + Vector3.up * height);
 				if (animation.useInterpMoveCurve)
 				{
-					item.centrePosition = Vector3.Lerp(item.centrePosition, position, animation.interpMovementCurve.Evaluate(num));
+					item.centrePosition = Vector3.Lerp(item.centrePosition, position, animation.interpMovementCurve.Evaluate(progress));
 				}
 				else if (animation.lerpMovement)
 				{
 					// Lerps from the current position by progress, so the item eases in and lands
 					// on the target at 1.
-					item.centrePosition = Vector3.Lerp(item.centrePosition, position, num);
+					item.centrePosition = Vector3.Lerp(item.centrePosition, position, progress);
 				}
 				else
 				{
 					item.centrePosition = position;
 				}
 			}
-			return num >= 1f;
+			return progress >= 1f;
 		}
 
 		public void ForceFrame(float param)
 		{
 			if (animation.scaleMax != 0f)
 			{
-				float num = animation.scalingCurve.Evaluate(param) * animation.scaleMax;
-				num = Mathf.Max(num, 0.001f);
-				item.trans.localScale = Vector3.one * num;
+				float scale = animation.scalingCurve.Evaluate(param) * animation.scaleMax;
+				scale = Mathf.Max(scale, k_ScaleEpsilon);
+				item.trans.localScale = Vector3.one * scale;
 			}
 		}
 	}
@@ -169,7 +169,7 @@ public class ModuleHoldAnim : Module
 		foreach (AnimInProgress currentAnim in currentAnims)
 		{
 			currentAnim.item.trans.localScale = Vector3.one;
-			if ((bool)currentAnim.mainCollider)
+			if (currentAnim.mainCollider)
 			{
 				currentAnim.mainCollider.enabled = true;
 			}
@@ -205,12 +205,12 @@ public class ModuleHoldAnim : Module
 	{
 		// Walks backwards so RemoveAt skips nothing. Animations started by event handlers are
 		// appended beyond the current index.
-		for (int num = currentAnims.Count - 1; num >= 0; num--)
+		for (int i = currentAnims.Count - 1; i >= 0; i--)
 		{
-			AnimInProgress animInProgress = currentAnims[num];
+			AnimInProgress animInProgress = currentAnims[i];
 			if (animInProgress.Tick())
 			{
-				currentAnims.RemoveAt(num);
+				currentAnims.RemoveAt(i);
 				// Scale is restored before the event so handlers get the item at full size.
 				animInProgress.item.trans.localScale = Vector3.one;
 				AnimCompleteEvent.Send(animInProgress.animation.type, animInProgress.item);
