@@ -54,7 +54,7 @@ public class ModuleHoldingBeam : Module
 
 		public bool Accepts(Visible item)
 		{
-			bool flag = true;
+			bool inclusive = true;
 			switch (type)
 			{
 			case Type.None:
@@ -64,16 +64,16 @@ public class ModuleHoldingBeam : Module
 			case Type.VisibleTypeProhibited:
 				return !typesToCheck.Contains(item.type);
 			case Type.NameListExclusive:
-				flag = false;
+				inclusive = false;
 				break;
 			}
 			// Chunks are matched by resource name and blocks by block name; any other type gives
 			// null, which the assert below rejects.
-			string item2 = ((item.type == ObjectTypes.Chunk) ? item.pickup.resource : ((item.type != ObjectTypes.Block) ? null : item.block.name));
-			d.Assert(!item2.NullOrEmpty());
-			// The flag is true for an inclusive list and false for an exclusive one, so the result
+			string name = ((item.type == ObjectTypes.Chunk) ? item.pickup.resource : ((item.type != ObjectTypes.Block) ? null : item.block.name));
+			d.Assert(!name.NullOrEmpty());
+			// inclusive is true for an inclusive list and false for an exclusive one, so the result
 			// is membership or its inverse.
-			return flag == namesToCheck.Contains(item2);
+			return inclusive == namesToCheck.Contains(name);
 		}
 	}
 
@@ -218,10 +218,10 @@ public class ModuleHoldingBeam : Module
 		/// </summary>
 		public Vector3 Scale(Vector3 input)
 		{
-			float num = input.magnitude;
-			if (num > maxInput)
+			float length = input.magnitude;
+			if (length > maxInput)
 			{
-				return input * maxOutput / num;
+				return input * maxOutput / length;
 			}
 			return input * (maxOutput / maxInput);
 		}
@@ -474,23 +474,23 @@ public class ModuleHoldingBeam : Module
 			return;
 		}
 		m_SortedNeighbours.Clear();
-		IEnumerable<ModuleHoldingBeam> source = block.EnumerateLinkedBlockComponents<ModuleHoldingBeam>();
+		IEnumerable<ModuleHoldingBeam> linked = block.EnumerateLinkedBlockComponents<ModuleHoldingBeam>();
 		// Neighbours are stored by the horizontal angle from this hover point, sorted ascending,
 		// for PushContentsToNeighbours.
-		IEnumerable<AdjacentHolder> source2 = source.Select(h => new AdjacentHolder((h.HoverPointWorld - HoverPointWorld).HorizontalAngle(), h));
-		m_SortedNeighbours.AddRange(source2.OrderBy(n => n.angle));
+		IEnumerable<AdjacentHolder> adjacent = linked.Select(h => new AdjacentHolder((h.HoverPointWorld - HoverPointWorld).HorizontalAngle(), h));
+		m_SortedNeighbours.AddRange(adjacent.OrderBy(n => n.angle));
 	}
 
 	private void PushContentsToNeighbours()
 	{
-		bool flag = false;
+		bool anyRemoved = false;
 		foreach (HeldItem content in contents)
 		{
 			// Items that are lost are only marked here and removed after the loop, so the list
 			// isn't changed while it is being enumerated.
 			if (!content.visible.isActive || content.visible.holder != this)
 			{
-				flag = true;
+				anyRemoved = true;
 			}
 			else
 			{
@@ -498,36 +498,36 @@ public class ModuleHoldingBeam : Module
 				{
 					continue;
 				}
-				int num = 0;
-				float num2 = 360f;
+				int nearest = 0;
+				float nearestAngle = 360f;
 				for (int i = 0; i < m_SortedNeighbours.Count; i++)
 				{
 					// Measures each neighbour's angle clockwise-positive from just past the item's
 					// arrival angle, wrapped into [0, 360). Subtracting 359 rather than 360 puts
 					// the holder it came from at 359, so it is tried last. Example: received 90,
 					// neighbour at 90 gives 1 - 360 + 360 = 359; neighbour at 180 gives 89.
-					float num3 = m_SortedNeighbours[i].angle - (content.receivedFromAngle - 359f);
-					num3 -= Mathf.Floor(num3 / 360f) * 360f;
-					if (num3 < num2)
+					float angle = m_SortedNeighbours[i].angle - (content.receivedFromAngle - 359f);
+					angle -= Mathf.Floor(angle / 360f) * 360f;
+					if (angle < nearestAngle)
 					{
-						num2 = num3;
-						num = i;
+						nearestAngle = angle;
+						nearest = i;
 					}
 				}
 				// Starting from the nearest angle, every neighbour is tried in sorted order,
 				// wrapping with the modulo, until one takes the item.
 				for (int j = 0; j < m_SortedNeighbours.Count; j++)
 				{
-					AdjacentHolder adjacentHolder = m_SortedNeighbours[(num + j) % m_SortedNeighbours.Count];
+					AdjacentHolder adjacentHolder = m_SortedNeighbours[(nearest + j) % m_SortedNeighbours.Count];
 					if (adjacentHolder.holdingBeam.TakeItem(content.visible) != null)
 					{
-						flag = true;
+						anyRemoved = true;
 						break;
 					}
 				}
 			}
 		}
-		if (flag)
+		if (anyRemoved)
 		{
 			ClearRemovedItems();
 		}
@@ -545,7 +545,7 @@ public class ModuleHoldingBeam : Module
 			// taken.
 			if (block.tank.CanStealXmasPresents)
 			{
-				if ((bool)item.holder && (item.holder.block.tank == block.tank || ((bool)item.holder.block.tank && item.holder.block.tank.Team == block.tank.Team)))
+				if (item.holder && (item.holder.block.tank == block.tank || (item.holder.block.tank && item.holder.block.tank.Team == block.tank.Team)))
 				{
 					continue;
 				}
@@ -554,18 +554,18 @@ public class ModuleHoldingBeam : Module
 			{
 				// Without it, items held on this vehicle, on a loose holder, by another team, by
 				// storage when this isn't storage, or when taking is disabled are all skipped.
-				if ((bool)item.holder && (item.holder.block.tank == block.tank || !item.holder.block.tank || item.holder.block.tank.Team != block.tank.Team || !m_CanTakeFromOtherBeams || (item.holder.isStorage && !isStorage)))
+				if (item.holder && (item.holder.block.tank == block.tank || !item.holder.block.tank || item.holder.block.tank.Team != block.tank.Team || !m_CanTakeFromOtherBeams || (item.holder.isStorage && !isStorage)))
 				{
 					continue;
 				}
 			}
 			// Blocks already attached to a vehicle, or being dragged by the builder, are never
 			// pulled.
-			if (item.type == ObjectTypes.Block && ((bool)item.block.tank || Singleton.Manager<TankBuilder>.inst.DraggingBlock == item.block))
+			if (item.type == ObjectTypes.Block && (item.block.tank || Singleton.Manager<TankBuilder>.inst.DraggingBlock == item.block))
 			{
 				continue;
 			}
-			if ((bool)item.rbody && item.rbody.mass > maximumMass)
+			if (item.rbody && item.rbody.mass > maximumMass)
 			{
 				continue;
 			}
@@ -575,12 +575,12 @@ public class ModuleHoldingBeam : Module
 			{
 				continue;
 			}
-			Vector3 vector = item.rbody.worldCenterOfMass - HoverPointWorld;
-			if (!(vector.sqrMagnitude <= pickupRange * pickupRange) || !(block.trans.InverseTransformPoint(item.trans.position).y >= attractorPoint.transform.localPosition.y + pickupYMin) || ((bool)item.holder && !item.holder.ReadyToRelease(item)))
+			Vector3 offset = item.rbody.worldCenterOfMass - HoverPointWorld;
+			if (!(offset.sqrMagnitude <= pickupRange * pickupRange) || !(block.trans.InverseTransformPoint(item.trans.position).y >= attractorPoint.transform.localPosition.y + pickupYMin) || (item.holder && !item.holder.ReadyToRelease(item)))
 			{
 				continue;
 			}
-			contents.Add(new HeldItem(item, vector.HorizontalAngle(), passingTime));
+			contents.Add(new HeldItem(item, offset.HorizontalAngle(), passingTime));
 			item.holder = this;
 			pickupTimer = Time.time + pickupInterval;
 			// At most one item is picked up per call, and then pickupInterval has to pass before
@@ -592,45 +592,45 @@ public class ModuleHoldingBeam : Module
 	private Vector3 FloatHeldItem(HeldItem held)
 	{
 		Vector3 a = Vector3.zero;
-		Vector3 vector = held.visible.rbody.worldCenterOfMass - HoverPointWorld;
-		float y = vector.y;
-		float magnitude = Vector3.Cross(vector, Vector3.up).magnitude;
+		Vector3 offset = held.visible.rbody.worldCenterOfMass - HoverPointWorld;
+		float y = offset.y;
+		float horizontalDistance = Vector3.Cross(offset, Vector3.up).magnitude;
 		// Horizontal distance in column radii, since the cross product with up removes the
 		// vertical part. dropRadius is compared against this ratio, not against metres.
-		float num = magnitude / flotationParameters.columnRadius;
+		float radii = horizontalDistance / flotationParameters.columnRadius;
 		// The column grows by heightPerItem for each held item; height is the item's height as a
 		// fraction of it.
-		float num2 = flotationParameters.heightPerItem * (float)contents.Count;
-		float height = y / num2;
+		float columnHeight = flotationParameters.heightPerItem * contents.Count;
+		float height = y / columnHeight;
 		// A ready item, or a block being dragged, that strays outside the drop radius is let go,
 		// and UpdateHeldObjects then removes it.
-		if (num > flotationParameters.dropRadius && (held.ready || ((bool)held.visible.block && Singleton.Manager<TankBuilder>.inst.DraggingBlock == held.visible.block)))
+		if (radii > flotationParameters.dropRadius && (held.ready || (held.visible.block && Singleton.Manager<TankBuilder>.inst.DraggingBlock == held.visible.block)))
 		{
 			held.visible.holder = null;
 			return Vector3.zero;
 		}
 		Globals.HoldBeamFloatParams holdBeamFloatParams = Globals.inst.holdBeamFloatParams;
-		float num3 = (num - Mathf.Min(y, 0f)) * 0.5f;
+		float spread = (radii - Mathf.Min(y, 0f)) * 0.5f;
 		// At least 1, so pull is never amplified by the division and lift never shrinks near the
 		// centre.
-		float num4 = Mathf.Max(num3 * num3, 1f);
-		float num5 = holdBeamFloatParams.inPullVsHeight.Evaluate(height) * flotationParameters.pullStrength / num4;
-		num5 *= holdBeamFloatParams.pullProfile.Evaluate(num);
-		float num6 = holdBeamFloatParams.liftVsHeight.Evaluate(height) * (0f - Physics.gravity.y) * num4;
+		float falloff = Mathf.Max(spread * spread, 1f);
+		float pull = holdBeamFloatParams.inPullVsHeight.Evaluate(height) * flotationParameters.pullStrength / falloff;
+		pull *= holdBeamFloatParams.pullProfile.Evaluate(radii);
+		float lift = holdBeamFloatParams.liftVsHeight.Evaluate(height) * (0f - Physics.gravity.y) * falloff;
 		if (held.ready && y > 0f)
 		{
-			num6 *= 1f - Mathf.Clamp01(height);
+			lift *= 1f - Mathf.Clamp01(height);
 		}
-		Vector3 vector2 = -vector.SetY(0f).normalized;
-		Vector3 tangential = held.visible.rbody.velocity - vector2 * Vector3.Dot(held.visible.rbody.velocity, vector2);
-		a += vector2 * num5;
+		Vector3 inward = -offset.SetY(0f).normalized;
+		Vector3 tangential = held.visible.rbody.velocity - inward * Vector3.Dot(held.visible.rbody.velocity, inward);
+		a += inward * pull;
 		a -= tangential * tangential.magnitude * flotationParameters.tangentialDrag;
-		a += Vector3.up * num6;
-		float magnitude2 = held.visible.rbody.velocity.magnitude;
+		a += Vector3.up * lift;
+		float speed = held.visible.rbody.velocity.magnitude;
 		// Quadratic drag, capped at 500, fading to zero once the item is two column radii or more
 		// from the axis.
-		float num7 = Mathf.Min(magnitude2 * magnitude2 * flotationParameters.drag, 500f);
-		a += -held.visible.rbody.velocity.normalized * num7 * Mathf.Clamp01(1f - num * 0.5f);
+		float drag = Mathf.Min(speed * speed * flotationParameters.drag, 500f);
+		a += -held.visible.rbody.velocity.normalized * drag * Mathf.Clamp01(1f - radii * 0.5f);
 		held.visible.rbody.AddForce(a, ForceMode.Acceleration);
 		// Spins the item toward readySpinSpeed around world up.
 		float torque = spinTorqueRatio.Scale(readySpinSpeed - held.visible.rbody.angularVelocity.y);
@@ -640,23 +640,23 @@ public class ModuleHoldingBeam : Module
 
 	private void UpdateHeldObjects()
 	{
-		bool flag = false;
+		bool anyRemoved = false;
 		for (int i = 0; i < contents.Count; i++)
 		{
 			HeldItem heldItem = contents[i];
 			if (!heldItem.visible.isActive || heldItem.visible.holder != this)
 			{
-				flag = true;
+				anyRemoved = true;
 				continue;
 			}
 			FloatHeldItem(heldItem);
 			// FloatHeldItem clears the holder when it drops an item.
 			if (heldItem.visible.holder == null)
 			{
-				flag = true;
+				anyRemoved = true;
 			}
 		}
-		if (flag)
+		if (anyRemoved)
 		{
 			ClearRemovedItems();
 		}
@@ -696,15 +696,15 @@ public class ModuleHoldingBeam : Module
 			}
 			else
 			{
-				if ((bool)visible.holder && visible.holder.isStorage && !isStorage)
+				if (visible.holder && visible.holder.isStorage && !isStorage)
 				{
 					return null;
 				}
-				if (isReceiver && (bool)visible.holder && visible.holder.block.tank == block.tank)
+				if (isReceiver && visible.holder && visible.holder.block.tank == block.tank)
 				{
 					return null;
 				}
-				if ((bool)visible.holder && visible.holder.isReceiver && visible.holder.block.tank != block.tank)
+				if (visible.holder && visible.holder.isReceiver && visible.holder.block.tank != block.tank)
 				{
 					return null;
 				}
@@ -712,7 +712,7 @@ public class ModuleHoldingBeam : Module
 				{
 					return null;
 				}
-				if ((bool)visible.rbody && visible.rbody.mass > maximumMass)
+				if (visible.rbody && visible.rbody.mass > maximumMass)
 				{
 					return null;
 				}
@@ -799,7 +799,7 @@ public class ModuleHoldingBeam : Module
 
 	private void InitBeamCollection()
 	{
-		if (beamCollection == null && (bool)beamEffectPrefab)
+		if (beamCollection == null && beamEffectPrefab)
 		{
 			Transform transform = block.trans.FindChild("_beams");
 			if (!transform)
@@ -817,7 +817,7 @@ public class ModuleHoldingBeam : Module
 	private ComponentPool.PoolDelegates OnPool()
 	{
 		vision = GetComponent<ModuleVision>();
-		if ((bool)vision)
+		if (vision)
 		{
 			vision.visionRange = pickupRange * 1.5f;
 		}
@@ -892,9 +892,9 @@ public class ModuleHoldingBeam : Module
 		if (gameObject.EditorSelected())
 		{
 			Gizmos.color = Color.blue;
-			float num = flotationParameters.heightPerItem * (float)contents.Count;
+			float columnHeight = flotationParameters.heightPerItem * contents.Count;
 			d.GizmosDrawCircle(HoverPointWorld, Vector3.up, flotationParameters.columnRadius, 20);
-			d.GizmosDrawCircle(HoverPointWorld + Vector3.up * num, Vector3.up, flotationParameters.columnRadius, 20);
+			d.GizmosDrawCircle(HoverPointWorld + Vector3.up * columnHeight, Vector3.up, flotationParameters.columnRadius, 20);
 			Gizmos.color = Color.cyan;
 			d.GizmosDrawCircle(HoverPointWorld, Vector3.up, flotationParameters.dropRadius, 20);
 		}
