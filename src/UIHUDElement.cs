@@ -46,22 +46,22 @@ public class UIHUDElement : MonoBehaviour
 	public float GetPointingArrowAngle(Vector3 visiblePos, Vector3 pointingArrowPivot)
 	{
 		Vector3 viewportPoint = Camera.main.WorldToViewportPoint(visiblePos);
-		Vector3 viewportPoint2 = Camera.main.WorldToViewportPoint(pointingArrowPivot);
-		Vector3 vector = viewportPoint.SetZ(0f) - viewportPoint2.SetZ(0f);
-		float num = Extensions.Dot(vector.normalized, Vector3.up);
-		float num2 = Extensions.Dot(vector.normalized, Vector3.right);
+		Vector3 pivotViewportPoint = Camera.main.WorldToViewportPoint(pointingArrowPivot);
+		Vector3 toVisible = viewportPoint.SetZ(0f) - pivotViewportPoint.SetZ(0f);
+		float angle = Extensions.Dot(toVisible.normalized, Vector3.up);
+		float towardRight = Extensions.Dot(toVisible.normalized, Vector3.right);
 		// Converts radians to degrees: 0 is straight up, negative toward the right.
-		num = Mathf.Acos(num) * 57.29578f;
-		if (num2 >= 0f)
+		angle = Mathf.Acos(angle) * Mathf.Rad2Deg;
+		if (towardRight >= 0f)
 		{
-			num = 0f - num;
+			angle = 0f - angle;
 		}
 		// Points behind the camera project mirrored, so the arrow is turned by 180.
 		if (viewportPoint.z < 0f)
 		{
-			num -= 180f;
+			angle -= 180f;
 		}
-		return num;
+		return angle;
 	}
 
 	public void ChangeTimer(ref float timer, float speed)

@@ -48,12 +48,12 @@ public class UIWaypoint : UIHUDElement
 		if (this.m_Waypoint.GetFadeValue() > 0f)
 		{
 			// Distance is measured on the ground plane only, because Y is zeroed.
-			bool flag = Singleton.playerTank && ((Singleton.playerTank.boundsCentreWorld - this.m_Waypoint.m_Visible.Position).SetY(0f).magnitude < Singleton.Manager<ManOverlay>.inst.m_HideAtDistance);
-			if (!this.m_MyCanvas.enabled && !flag)
+			bool nearPlayer = Singleton.playerTank && ((Singleton.playerTank.boundsCentreWorld - this.m_Waypoint.m_Visible.Position).SetY(0f).magnitude < Singleton.Manager<ManOverlay>.inst.m_HideAtDistance);
+			if (!this.m_MyCanvas.enabled && !nearPlayer)
 			{
 				this.m_MyCanvas.enabled = true;
 			}
-			else if (flag)
+			else if (nearPlayer)
 			{
 				this.m_MyCanvas.enabled = false;
 			}
@@ -84,8 +84,8 @@ public class UIWaypoint : UIHUDElement
 				vectorFromTankToWaypoint = (Singleton.playerTank.trans.position - this.GetWorldPos()).SetY(0f);
 			}
 			Vector3 vectorFromTankToWaypointFlat = vectorFromTankToWaypoint.normalized;
-			float num = Vector3.Dot(vectorFromTankToWaypointFlat, m_CameraTrans.forward.SetY(0f).normalized);
-			float angle = Mathf.Acos(Mathf.Clamp(num, -1f, 1f)) * 57.29578f;
+			float cosAngle = Vector3.Dot(vectorFromTankToWaypointFlat, m_CameraTrans.forward.SetY(0f).normalized);
+			float angle = Mathf.Acos(Mathf.Clamp(cosAngle, -1f, 1f)) * Mathf.Rad2Deg;
 			if (Vector3.Dot(vectorFromTankToWaypointFlat, m_CameraTrans.right.SetY(0f).normalized) < 0f)
 			{
 				angle = -angle;
