@@ -36,11 +36,11 @@ public class UIWaypoint : UIHUDElement
 	{
 		RectTransform rect = base.GetRect();
 		Vector3 worldPos = this.GetWorldPos();
-		Vector3 normalized = (worldPos - this.m_CameraTrans.position).normalized;
-		Vector3 vector = this.CorrectToViewport(this.m_CameraTrans.position + normalized * Singleton.Manager<ManOverlay>.inst.m_DistanceFromCamera, normalized);
-		Vector3 vector3 = vector - this.m_CameraTrans.position;
-		vector = this.m_CameraTrans.position + vector3;
-		rect.transform.position = vector;
+		Vector3 toWaypoint = (worldPos - this.m_CameraTrans.position).normalized;
+		Vector3 markerPos = this.CorrectToViewport(this.m_CameraTrans.position + toWaypoint * Singleton.Manager<ManOverlay>.inst.m_DistanceFromCamera, toWaypoint);
+		Vector3 fromCamera = markerPos - this.m_CameraTrans.position;
+		markerPos = this.m_CameraTrans.position + fromCamera;
+		rect.transform.position = markerPos;
 		// Matching the camera's forward keeps the marker facing the screen.
 		rect.forward = this.m_CameraTrans.forward;
 		// Canvas visibility changes only while the fade value is above zero. Otherwise the canvas
@@ -62,11 +62,11 @@ public class UIWaypoint : UIHUDElement
 
 	private Vector3 CorrectToViewport(Vector3 toCorrect, Vector3 vectorToCamera)
 	{
-		Vector3 vector  = Camera.main.WorldToViewportPoint(toCorrect);
+		Vector3 viewportPoint  = Camera.main.WorldToViewportPoint(toCorrect);
 
 		// The point counts as off-screen when x or y leaves 0..1 or z is negative (behind the
 		// camera). Any positive depth passes.
-		if (Extensions.Clamp(vector, new Vector3(0f, 0f, 0f), new Vector3(1f, 1f, float.MaxValue)) != vector)
+		if (Extensions.Clamp(viewportPoint, new Vector3(0f, 0f, 0f), new Vector3(1f, 1f, float.MaxValue)) != viewportPoint)
 		{
 			Vector3 from = Singleton.Manager<ManOverlay>.inst.m_ClampFrom;
 			Vector3 to = Singleton.Manager<ManOverlay>.inst.m_ClampTo;
@@ -95,7 +95,7 @@ public class UIWaypoint : UIHUDElement
 			float screenAspect = float.MaxValue;
 
 			if(Screen.width != 0) {
-				screenAspect = (float)Screen.height / (float)Screen.width;
+				screenAspect = (float)Screen.height / Screen.width;
 			}
 
 			Vector3 viewportPosRelative = Camera.main.WorldToViewportPoint(m_Waypoint.m_Visible.Position);
@@ -104,23 +104,23 @@ public class UIWaypoint : UIHUDElement
 			// point toward the target again.
 			if (viewportPosRelative.z < 0f)
 			{
-				Vector3 breh = viewportPosRelative - new Vector3(0.5f, 0.5f, viewportPosRelative.z);
-				breh = Quaternion.Euler(0f, 0f, 180f) * breh;
-				viewportPosRelative = breh + new Vector3(0.5f, 0.5f, viewportPosRelative.z);
+				Vector3 fromCentre = viewportPosRelative - new Vector3(0.5f, 0.5f, viewportPosRelative.z);
+				fromCentre = Quaternion.Euler(0f, 0f, 180f) * fromCentre;
+				viewportPosRelative = fromCentre + new Vector3(0.5f, 0.5f, viewportPosRelative.z);
 			}
-			Vector3 vector7 = (viewportPosRelative.SetZ(0f) - new Vector3(0.5f, 0.5f, 0f)).normalized;
-			Vector3 clamped = new Vector3(0.5f, 0.5f, 0f) + vector7;
+			Vector3 direction = (viewportPosRelative.SetZ(0f) - new Vector3(0.5f, 0.5f, 0f)).normalized;
+			Vector3 clamped = new Vector3(0.5f, 0.5f, 0f) + direction;
 			clamped = clamped.SetZ(Singleton.Manager<ManOverlay>.inst.m_DistanceFromCamera);
 			// Puts the marker at m_WaypointDrawFromCentreRadius from the screen centre in the
 			// target's direction. For example, radius 0.4 and direction (1,0) give (0.9,0.5),
 			// which is then clamped to m_ClampFrom..m_ClampTo.
-			clamped = (new Vector3(0.5f, 0.5f, 0f) + vector7.normalized * Singleton.Manager<ManOverlay>.inst.m_WaypointDrawFromCentreRadius).SetZ(Singleton.Manager<ManOverlay>.inst.m_DistanceFromCamera);
-			Vector3 vector9 = Extensions.Clamp(clamped, from, to);
-			return Camera.main.ViewportToWorldPoint(vector9);
+			clamped = (new Vector3(0.5f, 0.5f, 0f) + direction.normalized * Singleton.Manager<ManOverlay>.inst.m_WaypointDrawFromCentreRadius).SetZ(Singleton.Manager<ManOverlay>.inst.m_DistanceFromCamera);
+			Vector3 clampedViewport = Extensions.Clamp(clamped, from, to);
+			return Camera.main.ViewportToWorldPoint(clampedViewport);
 		}
 		// An on-screen marker keeps its viewport x and y, is placed at the fixed overlay depth,
 		// and is raised by m_ViewportUpOffset.
-		return Camera.main.ViewportToWorldPoint(vector.SetZ(Singleton.Manager<ManOverlay>.inst.m_DistanceFromCamera) + Vector3.up * Singleton.Manager<ManOverlay>.inst.m_ViewportUpOffset);
+		return Camera.main.ViewportToWorldPoint(viewportPoint.SetZ(Singleton.Manager<ManOverlay>.inst.m_DistanceFromCamera) + Vector3.up * Singleton.Manager<ManOverlay>.inst.m_ViewportUpOffset);
 	}
 
 	private void UpdatePointingArrow()
