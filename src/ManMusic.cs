@@ -111,9 +111,10 @@ public class ManMusic : Singleton.Manager<ManMusic>
         for (int i = Singleton.Manager<ManTerrain>.inst.CurrentBiomeWeights.NumWeights - 1; i >= 0; --i)
         {
             Biome biome = Singleton.Manager<ManTerrain>.inst.CurrentBiomeWeights.Biome(i);
-            if (biome && biome.m_Ambience && LookupSourceIndexByClip(biome.m_Ambience) != -1)
+            int ambienceIndex = biome ? LookupSourceIndexByClip(biome.m_Ambience) : -1;
+            if (ambienceIndex != -1)
             {
-                AudioWithVolume ambienceSource = AudioSources[LookupSourceIndexByClip(biome.m_Ambience)];
+                AudioWithVolume ambienceSource = AudioSources[ambienceIndex];
 
                 float fadeAmount = Singleton.Manager<ManTerrain>.inst.CurrentBiomeWeights.Weight(i);
 
