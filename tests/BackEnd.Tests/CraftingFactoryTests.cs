@@ -34,7 +34,8 @@ public class CraftingFactoryTests : CraftingTest
         Assert.Contains("Item 1: GSO Block", ScreenLines());
 
         ModuleHoldingBeam beam = factory.GetComponent<ModuleHoldingBeam>();
-        Visible[] stones = Enumerable.Range(0, 2).Select(i => Spawn(ItemOf(ChunkTypes.Stone), beam.HoverPointWorld + new Vector3(i * 0.5f, -1f, -1.2f))).ToArray();
+        Visible[] Stones() => Enumerable.Range(0, 2).Select(i => Spawn(ItemOf(ChunkTypes.Stone), beam.HoverPointWorld + new Vector3(i * 0.5f, -1f, -1.2f))).ToArray();
+        Visible[] stones = Stones();
         Run("run 180");
         var screen = (UIScreenFabricator)Singleton.Manager<ManUI>.inst.GetScreen(ManUI.ScreenType.Fabricator);
         Assert.Equal("GSOBlock_111", screen.m_CurrentItem.m_Image.sprite.name);
@@ -47,7 +48,7 @@ public class CraftingFactoryTests : CraftingTest
 
         // Cancelled while it is being built, the block still comes out and the factory goes on.
         Run("click GSO Block");
-        stones = Enumerable.Range(0, 2).Select(i => Spawn(ItemOf(ChunkTypes.Stone), beam.HoverPointWorld + new Vector3(i * 0.5f, -1f, -1.2f))).ToArray();
+        Stones();
         Run("run 180", "click Cancel 1", "run 170");
         Assert.Equal(2, transporter.Contents.Count(held => held.visible.m_ItemType == ItemOf(BlockTypes.GSOBlock_111)));
         Assert.Empty(factory.BuildQueue);
