@@ -431,14 +431,15 @@ public class Encounter_ArmourPlates : uScriptLogic
         logic_uScript_SpawnEnemyAtPosition_Return_2 = logic_uScript_SpawnEnemyAtPosition_uScript_SpawnEnemyAtPosition_2.In(logic_uScript_SpawnEnemyAtPosition_preset_2, logic_uScript_SpawnEnemyAtPosition_position_2, logic_uScript_SpawnEnemyAtPosition_aiType_2, logic_uScript_SpawnEnemyAtPosition_minSpawnDistance_2, logic_uScript_SpawnEnemyAtPosition_maxSpawnDistance_2, logic_uScript_SpawnEnemyAtPosition_owner_2, logic_uScript_SpawnEnemyAtPosition_objType_2);
             logic_uScript_SpawnEnemyAtPosition_Dead_2 = logic_uScript_SpawnEnemyAtPosition_uScript_SpawnEnemyAtPosition_2.Dead;
             logic_uScript_SpawnEnemyAtPosition_Alive_2 = logic_uScript_SpawnEnemyAtPosition_uScript_SpawnEnemyAtPosition_2.Alive;}
-        // The guard 1 flag is set true on Dead. On Alive it is set false, and only then is guard 2
-        // polled.
+        // The guard 1 flag is set true on Dead and false on Alive. Guard 2 is polled on both, so
+        // its flag follows it in whatever order the guards die.
         if (logic_uScript_SpawnEnemyAtPosition_Dead_2 == true)
+        {
             Relay_True_27();
+            Relay_In_8();
+        }
         if (logic_uScript_SpawnEnemyAtPosition_Alive_2 == true)
         {
-            // Guard 2 is reached only while guard 1 is alive. After guard 1 dies, guard 2's node
-            // is no longer called, and its dead flag keeps whatever it last held.
             Relay_In_8();
             Relay_False_27();
         }
@@ -456,10 +457,12 @@ public class Encounter_ArmourPlates : uScriptLogic
         logic_uScript_SpawnEnemyAtPosition_Return_8 = logic_uScript_SpawnEnemyAtPosition_uScript_SpawnEnemyAtPosition_8.In(logic_uScript_SpawnEnemyAtPosition_preset_8, logic_uScript_SpawnEnemyAtPosition_position_8, logic_uScript_SpawnEnemyAtPosition_aiType_8, logic_uScript_SpawnEnemyAtPosition_minSpawnDistance_8, logic_uScript_SpawnEnemyAtPosition_maxSpawnDistance_8, logic_uScript_SpawnEnemyAtPosition_owner_8, logic_uScript_SpawnEnemyAtPosition_objType_8);
             logic_uScript_SpawnEnemyAtPosition_Dead_8 = logic_uScript_SpawnEnemyAtPosition_uScript_SpawnEnemyAtPosition_8.Dead;
             logic_uScript_SpawnEnemyAtPosition_Alive_8 = logic_uScript_SpawnEnemyAtPosition_uScript_SpawnEnemyAtPosition_8.Alive;}
+        // Guard 3 is polled whether guard 2 is alive or dead, in the same way.
         if (logic_uScript_SpawnEnemyAtPosition_Dead_8 == true)
+        {
             Relay_True_23();
-        // Guard 3 is polled only while guard 2 is alive. Once guard 2 dies, guard 3's flag freezes
-        // at its last value in the same way.
+            Relay_In_42();
+        }
         if (logic_uScript_SpawnEnemyAtPosition_Alive_8 == true)
         {
             Relay_False_23();
