@@ -923,9 +923,9 @@ public class ManOverlay : Singleton.Manager<ManOverlay>
 	private UIInfoPanel.OverlaySide PrefabSide(Visible v, UIInfoPanel.OverlaySide lastSide)
 	{
 		// Screen.width / 10 is integer division. At a width of 1920 the offset is ±192 and the
-		// centre is 960, so after Left the panel goes Right once x exceeds 768, and after Right
-		// once x exceeds 1152.
-		float offset = lastSide == UIInfoPanel.OverlaySide.Left ? -Screen.width / 10 : Screen.width / 10;
+		// centre is 960, so after Left the panel goes Right once x exceeds 1152, and after Right
+		// it stays Right while x exceeds 768.
+		float offset = lastSide == UIInfoPanel.OverlaySide.Right ? -Screen.width / 10 : Screen.width / 10;
 		if (Camera.main.WorldToScreenPoint(v.trans.position).x - offset > Screen.width / 2)
 			return UIInfoPanel.OverlaySide.Right;
 

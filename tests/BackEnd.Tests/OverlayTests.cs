@@ -70,6 +70,14 @@ public class OverlayTests : GameTest
         Assert.Single(Panels());
         Run("run 10");
         Assert.Empty(Panels());
+
+        // Near the middle of the screen a panel keeps to the side it opened on.
+        Visible middle = SpawnLoose(BlockTypes.GSOBlock_111, tank.boundsCentreWorld + new Vector3(1f, 0f, -3f));
+        MouseAt(middle.centrePosition);
+        Run("run 30");
+        UIInfoPanel.OverlaySide side = Panels().Single().m_MySide;
+        Run("run 1");
+        Assert.Equal(side, Panels().Single().m_MySide);
     }
 
     [Fact]
