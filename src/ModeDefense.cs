@@ -341,9 +341,9 @@ public class ModeDefense : ManGameMode.Mode<ModeDefense>
                     m_Announcement.AddMessage(msg, 0.1f, 0.8f, 0.1f);
                 }
                 m_Timer = m_RebuildTime;
-                // SpawnAllies reads Singleton.playerTank without a check. This runs only after
-                // CheckGameOver found a player tank or a dragged block.
-                if (SpawnAllies())
+                // SpawnAllies places the ally beside the player's tech, so none comes while the
+                // player has no tech and is dragging a block.
+                if (Singleton.playerTank && SpawnAllies())
                 {
                     // only show this message if we actually have spawned an ally
                     string msg = Singleton.Manager<Localisation>.inst.GetLocalisedString(LocalisationEnums.StringBanks.FTUEMessages, 123);
@@ -517,7 +517,7 @@ public class ModeDefense : ManGameMode.Mode<ModeDefense>
         float rotAngle = 360.0f / spawnCount;
         Quaternion rot = Quaternion.AngleAxis(rotAngle, Vector3.up);
         // The count is set before spawning so UpdateState does not see 0 and end the wave early.
-        // Destroyed tanks decrement it in OnTankDestroyed.
+        // Destroyed tanks decrement it in OnTankDestroyed, and a tank that fails to spawn here.
         m_CurrentWaveCount = spawnCount;
         for (int i = 0; i < spawnCount; ++i)
         {
@@ -554,6 +554,10 @@ public class ModeDefense : ManGameMode.Mode<ModeDefense>
                 }
                 tank.CanStealXmasPresents = true;
                 m_EnemySpawnEffectPrefab.Spawn<Transform>(m_CentrePos + offsetVec);
+            }
+            else
+            {
+                --m_CurrentWaveCount;
             }
             offsetVec = rot * offsetVec;
             yield return new WaitForSeconds(m_EnemySpawnDelay);

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
@@ -90,6 +91,27 @@ public class DefenseTests : GameTest
         }
         ManOnScreenMessages messages = Singleton.Manager<ManOnScreenMessages>.inst;
         RunUntil(() => messages.CurrentMessage != null && messages.CurrentMessage.m_Message[0] == "A helper was lost", 100);
+    }
+
+    [Fact]
+    public void AWaveEndingWhileThePlayerDragsTheLastBlockOfTheirTechGoesOnToTheRebuild()
+    {
+        StartDefense();
+        TankBlock cab = Singleton.playerTank.blockman.GetFirstCockpit();
+        foreach (Damageable block in Singleton.playerTank.EnumerateBlockModules<Damageable>().Where(d => d.GetComponent<TankBlock>() != cab).ToList())
+        {
+            block.TryToDamage(block.m_MaxHealth, null);
+        }
+        Vector3 start = OnScreen(cab.centreOfMassWorld);
+        Run(string.Format(CultureInfo.InvariantCulture, "mouse {0} {1}", start.x, start.y), "press left", "run 1");
+        Run(string.Format(CultureInfo.InvariantCulture, "mouse {0} {1}", start.x, start.y + 60f), "run 3");
+        Assert.False(Singleton.playerTank);
+        Destroy(Enemies().Single());
+        Run("run 10");
+        Assert.DoesNotContain(Engine.Logs, l => l.StartsWith("Exception:"));
+        Run("letgo left");
+        RunUntil(() => Enemies().Count == 2);
+        Assert.Same(cab, Singleton.playerTank.blockman.GetFirstCockpit());
     }
 
     [Fact]
