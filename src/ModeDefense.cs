@@ -517,7 +517,7 @@ public class ModeDefense : ManGameMode.Mode<ModeDefense>
         float rotAngle = 360.0f / spawnCount;
         Quaternion rot = Quaternion.AngleAxis(rotAngle, Vector3.up);
         // The count is set before spawning so UpdateState does not see 0 and end the wave early.
-        // Destroyed tanks decrement it in OnTankDestroyed, and a tank that fails to spawn here.
+        // Destroyed tanks decrement it in OnTankDestroyed; a tank that fails to spawn is taken off here.
         m_CurrentWaveCount = spawnCount;
         for (int i = 0; i < spawnCount; ++i)
         {
